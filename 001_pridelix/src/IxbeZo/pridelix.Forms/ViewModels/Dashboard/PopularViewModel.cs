@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using Prism.Navigation;
+using pridelix.Interfaces.Services.Popular;
+using pridelix.Models.Base;
+using pridelix.Models.Popular;
+using pridelix.ViewModels.Base;
+using Xamarin.Forms;
+
+namespace pridelix.ViewModels.Dashboard
+{
+    public class PopularViewModel : BaseViewModel
+    {
+        private readonly IPopularService PopularService;
+        #region Properties
+        ICommand _goToArticleDetailsCommand;
+        public ICommand GoToArticleDetailsCommand
+        {
+            get { return _goToArticleDetailsCommand; }
+            private set { _goToArticleDetailsCommand = value; }
+        }
+
+        ICommand _refreshPageCommand;
+        public ICommand RefreshPageCommand
+        {
+            get { return _refreshPageCommand; }
+            private set { _refreshPageCommand = value; }
+        }
+
+        public List<PopularModel> PopularList
+        {
+            get { return _popularList; }
+            set { _popularList = value; }
+        }
+
+        public List<BaseModel> PopularListGruoped
+        {
+            get { return _popularListGruoped; }
+            set { _popularListGruoped = value; }
+        }
+
+        public bool IsLoading
+        {
+            get { return _isLoading; }
+            set
+            {
+                if (_isLoading != value)
+                {
+                    _isLoading = value;
+                    OnPropertyChanged(nameof(IsLoading));
+                }
+            }
+        }
+
+        List<PopularModel> _popularList;
+        List<BaseModel> _popularListGruoped;
+        bool _isLoading;
+        #endregion
+
+        #region Constructor
+
+        public override async void OnAppearing()
+        {
+            base.OnAppearing();
+            IsLoading = true;
+            try
+            {
+                var famousApi = await PopularService.GetPopularList(popularSlug: "shorts");
+                BuildPopularList(famousApi);
+            }
+            catch (Exception)
+            {
+            }
+            finally { IsLoading = false; }
+        }
+
+        private void BuildPopularList(RootPopularModel rootPopularModel)
+        {
+
+            try
+            {
+                var list = PopularService.LoadOffline(rootPopularModel);
+                var groupedList = list.GroupBy(x => x.GetType()
+                                           .GetProperty("placement").GetValue(x));
+
+                var model = new List<BaseModel>();
+                foreach (var item in groupedList)
+                {
+                    var title = item.Key.ToString();
+                    if (title == "Featured")
+                        title = "Top 5";
+
+                    model.Add(new BaseModel() { Title = title.ToUpper() });
+                    model.AddRange(item.ToList());
+                }
+                PopularListGruoped = model;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        public PopularViewModel(IPopularService popularService)
+        {
+            PopularService = popularService;
+            GoToArticleDetailsCommand = new Command(InvokedGoToArticleDetailsCommand);
+            RefreshPageCommand = new Command(InvokedRefreshPageCommand);
+
+        }
+        #endregion
+
+        #region Commands
+        private async void InvokedGoToArticleDetailsCommand(object obj)
+        {
+            try
+            {
+                var param = new NavigationParameters {
+                    { IDPARAMETER, ((PopularModel)obj).id },
+                };
+                string galleryURL = $"App/Dashboard/magazine/video-player?id={((PopularModel)obj).id}";
+                var result = await NavigationService.NavigateAsync(galleryURL, param);
+
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private async void InvokedRefreshPageCommand()
+        {
+        }
+        #endregion
+    }
+}

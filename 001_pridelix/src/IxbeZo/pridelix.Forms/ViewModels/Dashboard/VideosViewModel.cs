@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using Prism.Navigation;
+using pridelix.Constants;
+using pridelix.Helpers;
+using pridelix.Interfaces.Services.Articles;
+using pridelix.Interfaces.Services.Gallery;
+using pridelix.Interfaces.Services.Videos;
+using pridelix.Models.Videos;
+using Xamarin.CommunityToolkit.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using pridelix.ViewModels.Base;
+using Xamarin.Forms;
+
+namespace pridelix.ViewModels.Dashboard
+{
+    public class VideosViewModel : BaseViewModel
+    {
+        private readonly IVideosService VideosService;
+
+        public override async void OnAppearing()
+        {
+            base.OnAppearing();
+            IsLoading = true;
+            try
+            {
+                Videos = new ObservableRangeCollection<VideoModel>(await VideosService.GetVideosList());
+                _allVideos = Videos.ToList() ?? null;
+                IsLoading = false;
+            }
+            catch (Exception)
+            {
+                IsLoading = false;
+            }
+
+        }
+
+
+        #region Properties
+        ICommand _goToVideoPlayerCommand;
+        public ICommand GoToVideoPlayerCommand
+        {
+            get { return _goToVideoPlayerCommand; }
+            private set { _goToVideoPlayerCommand = value; }
+        }
+
+        ICommand _refreshPageCommand;
+        public ICommand RefreshPageCommand
+        {
+            get { return _refreshPageCommand; }
+            private set { _refreshPageCommand = value; }
+        }
+
+        ICommand _loadMoreVideosCommand;
+        public ICommand LoadMoreVideosCommand
+        {
+            get { return _loadMoreVideosCommand; }
+            private set { _loadMoreVideosCommand = value; }
+        }
+
+        List<VideoModel> _allVideos;
+        ObservableRangeCollection<VideoModel> _videos;
+
+        public ObservableRangeCollection<VideoModel> Videos
+        {
+            get { return _videos; }
+            set { _videos = value; }
+        }
+
+        bool _isLoading;
+        public bool IsLoading
+        {
+            get { return _isLoading; }
+            set
+            {
+                if (_isLoading != value)
+                {
+                    _isLoading = value;
+                    OnPropertyChanged(nameof(IsLoading));
+                }
+            }
+        }
+
+        bool _isLoadingMoreItems;
+
+        public bool IsLoadingMoreItems
+        {
+            get { return _isLoadingMoreItems; }
+            set
+            {
+                if (_isLoadingMoreItems != value)
+                {
+                    _isLoadingMoreItems = value;
+                    OnPropertyChanged(nameof(IsLoadingMoreItems));
+                }
+            }
+        }
+
+        int _videosCounter;
+
+        #endregion
+
+        #region Constructor
+        public VideosViewModel(IVideosService videosService)
+        {
+            VideosService = videosService;
+            GoToVideoPlayerCommand = new Command(InvokedGoToVideoPlayerCommand);
+            RefreshPageCommand = new Command(InvokedRefreshPageCommand);
+            LoadMoreVideosCommand = new Command(InvokeLoadMoreVideosCommand);
+        }
+        #endregion
+
+        #region Commands
+        private async void InvokedGoToVideoPlayerCommand(object obj)
+        {
+            var param = new NavigationParameters {
+                    { IDPARAMETER, ((VideoModel)obj).id },
+                };
+            string galleryURL = $"{PageLabels.PAGE_PARAM}/video-player?id={((VideoModel)obj).id}";
+            var result = await NavigationService.NavigateAsync(galleryURL, param);
+        }
+
+        private async void InvokeLoadMoreVideosCommand()
+        {
+            if (_videosCounter + PAGINATED_ITEMS_COUNT < _allVideos.Count)
+            {
+                IsLoadingMoreItems = true;
+                await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => VideosService.GetMorePaginatedVideos(Videos.Count, PAGINATED_ITEMS_COUNT));
+
+                await Task.Delay(1000);
+
+                _videosCounter += PAGINATED_ITEMS_COUNT;
+                IsLoadingMoreItems = false;
+            }
+        }
+
+        private async void InvokedRefreshPageCommand()
+        {
+        }
+        #endregion
+    }
+}

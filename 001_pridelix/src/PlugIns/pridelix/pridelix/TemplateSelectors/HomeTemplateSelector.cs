@@ -1,0 +1,53 @@
+using Xamarin.Forms;
+using Syncfusion.SfTabView.XForms;
+using pridelix.Models.ViewModelData;
+using pridelix.Models.Home;
+
+namespace pridelix.TemplateSelectors
+{
+    public class HomeTemplateSelector : DataTemplateSelector
+    {
+        DataTemplate headerTemplate;
+
+        public DataTemplate HeaderTemplate
+        {
+            set { headerTemplate = value; }
+        }
+
+        DataTemplate homeTemplate;
+
+        public DataTemplate HomeTemplate
+        {
+            set { homeTemplate = value; }
+        }
+
+        DataTemplate customLinesTemplate;
+
+        public DataTemplate CustomLinesTemplate
+        {
+            set { customLinesTemplate = value; }
+        }
+
+        public HomeTemplateSelector()
+        {
+        }
+
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            if (item is HomeItemModel vm)
+                switch (vm.TypeId)
+                {
+                    case "-1":
+                        return headerTemplate;
+
+                    case "9":
+                        return customLinesTemplate;
+
+                    default:
+                        return homeTemplate;
+                }
+
+            return headerTemplate;
+        }
+    }
+}

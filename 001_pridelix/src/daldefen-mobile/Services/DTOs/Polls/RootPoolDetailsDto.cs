@@ -1,0 +1,7 @@
+namespace pridelix.DTOs.Polls
+{
+    public class RootPoolDetailsDto
+    {
+        public PollDetailsResponse Root { get; set; }
+    }
+}

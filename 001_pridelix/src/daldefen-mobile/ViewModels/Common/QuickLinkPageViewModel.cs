@@ -1,0 +1,10 @@
+using pridelix.ViewModels.Common;
+namespace pridelix.ViewModels.Common
+{
+    public class QuickLinkPageViewModel
+    {
+        public QuickLinkPageViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace pridelix.Converters
+{
+    public class CrosswordBadgeColorConverter : IValueConverter
+    {
+    }
+}

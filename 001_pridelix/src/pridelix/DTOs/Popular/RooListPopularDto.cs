@@ -1,0 +1,6 @@
+namespace pridelix.DTOs.Popular
+{
+    public class RooListPopularDto
+    {
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using pridelix.Dialogs.CrosswordHintShow;
+using pridelix.Dialogs.Login;
+using pridelix.Dialogs.MainAboutInfo;
+using pridelix.Dialogs.PollsInfo;
+using pridelix.Dialogs.QuickLinksPopup;
+using pridelix.Dialogs.SettingsInformation;
+using pridelix.Dialogs.Subscription;
+using pridelix.Helpers.Settings;
+using pridelix.IoC;
+using pridelix.ViewModels.Common.FavoritesView;
+using pridelix.ViewModels.Common.LatestNews.MainLatestNews.Dashboard;
+using pridelix.ViewModels.Common.LatestNews.MainLatestNewsTab.Dashboard;
+using pridelix.ViewModels.Common.Polls.PollsDetails;
+using pridelix.ViewModels.Common.Popular.PopularPage;
+using pridelix.ViewModels.Common.TravelProData.EmbedCode;
+using pridelix.ViewModels.Common.TravelProData.Youtube;
+using pridelix.ViewModels.Common.UserSettings.ContactUsPages;
+using pridelix.ViewModels.Common.UserSettings.SettingsPage;
+using pridelix.ViewModels.Common.UserSettings.SubscriptionView;
+using pridelix.ViewModels.Common.UserSettings.UserSettingsPage;
+using pridelix.ViewModels.Common.Views.Navigation;
+using pridelix.ViewModels.Common.Views.TabShellBands.BandFour;
+using pridelix.ViewModels.Common.Views.TabShellBands.BandThree;
+using pridelix.ViewModels.Common.Views.TabShellBands.BandTwo;
+using pridelix.ViewModels.Common.Webview.WebViewPage;
+using pridelix.ViewModels.Crosswords.CrosswordsLandingPage;
+using pridelix.ViewModels.Crosswords.CrosswordsPage;
+using pridelix.ViewModels.Login;
+using pridelix.ViewModels.Menu;
+using pridelix.ViewModels.Navigation;
+using pridelix.ViewModels.QuickLinks;
+using pridelix.ViewModels.Videos.VideoPage;
+using pridelix.Views.Common.Crosswords.WebCrosswords;
+using pridelix.Views.Common.Polls.PollsDetails;
+using pridelix.Views.Common.Popular.PopularPage;
+using pridelix.Views.Common.QuickLinks;
+using pridelix.Views.Common.TravelProData.EmbedCode;
+using pridelix.Views.Common.TravelProData.VideoPlayer;
+using pridelix.Views.Common.TravelProData.Youtube;
+using pridelix.Views.Common.UserSettings.Login;
+using pridelix.Views.Common.UserSettings.NewSubscriptionView;
+using pridelix.Views.Common.UserSettings.SettingsPage;
+using pridelix.Views.Common.Webview.WebViewPage;
+using pridelix.Views.Navigation;
+
+namespace pridelix.Helpers.Extensions
+{
+    public static class AnalyticsHelper
+    {
+        public static class ParameterNames
+        {
+            public const string Action = "action";
+            public const string State = "state";
+            public const string Url = "url";
+            public const string DayOfWeek = "day_of_week";
+            public const string Frequency = "frequency";
+            public const string TimeOfDay = "time_of_day";
+            public const string Enabled = "enabled";
+            public const string Text = "text";
+            public const string Background = "background";
+            public const string Foreground = "foreground";
+            public const string Launch = "launch";
+            public const string Date = "date";
+            public const string Type = "type";
+        }
+
+        public const string ClickEvent = "Click";
+        public const string SwipeEvent = "Swipe";
+        public const string DeepLinkEvent = "DeepLink";
+        public const string InAppLinkEvent = "InAppLink";
+        public const string ExternalLinkEvent = "ExternalLink";
+
+        public static readonly string LoginEvent = nameof(LoginEvent);
+        public static readonly string LogoutEvent = nameof(LogoutEvent);
+        public static readonly string PlaidAccountAdded = nameof(PlaidAccountAdded);
+        public static readonly string SetupWizardCompleted = nameof(SetupWizardCompleted);
+
+        static readonly Dictionary<Type, string> ViewModelTypes = new Dictionary<Type, string>
+        {
+        [typeof(NavigationDashboardPageViewModel)] = NavigationRoutes.NavigationDashboardPage,
+        [typeof(CrosswordsPageViewModel)] = NavigationRoutes.CrosswordsPage,
+        [typeof(CrosswordHintDialogViewModel)] = NavigationRoutes.CrosswordHintDialog,
+        [typeof(SubscriptionDialogViewModel)] = NavigationRoutes.SubscriptionDialog,
+        [typeof(SubscriptionPageViewModel)] = NavigationRoutes.SubscriptionPage,
+        [typeof(PollsDetailsViewModel)] = NavigationRoutes.PollsDetailsPage,
+        [typeof(CrosswordsLandingPageViewModel)] = NavigationRoutes.CrosswordsLandingPage,
+        [typeof(NavigationPageViewModel)] = NavigationRoutes.NavigationPage,
+        [typeof(LoginDialogViewModel)] = NavigationRoutes.LoginDialog,
+        [typeof(PopularPageViewModel)] = NavigationRoutes.PopularPage,
+        [typeof(SettingsInformationDialogViewModel)] = NavigationRoutes.SettingsInformationDialog,
+        [typeof(SettingsPageViewModel)] = NavigationRoutes.SettingsPage,
+        [typeof(WebviewPageViewModel)] = NavigationRoutes.WebviewPage,
+        [typeof(YoutubePageViewModel)] = NavigationRoutes.YoutubePage,
+        [typeof(EmbedcodePageViewModel)] = NavigationRoutes.EmbedcodePage,
+        [typeof(QuickLinksDialogViewModel)] = NavigationRoutes.QuickLinksDialog,
+        [typeof(ContactPageViewModel)] = NavigationRoutes.ContactPage,
+        [typeof(RemoteVideoPageViewModel)] = NavigationRoutes.RemoteVideoPage,
+        [typeof(DashboardPageViewModel)] = NavigationRoutes.DashboardPage
+        };
+    }
+}

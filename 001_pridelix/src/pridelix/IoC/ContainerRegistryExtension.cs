@@ -1,0 +1,158 @@
+using DryIoc;
+using Prism.DryIoc;
+using Prism.Ioc;
+using pridelix.Dialogs.CrosswordHintShow;
+using pridelix.Dialogs.Login;
+using pridelix.Dialogs.MainAboutInfo;
+using pridelix.Dialogs.NoSubscriptionShow;
+using pridelix.Dialogs.PollsInfo;
+using pridelix.Dialogs.QuickLinksPopup;
+using pridelix.Dialogs.RateApp;
+using pridelix.Dialogs.SettingsInformation;
+using pridelix.Dialogs.Subscription;
+using pridelix.Dialogs.UpdateApp;
+using pridelix.Dialogs.Welcome;
+using pridelix.Helpers.AppCaching;
+using pridelix.Helpers.AppCaching.Interfaces;
+using pridelix.Helpers.AppUpdater;
+using pridelix.Helpers.AppUpdater.Interfaces;
+using pridelix.Helpers.AutoMapper;
+using pridelix.Helpers.AutoMapper.Interfaces;
+using pridelix.Helpers.Configuration;
+using pridelix.Helpers.Configuration.Interfaces;
+using pridelix.Helpers.Extensions;
+using pridelix.Helpers.Http;
+using pridelix.Helpers.Http.Interfaces;
+using pridelix.Helpers.NavigationParams;
+using pridelix.Helpers.Serialization;
+using pridelix.Helpers.Serialization.Interfaces;
+using pridelix.Helpers.Settings;
+using pridelix.Helpers.Settings.Interfaces;
+using pridelix.Helpers.Setup;
+using pridelix.Helpers.Setup.Interfaces;
+using pridelix.Services.Analytics;
+using pridelix.Services.Crosswords.CrosswordHintShow;
+using pridelix.Services.Crosswords.CrosswordsPage;
+using pridelix.Services.Login;
+using pridelix.Services.Menu;
+using pridelix.Services.Polls;
+using pridelix.Services.Popular;
+using pridelix.Services.RemoteConfig;
+using pridelix.Services.Subscription;
+using pridelix.Services.TodayInHistory;
+using pridelix.Services.UserPreference;
+using pridelix.Services.Video;
+using pridelix.UserControls.HomeElectionsTabSelector;
+using pridelix.ViewModels.Common.UserSettings.SubscriptionView;
+using pridelix.ViewModels.Common.UserSettings.UserSettingsPage;
+using pridelix.ViewModels.Navigation;
+using pridelix.ViewModels.Popular.PopularPage;
+using pridelix.Views.Common.Crosswords.TestCrosswords;
+using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
+using pridelix.Views.Common.LatestNews.MainLatestNewsTab.Dashboard;
+using pridelix.Views.Common.Polls.PollsDetails;
+using pridelix.Views.Common.Popular.PopularPage;
+using pridelix.Views.Common.QuickLinks;
+using pridelix.Views.Common.TravelProData.EmbedCode;
+using pridelix.Views.Common.TravelProData.VideoPlayer;
+using pridelix.Views.Common.TravelProData.Youtube;
+using pridelix.Views.Common.UserSettings.ContactUsPages;
+using pridelix.Views.Common.UserSettings.Login;
+using pridelix.Views.Common.UserSettings.NewSubscriptionView;
+using pridelix.Views.Common.UserSettings.SettingsPage;
+using pridelix.Views.Common.Webview.WebViewPage;
+using pridelix.Views.Navigation;
+
+namespace pridelix.IoC
+{
+    public static class ContainerRegistryExtension
+    {
+        //
+        // Summary:
+        //     Register all the app types
+        //
+        // Parameters:
+        //   containerRegistry:
+        //     Container registry instance
+        public static void RegisterAppTypes(this IContainerRegistry containerRegistry)
+        {
+            RegisterNavigation(containerRegistry);
+            RegisterInstances(containerRegistry);
+            RegisterServices(containerRegistry);
+            RegisterRegions(containerRegistry);
+            RegisterDialogs(containerRegistry);
+        }
+        
+        private static void RegisterNavigation(IContainerRegistry containerRegistry)
+        {
+            // pages
+            containerRegistry.RegisterForNavigation<pridelix.Views.Navigation.NavigationPage>(NavigationRoutes.NavigationPage);
+            containerRegistry.RegisterForNavigation<DashboardPage>(NavigationRoutes.DashboardPage);
+            containerRegistry.RegisterForNavigation<WebviewPage>(NavigationRoutes.WebviewPage);
+            containerRegistry.RegisterForNavigation<RemoteVideoPage>(NavigationRoutes.RemoteVideoPage);
+            containerRegistry.RegisterForNavigation<YoutubePage>(NavigationRoutes.YoutubePage);
+            containerRegistry.RegisterForNavigation<EmbedcodePage>(NavigationRoutes.EmbedcodePage);
+            containerRegistry.RegisterForNavigation<PollsDetailsPage>(NavigationRoutes.PollsDetailsPage);
+            containerRegistry.RegisterForNavigation<PopularPage, PopularPageViewModel>(NavigationRoutes.PopularPage);
+            containerRegistry.RegisterForNavigation<SettingsPage>(NavigationRoutes.SettingsPage);
+            containerRegistry.RegisterDialog<SubscriptionDialog, SubscriptionDialogViewModel>(NavigationRoutes.SubscriptionDialog);
+            containerRegistry.RegisterForNavigation<SubscriptionPage>(NavigationRoutes.SubscriptionPage);
+            containerRegistry.RegisterDialog<QuickLinksDialog, QuickLinksDialogViewModel>(NavigationRoutes.QuickLinksDialog);
+            containerRegistry.RegisterDialog<SettingsInformationDialog>(NavigationRoutes.SettingsInformationDialog);
+            containerRegistry.RegisterDialog<WelcomeDialog>(NavigationRoutes.WelcomeDialog);
+            containerRegistry.RegisterDialog<UpdateAppDialog, UpdateAppDialogViewModel>(NavigationRoutes.UpdateAppDialog);
+            containerRegistry.RegisterForNavigation<ContactPage, ContactPageViewModel>(NavigationRoutes.ContactPage);
+            containerRegistry.RegisterDialog<LoginDialog>(NavigationRoutes.LoginDialog);
+            containerRegistry.RegisterForNavigation<CrosswordsPage, CrosswordsPageViewModel>(NavigationRoutes.CrosswordsPage);
+            containerRegistry.RegisterForNavigation<CrosswordsLandingPage, CrosswordsLandingPageViewModel>(NavigationRoutes.CrosswordsLandingPage);
+            containerRegistry.RegisterDialog<CrosswordHintDialog, CrosswordHintDialogViewModel>(NavigationRoutes.CrosswordHintDialog);
+            containerRegistry.RegisterDialog<LinkAppleToDALDEFENDialog>(NavigationRoutes.LinkAppleToDALDEFENDialog);
+            containerRegistry.RegisterDialog<SyncWithWebDialog>(NavigationRoutes.SyncWithWebDialog);
+            containerRegistry.RegisterDialog<NoSubscriptionDialog>(NavigationRoutes.NoSubscriptionDialog);
+            containerRegistry.RegisterDialog<RateAppDialog>(NavigationRoutes.RateAppDialog);
+            containerRegistry.RegisterDialog<MoreInfoDialog>(NavigationRoutes.MoreInfoDialog);
+            containerRegistry.RegisterForNavigation<NavigationDashboardPage, NavigationDashboardPageViewModel>(NavigationRoutes.NavigationDashboardPage);
+        }
+
+        private static void RegisterServices(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.Register<IHttpService, HttpService>();
+            containerRegistry.Register<IAnalyticsService, AnalyticsService>();
+            containerRegistry.Register<ISetupService, SetupService>();
+            containerRegistry.Register<ISettingsService, SettingsService>();
+            containerRegistry.Register<ISerializerService, SerializerService>();
+            containerRegistry.Register<IAutoMapperProfileConfiguration, AutoMapperProfileConfiguration>();
+            containerRegistry.Register<IAppUpdateService, AppUpdateService>();
+            containerRegistry.Register<IAppUpdateService, AppUpdateService>();
+            containerRegistry.Register<IVideoService, VideoService>();
+            containerRegistry.Register<ILocalCachingService, LocalCachingService>();
+            containerRegistry.Register<IPollsService, PollsService>();
+            containerRegistry.Register<IPopularService, PopularService>();
+            containerRegistry.Register<IMenuService, MenuService>();
+            containerRegistry.Register<ILoginService, LoginService>();
+            containerRegistry.Register<ICrosswordsPageService, CrosswordsPageService>();
+            containerRegistry.Register<ICrosswordHintShowService, CrosswordHintShowService>();
+            containerRegistry.Register<ISubscriptionService, SubscriptionService>();
+            containerRegistry.Register<IUserPreferences, UserPreferences>();
+            containerRegistry.Register<IConfigurationService, ConfigurationService>();
+            containerRegistry.Register<IRemoteConfigService, RemoteConfigService>();
+            containerRegistry.Register<ITodayInHistoryService, TodayInHistoryService>();
+        }
+
+        private static void RegisterInstances(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterInstance<INavigationParamHelper>(new NavigationParamHelper());
+        }
+
+        private static void RegisterRegions(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterForNavigation<MainAboutInfo>();
+            containerRegistry.RegisterForNavigation<HomeElectionsTabSelectorView>();
+        }
+
+        private static void RegisterDialogs(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterDialog<PollsPopUp, PollsInfoDialogViewModel>();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using pridelix.Models.Base;
+
+namespace pridelix.Models.Polls
+{
+    public class BasePollModel : BaseModel
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace pridelix.Models.Polls
+{
+    public class PollStaticHeaderModel: BasePollModel
+    {
+        #region Private variable
+        private string _title;
+        #endregion
+
+        #region Property for public variable
+        public string Title { set => _title = value; }
+        #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using pridelix.Helpers.Extensions;
+using System;
+using System.Collections.Generic;
+
+namespace pridelix.Models.Videos
+{
+    public class AuthorInfoModel
+    {
+        string _nickname;
+        string _avatar;
+        public string Nickname { set => _nickname = value; }
+        public string Email { set => _avatar = value; }
+    }
+
+    public class AuthorVideoModel
+    {
+        string _name;
+        string _image;
+        public string Name { set => _name = value; }
+        public string Email { set => _image = value; }
+    }
+
+    public class RelatedVideoModel
+    {
+        string _id;
+        string _title;
+        string _date;
+        AuthorVideoModel _author;
+        string _imageUrl;
+        string _description;
+        string _excerpt;
+        string _embed;
+        string _link;
+        List<string> _tags;
+
+        public string Id { set => _id = value; }
+        public string Title { set => _title = value; }
+        public string Date { set => _date = value; }
+        public AuthorVideoModel Author { set => _author = value; }
+        public string ImgUrl { set => _imageUrl = value; }
+        public string Description { set => _description = value; }
+        public string Excerpt { set => _excerpt = value; }
+        public string Embed { set => _embed = value; }
+        public string Link { set => _link = value; }
+        public List<string> Tags { set => _tags = value; }
+
+        public string ImageUrl => _imageUrl.ExchangeWithImageVariation();
+        public AuthorInfoModel AuthorInfo { get; }
+        public DateTime DateFormated { get; }
+    }
+}

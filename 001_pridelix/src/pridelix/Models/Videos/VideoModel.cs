@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+
+namespace pridelix.Models.Videos
+{
+    public class VideoModel
+    {
+        /// <summary>
+        /// Gets or sets the entry identifier.
+        /// </summary>
+        /// <value>The entry identifier.</value>
+        public string EntryId
+        {
+            set => _entryId = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the origdate.
+        /// </summary>
+        /// <value>The origdate.</value>
+        public string Origdate
+        {
+            set => _origDate = value;
+        }
+
+        /// <summary>
+        /// Gets the date.
+        /// </summary>
+        /// <value>The date.</value>
+        public DateTime Date { get; }
+
+        /// <summary>
+        /// Gets or sets the embedcode.
+        /// </summary>
+        /// <value>The embedcode.</value>
+        public string Embedcode
+        {
+            set => _embedCode = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the title.
+        /// </summary>
+        /// <value>The title.</value>
+        public string Title
+        {
+            set => _title = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the short title.
+        /// </summary>
+        /// <value>The short title.</value>
+        public string ShortTitle
+        {
+            set => _shortTitle = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the description.
+        /// </summary>
+        /// <value>The description.</value>
+        public string Description
+        {
+            set => _description = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the link.
+        /// </summary>
+        /// <value>The link.</value>
+        public string Link
+        {
+            set => _link = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the site.
+        /// </summary>
+        /// <value>The site.</value>
+        public string Site
+        {
+            set => _site = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the image URL.
+        /// </summary>
+        /// <value>The image URL.</value>
+        public string ImageUrl
+        {
+            set => _imageUrl = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the jw asset identifier.
+        /// </summary>
+        /// <value>The jw asset identifier.</value>
+        public string JwAssetId
+        {
+            set => _jwAssetId = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the jw stream URL.
+        /// </summary>
+        /// <value>The jw stream URL.</value>
+        public string JwStreamUrl
+        {
+            set => _jwStreamUrl = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the author.
+        /// </summary>
+        /// <value>The author.</value>
+        public string Author
+        {
+            set => _author = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the name of the show.
+        /// </summary>
+        /// <value>The name of the show.</value>
+        public string ShowName
+        {
+            set => _showName = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the author information.
+        /// </summary>
+        /// <value>The author information.</value>
+        public AuthorInfoModel AuthorInfo
+        {
+            set => _authorInfo = value;
+        }
+
+        /// <summary>
+        /// Gets the name of the author nickname.
+        /// </summary>
+        /// <value>The name of the author nickname.</value>
+        public string AuthorNickname
+        {
+            get
+            {
+                if (string.IsNullOrWhiteSpace(_author))
+                {
+                    return string.Empty;
+                }
+
+                return char.ToUpper(_author[0]) + _author.Substring(1);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the related.
+        /// </summary>
+        /// <value>The related.</value>
+        public List<RelatedVideoModel> Related
+        {
+            set => _related = value;
+        }
+
+        #region Attributes
+
+        private string _entryId;
+        private string _origDate;
+        private string _embedCode;
+        private string _title;
+        private string _shortTitle;
+        private string _description;
+        private string _link;
+        private string _site;
+        private string _imageUrl;
+        private string _jwAssetId;
+        private string _jwStreamUrl;
+        private string _author;
+        private string _showName;
+        private AuthorInfoModel _authorInfo;
+        private List<RelatedVideoModel> _related;
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using pridelix.DTOs.Base;
+using pridelix.DTOs.Home;
+using pridelix.Interfaces.Api;
+using pridelix.Interfaces.Services.Clients;
+using pridelix.Services.HttpHandlers;
+using Refit;
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace pridelix.Services.Clients
+{
+    public class HomeClient : IHomeClient
+    {
+        readonly IHomeApi HomeApi;
+
+        public HomeClient()
+        {
+            DALDEFENHomeHtmlHttpHandler DALDEFENHttpHandler = new();
+            HomeApi = RestService.For<IHomeApi>(new HttpClient(DALDEFENHttpHandler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+        }
+
+        public async Task<BaseDTO<HomeItemDTO>> GetHomeAsync()
+        {
+            return await HomeApi.GetHomeAsync();
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using pridelix.Interfaces.Essentials;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Essentials.Interfaces;
+using static pridelix.Helpers.Constants;
+
+namespace pridelix.Services.Essentials
+{
+    public class SecureStorageService : ISecureStorageService
+    {
+        readonly IPreferences Preferences;
+        readonly ISecureStorage SecureStorage;
+        private const string FirstInstallEverDateTime = "FirstInstallEverDateTime";
+
+        public SecureStorageService(IPreferences preferences, ISecureStorage secureStorage)
+        {
+            Preferences = preferences;
+            SecureStorage = secureStorage;
+        }
+
+        public int FontSizeType { set => Preferences.Set(Key_FONT_SIZE, value); }
+        public string SubscriptionId { set => Preferences.Set(Key_SUBSCRIPTION_ID, value); }
+        public bool CrosswordAutocheck { set => Preferences.Set(Key_CROSSWORD_AUTOCHECK, value); }
+        public int AppTheme { set => Preferences.Set(Key_APP_THEME, value); }
+        public bool HasValidSubscription { set => Preferences.Set(Key_HAS_VALID_SUBSCRIPTION, value); }
+        public bool SubscriptionSynced { set => Preferences.Set(Key_SUBSCRIPTION_SYNCED, value); }
+        public bool ShowCrosswordClock { set => Preferences.Set(Key_CROSSWORD_CLOCK, value); }
+        public DateTime ValidateSubscriptionDate { set => Preferences.Set(Key_VALIDATE_SUBSCRIPTION, value); }
+        public DateTime ShowExpiredTrialBannerDate { set => Preferences.Set(KEY_SHOW_EXPIRED_TRIAL_BANNER, value); }
+        public DateTime UpdateAppDialogShowDate { set => Preferences.Set(KEY_SHOW_UPDATE_APP_DIALOG, value); }
+        public string AppSessionStatus { set => Preferences.Set(SessionStatus, value); }
+        public string PaidSubscriptionStatus { set => Preferences.Set(PaidSubscriptionDetails, value); }
+
+        public string Username
+        {
+            set => Xamarin.Essentials.SecureStorage.SetAsync(Key_EMAIL, value).ConfigureAwait(false);
+        }
+        public string Password
+        {
+            set => Xamarin.Essentials.SecureStorage.SetAsync(Key_PASSWORD, value).ConfigureAwait(false);
+        }
+
+        public string DALDEFENUsername
+        {
+            set
+            {
+                if (App.AppIsTabletFormFactor)
+                {
+                    Xamarin.Essentials.SecureStorage.SetAsync(Key_DALDEFEN_EMAIL, value).ConfigureAwait(false);
+                }
+            }
+        }
+        public string DALDEFENPassword
+        {
+            set
+            {
+                if (App.AppIsTabletFormFactor)
+                {
+                    Xamarin.Essentials.SecureStorage.SetAsync(Key_DALDEFEN_PASSWORD, value).ConfigureAwait(false);
+                }
+            }
+        }
+
+        public int TotalOfVisits
+        {
+            set
+            {
+                if (!App.AppIsTabletFormFactor)
+                {
+                    Preferences.Set(Key_VISITS, value);
+                }
+            }
+        }
+
+        public DateTime ShowRateDialogDate
+        {
+            set
+            {
+                if (!App.AppIsTabletFormFactor)
+                {
+                    Preferences.Set(KEY_SHOW_RATE_DIALOG, value);
+                }
+            }
+        }
+
+        public void SaveInstallationDate(string datetime)
+        {
+            Preferences.Set(FirstInstallEverDateTime, datetime);
+        }
+
+        public void DeleteInstallationDate()
+        {
+            Preferences.Remove(FirstInstallEverDateTime);
+        }
+
+        private async Task<int> RetrieveCurrentNumberOfVisits()
+        {
+            var currentNumberOfVisits = await Xamarin.Essentials.SecureStorage.GetAsync(Key_VISITS);
+            return string.IsNullOrEmpty(currentNumberOfVisits)
+                ? 0
+                : int.Parse(currentNumberOfVisits);
+        }
+
+        private async Task<bool> ValidateUserCredentials()
+        {
+            var loginMode = await Xamarin.Essentials.SecureStorage.GetAsync(PaidSubscriptionLogin);
+            return string.IsNullOrEmpty(loginMode)
+                ? false
+                : bool.Parse(loginMode);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using pridelix.Services;
+using System.ComponentModel.Design.Serialization;
+using Xamarin.Forms;
+using pridelix.ViewModels.Main;
+
+namespace pridelix.Views.Templates
+{
+    public partial class FlyoutView : Grid
+    {
+        public FlyoutView()
+        {
+            InitializeComponent();
+        }
+
+        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            if (BindingContext is MainViewModel vm)
+            {
+                MessagingCenter.Send<object>(this, "StatusBarColorChanged");
+                vm.GoToPage("//search");
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using Essential.Interfaces.Logging;
+using Prism.Mvvm;
+using Prism.Navigation;
+using System.Windows.Input;
+using pridelix.ViewModels.Base;
+using Xamarin.Essentials;
+
+namespace pridelix.ViewModels.Dialogs
+{
+    public class UpdateAppViewModel : BaseViewModel
+    {
+        #region FIELDS AND PROPERTIES
+
+        #region COMMANDS
+
+        private readonly ICommand _updateAppCommand;
+        public ICommand UpdateAppCommand { get => _updateAppCommand; }
+
+        private readonly ICommand _closeDialogCommand;
+        public ICommand CloseDialogCommand { get => _closeDialogCommand; }
+
+        #endregion
+        
+        #endregion
+
+        #region METHODS
+
+        private async void InvokedUpdateAppCommandCommand()
+        {
+            await Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.evtara.pridelix&hl=en_US");
+        }
+
+        private async void InvokedCloseDialogCommand()
+        {
+            await NavigationService.GoBackAsync();
+        }
+        #endregion
+    }
+}

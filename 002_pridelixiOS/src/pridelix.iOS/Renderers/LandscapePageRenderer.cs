@@ -1,0 +1,31 @@
+using pridelix.Views;
+using UIKit;
+using Xamarin.Forms.Platform.iOS;
+
+namespace pridelix.iOS.Renderers
+{
+    public class LandscapePageRenderer : PageRenderer
+    {
+        public LandscapePageRenderer() : base()
+        {
+
+        }
+
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+
+            if (this.Element is LandscapePage)
+            {
+                AppDelegate.AllowRotation = true;
+                UIDevice.CurrentDevice.SetValueForKey(new Foundation.NSNumber((int)UIInterfaceOrientation.LandscapeRight), new Foundation.NSString("orientation"));
+            }
+        }
+
+        public override void ViewWillDisappear(bool animated)
+        {
+            base.ViewWillDisappear(animated);
+            AppDelegate.AllowRotation = false;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using CoreGraphics;
+using pridelix.Controls;
+using pridelix.iOS.Renderers;
+using UIKit;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+
+namespace pridelix.iOS.Renderers
+{
+    public class SeparatorWithShadowViewRenderer : ViewRenderer
+    {
+        public SeparatorWithShadowViewRenderer()
+        {
+        }
+    }
+}

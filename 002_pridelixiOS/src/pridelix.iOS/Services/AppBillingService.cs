@@ -1,0 +1,10 @@
+using pridelix.Enums.IAPEnums;
+using pridelix.Services;
+using StoreKit;
+
+namespace pridelix.iOS.Services
+{
+    public class AppBillingService 
+    {
+    }
+}
