@@ -5,10 +5,7 @@ using FFImageLoading.Forms.Platform;
 using Prism;
 using Prism.Ioc;
 using Rg.Plugins.Popup;
-using pridelix.CustomBase;
-using pridelix.ViewModels.Popups;
 using Xamarin.Forms;
-using Xamarin.CommunityToolkit.Initializer;
 using UIKit;
 using WebKit;
 using pridelix.Renderers;
@@ -37,10 +34,31 @@ namespace pridelix.iOS
         public bool IsLandScapePage { private get; set; }
         public static bool AllowRotation = false;
 
+        // The device token RegisterPush received (hex), kept for the push backend.
+        public string PushDeviceToken { get; private set; }
+
+        public override bool FinishedLaunching(UIApplication app, NSDictionary options)
+        {
+            Forms.Init();
+            Popup.Init();
+            CachedImageRenderer.Init();
+            LoadApplication(new App(this));
+            RequestRegisterForPush();
+
+            return base.FinishedLaunching(app, options);
+        }
+
         //Register Types
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
             containerRegistry.RegisterInstance<IPlatformInitializer>(this);
+            containerRegistry.RegisterSingleton<IFirebaseAnalyticsService, FirebaseAnalyticsService>();
+            containerRegistry.RegisterSingleton<IDeviceInfoService, DeviceInfoService>();
+        }
+
+        void RegisterPush(ref NSData deviceToken)
+        {
+            PushDeviceToken = BitConverter.ToString(deviceToken.ToArray()).Replace("-", string.Empty);
         }
 
         public override void RegisteredForRemoteNotifications(UIApplication application, NSData deviceToken)
@@ -98,6 +116,8 @@ namespace pridelix.iOS
                 return;
             var message = pushd["body"] as NSString;
             var title = pushd["title"] as NSString;
+            AlertHelper.NotificationTitle = title?.ToString();
+            AlertHelper.NotificationBody = message?.ToString();
             var nkal = new NSString("notifyType");
             var notificationTypeString = ainfo[nkal] as NSString;
         }

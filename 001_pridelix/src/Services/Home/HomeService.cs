@@ -25,7 +25,7 @@ namespace pridelix.Services.Home
 
         public async Task<List<HomeItemModel>> FetchHomeItemsAsync(CancellationToken token)
         {
-            var response = await HomeClient.FetchHomeItems();
+            var response = await HomeClient.GetHomeAsync();
 
             var result = Mapper.Map<BaseDTO<HomeItemDTO>, List<HomeItemModel>>(response);
 

@@ -1,7 +1,8 @@
 using pridelix.Interfaces.Services.LocalCache;
-using pridelix.Models.DatabaseItems;
+using pridelix.Models.Crosswords;
 using pridelix.Util.Constants;
 using SQLite;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 
 namespace pridelix.Services.LocalCache
@@ -11,6 +12,8 @@ namespace pridelix.Services.LocalCache
         private readonly SQLiteAsyncConnection _database;
 
         private string _path;
+
+        private Task _tablesCreated;
 
         public Database()
         {
@@ -23,15 +26,33 @@ namespace pridelix.Services.LocalCache
 
         void CreateTables()
         {
-            _database.CreateTableAsync<Bookmark>();
-            _database.CreateTableAsync<CategoryBookmark>();
+            _tablesCreated = _database.CreateTableAsync<CrosswordCacheModel>();
         }
 
         public void DeteleDatabase()
         {
             var db = new SQLiteConnection(_path);
 
-            db.DeleteAll<Bookmark>();
+            db.DeleteAll<CrosswordCacheModel>();
+        }
+
+        // Inserts the item, or replaces the row with its primary key.
+        public async Task<int> SaveItemAsync<T>(T item) where T : new()
+        {
+            await _tablesCreated;
+            return await _database.InsertOrReplaceAsync(item);
+        }
+
+        public async Task<int> DeleteItemAsync<T>(T item) where T : new()
+        {
+            await _tablesCreated;
+            return await _database.DeleteAsync(item);
+        }
+
+        public async Task<T> GetItemAsync<T>(object id) where T : new()
+        {
+            await _tablesCreated;
+            return await _database.FindAsync<T>(id);
         }
     }
 }

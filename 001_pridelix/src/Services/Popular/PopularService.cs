@@ -5,6 +5,7 @@ using pridelix.Interfaces.Services.Popular;
 using pridelix.Models.Popular;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using pridelix.Util.Constants;
@@ -24,13 +25,26 @@ namespace pridelix.Services.Popular
         {
             var response = await PopularClient.FetchPopular();
 
-            var popular = new RootPopularModel
-            {
-                Title = Constants.PopularPostTitle,
-                Popular = Mapper.Map<List<RootPopularDto>, List<PopularModel>>(response)
-            };
+            var popular = Mapper.Map<RootPopularDto, RootPopularModel>(response.FirstOrDefault());
 
             return popular;
+        }
+
+        public List<PopularModel> LoadOffline(RootPopularModel rootPopularModel)
+        {
+            var list = new List<PopularModel>();
+            AddSection(list, rootPopularModel?.Last24Hours, "Last 24 Hours");
+            AddSection(list, rootPopularModel?.Last7Days, "Last 7 Days");
+            return list;
+        }
+
+        static void AddSection(List<PopularModel> list, PopularListModel section, string placement)
+        {
+            foreach (var item in section?.Item ?? new List<PopularModel>())
+            {
+                item.Placement = placement;
+                list.Add(item);
+            }
         }
     }
 }

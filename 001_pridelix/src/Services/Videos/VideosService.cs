@@ -23,7 +23,7 @@ namespace pridelix.Services.Videos
 
         public async Task<List<VideoModel>> FetchVideosAsync(CancellationToken token)
         {
-            var response = await VideosClient.FetchVideos();
+            var response = await VideosClient.GetVideoAsync();
 
             var videos = Mapper.Map<List<VideoDTO>, List<VideoModel>>(response.Posts);
 

@@ -62,6 +62,13 @@ using pridelix.Views.Common.UserSettings.NewSubscriptionView;
 using pridelix.Views.Common.UserSettings.SettingsPage;
 using pridelix.Views.Common.Webview.WebViewPage;
 using pridelix.Views.Navigation;
+using AutoMapper;
+using pridelix.Helpers.Mapper;
+using pridelix.Interfaces.Essentials;
+using pridelix.Services.Essentials;
+using pridelix.ViewModels.Dashboard;
+using Xamarin.Essentials.Implementation;
+using Xamarin.Essentials.Interfaces;
 
 namespace pridelix.IoC
 {
@@ -87,7 +94,7 @@ namespace pridelix.IoC
         {
             // pages
             containerRegistry.RegisterForNavigation<pridelix.Views.Navigation.NavigationPage>(NavigationRoutes.NavigationPage);
-            containerRegistry.RegisterForNavigation<DashboardPage>(NavigationRoutes.DashboardPage);
+            containerRegistry.RegisterForNavigation<DashboardPage, DashboardViewModel>(NavigationRoutes.DashboardPage);
             containerRegistry.RegisterForNavigation<WebviewPage>(NavigationRoutes.WebviewPage);
             containerRegistry.RegisterForNavigation<RemoteVideoPage>(NavigationRoutes.RemoteVideoPage);
             containerRegistry.RegisterForNavigation<YoutubePage>(NavigationRoutes.YoutubePage);
@@ -111,17 +118,10 @@ namespace pridelix.IoC
             containerRegistry.RegisterDialog<NoSubscriptionDialog>(NavigationRoutes.NoSubscriptionDialog);
             containerRegistry.RegisterDialog<RateAppDialog>(NavigationRoutes.RateAppDialog);
             containerRegistry.RegisterDialog<MoreInfoDialog>(NavigationRoutes.MoreInfoDialog);
-            containerRegistry.RegisterForNavigation<NavigationDashboardPage, NavigationDashboardPageViewModel>(NavigationRoutes.NavigationDashboardPage);
         }
 
         private static void RegisterServices(IContainerRegistry containerRegistry)
         {
-            containerRegistry.Register<IHttpService, HttpService>();
-            containerRegistry.Register<IAnalyticsService, AnalyticsService>();
-            containerRegistry.Register<ISetupService, SetupService>();
-            containerRegistry.Register<ISettingsService, SettingsService>();
-            containerRegistry.Register<ISerializerService, SerializerService>();
-            containerRegistry.Register<IAutoMapperProfileConfiguration, AutoMapperProfileConfiguration>();
             containerRegistry.Register<IAppUpdateService, AppUpdateService>();
             containerRegistry.Register<IAppUpdateService, AppUpdateService>();
             containerRegistry.Register<IVideoService, VideoService>();
@@ -133,26 +133,23 @@ namespace pridelix.IoC
             containerRegistry.Register<ICrosswordsPageService, CrosswordsPageService>();
             containerRegistry.Register<ICrosswordHintShowService, CrosswordHintShowService>();
             containerRegistry.Register<ISubscriptionService, SubscriptionService>();
-            containerRegistry.Register<IUserPreferences, UserPreferences>();
-            containerRegistry.Register<IConfigurationService, ConfigurationService>();
-            containerRegistry.Register<IRemoteConfigService, RemoteConfigService>();
+            containerRegistry.RegisterSingleton<ISecureStorageService, SecureStorageService>();
+            containerRegistry.RegisterSingleton<IPreferences, PreferencesImplementation>();
+            containerRegistry.RegisterSingleton<ISecureStorage, SecureStorageImplementation>();
             containerRegistry.Register<ITodayInHistoryService, TodayInHistoryService>();
         }
 
         private static void RegisterInstances(IContainerRegistry containerRegistry)
         {
-            containerRegistry.RegisterInstance<INavigationParamHelper>(new NavigationParamHelper());
+            containerRegistry.RegisterInstance<IMapper>(AppBootstrapper.Mapper);
         }
 
         private static void RegisterRegions(IContainerRegistry containerRegistry)
         {
-            containerRegistry.RegisterForNavigation<MainAboutInfo>();
-            containerRegistry.RegisterForNavigation<HomeElectionsTabSelectorView>();
         }
 
         private static void RegisterDialogs(IContainerRegistry containerRegistry)
         {
-            containerRegistry.RegisterDialog<PollsPopUp, PollsInfoDialogViewModel>();
         }
     }
 }

@@ -2,6 +2,7 @@ using pridelix.Controls;
 using pridelix.CustomEventArgs;
 using pridelix.iOS.Controls;
 using pridelix.iOS.Renderers;
+using pridelix.Renderers;
 using System;
 using System.Threading.Tasks;
 using UIKit;

@@ -1,6 +1,4 @@
-using pridelix.Enums.IAPEnums;
 using pridelix.Services;
-using StoreKit;
 
 namespace pridelix.iOS.Services
 {

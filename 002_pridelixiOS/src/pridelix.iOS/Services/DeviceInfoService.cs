@@ -1,7 +1,6 @@
 using Foundation;
 using pridelix.Extensions;
 using pridelix.Interfaces.Platform;
-using pridelix.Services.HelpService;
 using UIKit;
 
 namespace pridelix.iOS.Services
@@ -9,6 +8,8 @@ namespace pridelix.iOS.Services
     public class DeviceInfoService : IDeviceInfoService
     {
         private const string FirstInstallKey = "FirstInstallationDate";
+
+        public bool IsTablet => Xamarin.Essentials.DeviceInfo.Idiom == Xamarin.Essentials.DeviceIdiom.Tablet;
 
      
     }

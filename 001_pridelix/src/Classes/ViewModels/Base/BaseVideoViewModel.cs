@@ -2,13 +2,13 @@ using Xamarin.Forms;
 using System.Collections.Generic;
 using System.Windows.Input;
 
-using pridelix.PlatformSpecifics;
 using pridelix.Models.Videos;
 using pridelix.Views;
 using pridelix.Services;
-using pridelix.Resources;
-using pridelix.Services.Host;
 using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Essentials;
 
 namespace pridelix.ViewModels.Base
@@ -30,9 +30,29 @@ namespace pridelix.ViewModels.Base
         private string textColor;
         private string linkColor;
 
+        public const string VideoParameter = "Video";
+
+        public BaseVideoViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+        }
+
+        protected VideoModel videoEntry => _video;
+
         public override void Initialize(INavigationParameters parameters)
         {
             base.Initialize(parameters as NavigationParameters);
+            if (parameters.ContainsKey(VideoParameter) && parameters[VideoParameter] is VideoModel video)
+            {
+                Video = video;
+                Title = video.Title;
+                Description = video.Description;
+                Url = string.IsNullOrEmpty(video.JwStreamUrl) ? video.Link : video.JwStreamUrl;
+                LinkVideoPost = video.Link;
+                RelatedVideos = video.Related ?? new List<RelatedVideoModel>();
+                IsRelatedVideosVisible = RelatedVideos.Count > 0;
+                BuildVideoView();
+            }
         }
 
         public virtual void BuildVideoView()
@@ -42,8 +62,8 @@ namespace pridelix.ViewModels.Base
 
         public ICommand GoToRelatedVideoPageCommand {
 
-            set => _gotoRelatedVideoPageCommand = new Command<RelatedVideoModel>(async (relatedVideoModel) => {
-                await NavigationService.NavigateAsync(AppConstants.RelatedVideoPage, new NavigationParameters() { { ParameterKeys.RelatedVideoModel, relatedVideoModel } });
+            get => _gotoRelatedVideoPageCommand ??= new Command<RelatedVideoModel>(async (relatedVideoModel) => {
+                await NavigationService.NavigateAsync(relatedVideoModel.AsVideo().PlayerRoute, new NavigationParameters() { { VideoParameter, relatedVideoModel.AsVideo() } });
             });
         }
 
@@ -59,37 +79,44 @@ namespace pridelix.ViewModels.Base
 
         public string Title
         {
-            set => _title = value;
+            get => _title;
+            set => SetProperty(ref _title, value);
         }
 
         public string Description
         {
-            set => _description = value;
+            get => _description;
+            set => SetProperty(ref _description, value);
         }
 
         public string Url
         {
-            set => _url = value;
+            get => _url;
+            set => SetProperty(ref _url, value);
         }
 
         public string LinkVideoPost
         {
-            set => _linkVideoPost = value;
+            get => _linkVideoPost;
+            set => SetProperty(ref _linkVideoPost, value);
         }
 
         public VideoModel Video
         {
+            get => _video;
             set => _video = value;
         }
 
         public bool IsRelatedVideosVisible
         {
-            set => _isRelatedVideosVisible = value;
+            get => _isRelatedVideosVisible;
+            set => SetProperty(ref _isRelatedVideosVisible, value);
         }
 
         public List<RelatedVideoModel> RelatedVideos
         {
-            set => _relatedVideos = value;
+            get => _relatedVideos;
+            set => SetProperty(ref _relatedVideos, value);
         }
     }
 }

@@ -2,17 +2,12 @@ using Plugin.InAppBilling;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Prism.Navigation;
-using pridelix.Enumerations;
 using pridelix.Extensions;
 using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Authentication;
-using pridelix.Interfaces.Services.InAppBilling;
 using pridelix.Interfaces.Services.Menu;
-using pridelix.Interfaces.Services.Daldefen;
 using pridelix.Models.Common;
-using pridelix.Models.ListModels;
-using pridelix.Models.Request;
 using Syncfusion.XForms.TabView;
 using System;
 using System.Collections.Generic;
@@ -21,20 +16,11 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using pridelix.Constants;
 using Models = pridelix.Models;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
-using pridelix.Views.Overlay;
-using pridelix.Views.Daldefen;
-using pridelix.Services.Bussiness;
 using pridelix.ViewModels.Base;
 using pridelix.ViewModels.Common;
-using pridelix.Models.Common.DataModels;
 using Browser = Xamarin.Essentials.Browser;
-using pridelix.Services.Daldefen;
 using DeviceInfo = Xamarin.Essentials.DeviceInfo;
-using pridelix.Models.Common.Notifications;
-using pridelix.Models.Common.DataModels.Reminders;
-using pridelix.Services.Bussiness.AlertDialogManager;
 using pridelix.Services.Common;
 
 namespace pridelix.ViewModels.Dashboard
@@ -137,6 +123,7 @@ namespace pridelix.ViewModels.Dashboard
             set
             {
                 _menuLeftItems = value;
+                OnPropertyChanged();
             }
         }
 
@@ -146,6 +133,7 @@ namespace pridelix.ViewModels.Dashboard
             set
             {
                 _menuRigthItems = value;
+                OnPropertyChanged();
             }
         }
 
@@ -161,6 +149,7 @@ namespace pridelix.ViewModels.Dashboard
             set
             {
                 _selectedIndex = value;
+                OnPropertyChanged();
             }
         }
 
@@ -211,7 +200,7 @@ namespace pridelix.ViewModels.Dashboard
         public double MenuColumsWidth
         {
             get => _menuColumsWidth;
-            set { _menuColumsWidth = value; }
+            set { _menuColumsWidth = value; OnPropertyChanged(); }
         }
 
         #endregion Public Properties
@@ -239,6 +228,7 @@ namespace pridelix.ViewModels.Dashboard
         public override async void OnAppearing()
         {
             base.OnAppearing();
+            TellTabsTheyAppear();
 
             if (await ShowInitialRateDialog()) return;
             if (await ShouldShowWelcomeOfferDialog()) return;
@@ -274,6 +264,11 @@ namespace pridelix.ViewModels.Dashboard
 
         void LogSessionEvent(string appSessionStatus, string paidSubcriptionStatus)
         {
+            AnalyticsService.LogEvent("session", new Dictionary<string, string>
+            {
+                ["app_session_status"] = appSessionStatus,
+                ["paid_subscription_status"] = paidSubcriptionStatus
+            });
         }
 
         #endregion Private Methods

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CommunityToolkit.Mvvm.ComponentModel;
 using pridelix.Renderers;
+using pridelix.Utils.Enums;
 using Xamarin.Forms;
 
 namespace pridelix.Models.Crosswords
@@ -17,7 +18,7 @@ namespace pridelix.Models.Crosswords
         bool isWordCorrect;
         string id;
         string correctLetter;
-        string word;
+        CrosswordItemsModel word;
         HintModel hint;
         CrosswordEntry entryField;
         Frame entryView;
@@ -31,7 +32,7 @@ namespace pridelix.Models.Crosswords
         List <CrossWordList> letterList;
 
         public int LocalNumberOfWord { set => localNumberOfWord = value; }
-        public int NumberOfWord { set => globalNumberOfWord = value; }
+        public int NumberOfWord { get => globalNumberOfWord; set => globalNumberOfWord = value; }
         public int GridRowPosition { set => gridRowPosition = value; }
         public int GridColumnPosition { set => gridColumnPosition = value; }
         public int SecondaryNumberOfWord { set => secondaryNumberOfWord = value; }
@@ -39,10 +40,10 @@ namespace pridelix.Models.Crosswords
         public bool IsWordCorrect { set => isWordCorrect = value; }
         public string Id {set => id = value; }
         public string CorrectLetter {set => correctLetter = value; }
-        public string Word {set => word = value; }
+        public CrosswordItemsModel Word { get => word; set => word = value; }
         public HintModel Hint { set => hint = value; }
-        public CrosswordEntry EntryField { set => entryField = value; }
-        public Frame EntryView { set => entryView = value; }
+        public CrosswordEntry EntryField { get => entryField; set => entryField = value; }
+        public Frame EntryView { get => entryView; set => entryView = value; }
         public BoxView NumberOfWordView { set => numberOfWordView = value; }
         public BoxView FrontView { set => frontView = value; }
         public List<int> NumbersOfCrossedWord { set => numbersOfCrossedWord = value; }

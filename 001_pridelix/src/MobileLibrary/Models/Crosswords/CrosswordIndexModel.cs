@@ -33,12 +33,15 @@ namespace pridelix.Models.Crosswords
         [ObservableProperty]
         bool showTime;
 
-        public int Id { set => id = value; }
-        public string Name { set => name = value; }
-        public string DatePublic { set => datePublic = value; }
-        public string Image { set => image = value; }
-        public int WordCount { set => wordCount = value; }
+        public int Id { get => id; set => id = value; }
+        public string Name { get => name; set => name = value; }
+        public string DatePublic { get => datePublic; set => datePublic = value; }
+        public string Image { get => image; set => SetProperty(ref image, value); }
+        public int WordCount { get => wordCount; set => wordCount = value; }
 
         public DateTime Date => DateTime.Parse(datePublic);
+
+        // The kind of puzzle; the index gives none, so every crossword is a standard one (0).
+        public int Crosswordid { get; set; }
     }
 }

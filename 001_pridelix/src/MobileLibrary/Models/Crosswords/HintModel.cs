@@ -23,18 +23,18 @@ namespace pridelix.Models.Crosswords
         object published;
         public int Id {set => id = value; }
         public int PuzzleId {set => puzzleId = value; }
-        public string Name {set => name = value; }
+        public string Name { get => name; set => name = value; }
         public string CrosswordName {set => crosswordName = value; }
-        public string Orientation {set => orientation = value; }
+        public string Orientation { get => orientation; set => orientation = value; }
         public string SourceSite {set => sourceSite = value; }
         public string SourceType {set => sourceType = value; }
         public string SourceRetrieved {set => sourceRetrieved = value; }
-        public int Number {set => number = value; }
+        public int Number { get => number; set => number = value; }
         public int LocalNumber {set => localNumber = value; }
-        public string Hint {set => hint = value; }
+        public string Hint { get => hint; set => hint = value; }
         public string HintSource {set => hintSource = value; }
-        public int Xcoor {set => xcoor = value; }
-        public int Ycoor {set => ycoor = value; }
+        public int Xcoor { get => xcoor; set => xcoor = value; }
+        public int Ycoor { get => ycoor; set => ycoor = value; }
         public string Created {set => created = value; }
         public object Updated {set => updated = value; }
         public object Published {set => published = value; }
@@ -43,5 +43,10 @@ namespace pridelix.Models.Crosswords
             OrientationFirstLetter == "R" ? WordOrientation.Right :
                 OrientationFirstLetter == "D" ? WordOrientation.Down :
                     OrientationFirstLetter == "L" ? WordOrientation.Left : WordOrientation.Down;
+
+        // Highlighted in the hints list after a check.
+        public bool ShowHintHighliter { get; set; }
+        public bool IsUsed { get; set; }
+        public CrosswordStatus Status { get; set; }
     }
 }

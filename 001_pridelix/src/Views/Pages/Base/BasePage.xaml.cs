@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using pridelix.Models.General;
-using pridelix.Resources.TXT;
 
 namespace pridelix.Views.Pages.Base
 {

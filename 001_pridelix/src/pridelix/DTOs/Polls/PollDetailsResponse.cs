@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Text.Json.Serialization;
 using pridelix.Helpers;
 using pridelix.Models;
-using pridelix.Responses.Candidates;
-using pridelix.Responses.Modules;
 
 namespace pridelix.DTOs.Polls
 {
@@ -12,6 +10,7 @@ namespace pridelix.DTOs.Polls
         #region Poll_Details
 
         public ModuleInfoDTO ModuleInfo { set; private get; }
+        [JsonInclude] // a list with a private getter is skipped by System.Text.Json without it
         public List<PollDetailsDTO> Poll { set; private get; }
         [JsonPropertyName("title")] public string Title { set; private get; }
         [JsonPropertyName("description")] public string Description { set; private get; }
@@ -78,6 +77,7 @@ namespace pridelix.DTOs.Polls
         [JsonPropertyName("view_url")] public string ViewUrl { set; private get; }
         [JsonPropertyName("id")] public string Id { set; private get; }
         [JsonPropertyName("district_name")] public string DistrictName { set; private get; }
+        [JsonInclude]
         [JsonPropertyName("polls")] public List<PollDetailsDTO> Polls { set; private get; }
         [JsonPropertyName("daldefen_count")] public int DaldefenCount { set; private get; }
 
@@ -85,6 +85,7 @@ namespace pridelix.DTOs.Polls
 
         [JsonPropertyName("snapshot")] public SnapshotDto Snapshot { set; private get; }
 
+        [JsonInclude]
         [JsonPropertyName("candidate")] public List<CandidateDTO> Candidate { set; private get; }
         [JsonPropertyName("under_title")] public string UnderTitle { set; private get; }
         [JsonPropertyName("under_title_mobile")] public string UnderTitleMobile { set; private get; }

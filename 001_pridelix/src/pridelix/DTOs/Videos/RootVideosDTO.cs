@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Serialization;
 
 namespace pridelix.DTOs.Videos
@@ -18,5 +19,9 @@ namespace pridelix.DTOs.Videos
         public List<VideoDTO>? Bottom { get; set; }
 
         public List<VideoDTO>? Extra { get; set; }
+
+        [JsonIgnore]
+        public List<VideoDTO> Posts => new[] { FeaturedEntry, FeaturedEntryRelated, Matrix, Promo, Bottom, Extra }
+            .Where(list => list != null).SelectMany(list => list).ToList();
     }
 }

@@ -44,6 +44,11 @@ using pridelix.Views.Common.UserSettings.NewSubscriptionView;
 using pridelix.Views.Common.UserSettings.SettingsPage;
 using pridelix.Views.Common.Webview.WebViewPage;
 using pridelix.Views.Navigation;
+using pridelix.ViewModels.Common;
+using pridelix.ViewModels.Dashboard;
+using pridelix.ViewModels.Dialogs;
+using pridelix.ViewModels.Videos;
+using pridelix.ViewModels.Webview;
 
 namespace pridelix.Helpers.Extensions
 {
@@ -79,25 +84,26 @@ namespace pridelix.Helpers.Extensions
 
         static readonly Dictionary<Type, string> ViewModelTypes = new Dictionary<Type, string>
         {
-        [typeof(NavigationDashboardPageViewModel)] = NavigationRoutes.NavigationDashboardPage,
         [typeof(CrosswordsPageViewModel)] = NavigationRoutes.CrosswordsPage,
         [typeof(CrosswordHintDialogViewModel)] = NavigationRoutes.CrosswordHintDialog,
-        [typeof(SubscriptionDialogViewModel)] = NavigationRoutes.SubscriptionDialog,
+        [typeof(SubscriptionViewModel)] = NavigationRoutes.SubscriptionDialog,
         [typeof(SubscriptionPageViewModel)] = NavigationRoutes.SubscriptionPage,
         [typeof(PollsDetailsViewModel)] = NavigationRoutes.PollsDetailsPage,
         [typeof(CrosswordsLandingPageViewModel)] = NavigationRoutes.CrosswordsLandingPage,
-        [typeof(NavigationPageViewModel)] = NavigationRoutes.NavigationPage,
         [typeof(LoginDialogViewModel)] = NavigationRoutes.LoginDialog,
-        [typeof(PopularPageViewModel)] = NavigationRoutes.PopularPage,
-        [typeof(SettingsInformationDialogViewModel)] = NavigationRoutes.SettingsInformationDialog,
-        [typeof(SettingsPageViewModel)] = NavigationRoutes.SettingsPage,
-        [typeof(WebviewPageViewModel)] = NavigationRoutes.WebviewPage,
-        [typeof(YoutubePageViewModel)] = NavigationRoutes.YoutubePage,
-        [typeof(EmbedcodePageViewModel)] = NavigationRoutes.EmbedcodePage,
-        [typeof(QuickLinksDialogViewModel)] = NavigationRoutes.QuickLinksDialog,
+        [typeof(PopularViewModel)] = NavigationRoutes.PopularPage,
+        [typeof(SettingsViewModel)] = NavigationRoutes.SettingsPage,
+        [typeof(WebviewViewModel)] = NavigationRoutes.WebviewPage,
+        [typeof(YouTubeViewModel)] = NavigationRoutes.YoutubePage,
+        [typeof(EmbedcodeViewModel)] = NavigationRoutes.EmbedcodePage,
+        [typeof(QuickLinksViewModel)] = NavigationRoutes.QuickLinksDialog,
         [typeof(ContactPageViewModel)] = NavigationRoutes.ContactPage,
-        [typeof(RemoteVideoPageViewModel)] = NavigationRoutes.RemoteVideoPage,
-        [typeof(DashboardPageViewModel)] = NavigationRoutes.DashboardPage
+        [typeof(RemoteVideoViewModel)] = NavigationRoutes.RemoteVideoPage,
+        [typeof(DashboardViewModel)] = NavigationRoutes.DashboardPage
         };
+
+        // The name a page is reported under: its route, else its view model's name without "ViewModel".
+        public static string GetPageName(Type viewModelType) =>
+            ViewModelTypes.TryGetValue(viewModelType, out var name) ? name : viewModelType.Name.Replace("ViewModel", string.Empty);
     }
 }

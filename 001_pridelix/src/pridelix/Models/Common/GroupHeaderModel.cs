@@ -3,7 +3,7 @@ namespace pridelix.Models.Common
 {
     public class GroupHeaderModel : Base.BaseModel
     {
-        public string Title { set; private get; }
+        public string Title { set; get; }
         public bool ShowDate { set; private get; }
         public string CategoryLink { set; private get; }
         public bool AllowClick { set; private get; }

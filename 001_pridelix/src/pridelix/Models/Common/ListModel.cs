@@ -7,7 +7,7 @@ namespace pridelix.Models.Common
     {
         public string ListId { set; private get; }
         public string ListName { set; get; }
-        public string RootUrl { set; private get; }
+        public string RootUrl { set; get; }
         public List<ListRowModel> ListRows { set; get; }
         public bool IsSubscriptionValid { set; get; }
 

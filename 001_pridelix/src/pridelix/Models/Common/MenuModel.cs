@@ -7,6 +7,6 @@ namespace pridelix.Models.Common
     {
         public string GroupId { set; get; }
         public string GroupName { set; get; }
-        public List<ListModel> Lists { set; private get; }
+        public List<ListModel> Lists { set; get; }
     }
 }

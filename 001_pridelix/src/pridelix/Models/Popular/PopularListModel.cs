@@ -11,6 +11,7 @@ namespace pridelix.Models.Popular
         /// <value>The item.</value>
         public List<PopularModel> Item
         {
+            get => _item;
             set => _item = value;
         }
 

@@ -11,6 +11,7 @@ namespace pridelix.Models.Popular
         /// <value>The title.</value>
         public string Title
         {
+            get => _title;
             set => _title = value;
         }
 
@@ -20,6 +21,7 @@ namespace pridelix.Models.Popular
         /// <value>The pub date.</value>
         public string PubDate
         {
+            get => _pubDate;
             set => _pubDate = value;
         }
 
@@ -60,6 +62,7 @@ namespace pridelix.Models.Popular
         /// <value>The description.</value>
         public string Description
         {
+            get => _description;
             set => _description = value;
         }
 
@@ -69,6 +72,7 @@ namespace pridelix.Models.Popular
         /// <value>The link.</value>
         public string Link
         {
+            get => _link;
             set => _link = value;
         }
 
@@ -87,6 +91,7 @@ namespace pridelix.Models.Popular
         /// <value>The mobile link.</value>
         public string MobileLink
         {
+            get => _mobileLink;
             set => _mobileLink = value;
         }
 
@@ -105,6 +110,7 @@ namespace pridelix.Models.Popular
         /// <value>The category.</value>
         public string Category
         {
+            get => _category;
             set => _category = value;
         }
 
@@ -123,8 +129,14 @@ namespace pridelix.Models.Popular
         /// <value>The media.</value>
         public MediaDTO Media
         {
+            get => _media;
             set => _media = value;
         }
+
+        /// <summary>
+        /// The section of the popular data the post is listed under.
+        /// </summary>
+        public string Placement { get; set; }
 
         #region Attributes
 

@@ -8,6 +8,7 @@ namespace pridelix.Models.Popular
         /// <value>The response.</value>
         public PopularListModel Last24Hours
         {
+            get => _last24Hours;
             set => _last24Hours = value;
         }
 
@@ -17,6 +18,7 @@ namespace pridelix.Models.Popular
         /// <value>The response.</value>
         public PopularListModel Last7Days
         {
+            get => _last7Days;
             set => _last7Days = value;
         }
 

@@ -33,19 +33,31 @@ namespace pridelix.Models.Videos
         string _link;
         List<string> _tags;
 
-        public string Id { set => _id = value; }
-        public string Title { set => _title = value; }
-        public string Date { set => _date = value; }
+        public string Id { get => _id; set => _id = value; }
+        public string Title { get => _title; set => _title = value; }
+        public string Date { get => _date; set => _date = value; }
         public AuthorVideoModel Author { set => _author = value; }
-        public string ImgUrl { set => _imageUrl = value; }
-        public string Description { set => _description = value; }
+        public string ImgUrl { get => _imageUrl; set => _imageUrl = value; }
+        public string Description { get => _description; set => _description = value; }
         public string Excerpt { set => _excerpt = value; }
-        public string Embed { set => _embed = value; }
-        public string Link { set => _link = value; }
+        public string Embed { get => _embed; set => _embed = value; }
+        public string Link { get => _link; set => _link = value; }
         public List<string> Tags { set => _tags = value; }
 
         public string ImageUrl => _imageUrl.ExchangeWithImageVariation();
         public AuthorInfoModel AuthorInfo { get; }
         public DateTime DateFormated { get; }
+
+        public VideoModel AsVideo() => new VideoModel
+        {
+            EntryId = _id,
+            Origdate = _date,
+            Title = _title,
+            ShortTitle = _title,
+            Description = _description,
+            Embedcode = _embed,
+            Link = _link,
+            ImageUrl = _imageUrl,
+        };
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using pridelix.IoC;
 
 namespace pridelix.Models.Videos
 {
@@ -11,6 +12,7 @@ namespace pridelix.Models.Videos
         /// <value>The entry identifier.</value>
         public string EntryId
         {
+            get => _entryId;
             set => _entryId = value;
         }
 
@@ -27,7 +29,7 @@ namespace pridelix.Models.Videos
         /// Gets the date.
         /// </summary>
         /// <value>The date.</value>
-        public DateTime Date { get; }
+        public DateTime Date => DateTime.TryParse(_origDate, out var date) ? date : default;
 
         /// <summary>
         /// Gets or sets the embedcode.
@@ -35,6 +37,7 @@ namespace pridelix.Models.Videos
         /// <value>The embedcode.</value>
         public string Embedcode
         {
+            get => _embedCode;
             set => _embedCode = value;
         }
 
@@ -44,6 +47,7 @@ namespace pridelix.Models.Videos
         /// <value>The title.</value>
         public string Title
         {
+            get => _title;
             set => _title = value;
         }
 
@@ -53,6 +57,7 @@ namespace pridelix.Models.Videos
         /// <value>The short title.</value>
         public string ShortTitle
         {
+            get => _shortTitle;
             set => _shortTitle = value;
         }
 
@@ -62,6 +67,7 @@ namespace pridelix.Models.Videos
         /// <value>The description.</value>
         public string Description
         {
+            get => _description;
             set => _description = value;
         }
 
@@ -71,6 +77,7 @@ namespace pridelix.Models.Videos
         /// <value>The link.</value>
         public string Link
         {
+            get => _link;
             set => _link = value;
         }
 
@@ -89,6 +96,7 @@ namespace pridelix.Models.Videos
         /// <value>The image URL.</value>
         public string ImageUrl
         {
+            get => _imageUrl;
             set => _imageUrl = value;
         }
 
@@ -107,6 +115,7 @@ namespace pridelix.Models.Videos
         /// <value>The jw stream URL.</value>
         public string JwStreamUrl
         {
+            get => _jwStreamUrl;
             set => _jwStreamUrl = value;
         }
 
@@ -160,7 +169,25 @@ namespace pridelix.Models.Videos
         /// <value>The related.</value>
         public List<RelatedVideoModel> Related
         {
+            get => _related;
             set => _related = value;
+        }
+
+        /// <summary>
+        /// Gets the route of the player page that fits the video: YouTube, a stream, or an embed code.
+        /// </summary>
+        public string PlayerRoute
+        {
+            get
+            {
+                if ((_embedCode ?? string.Empty).Contains("youtube.com") || (_embedCode ?? string.Empty).Contains("youtu.be")
+                    || (_link ?? string.Empty).Contains("youtube.com") || (_link ?? string.Empty).Contains("youtu.be"))
+                {
+                    return NavigationRoutes.YoutubePage;
+                }
+
+                return string.IsNullOrEmpty(_jwStreamUrl) ? NavigationRoutes.EmbedcodePage : NavigationRoutes.RemoteVideoPage;
+            }
         }
 
         #region Attributes

@@ -2,6 +2,9 @@ using pridelix.Interfaces.Api;
 using pridelix.Interfaces.Api.pridelix.Interfaces.Api;
 using pridelix.Interfaces.Services.Clients;
 using Refit;
+using pridelix.DTOs.Common;
+using pridelix.Helpers.Settings;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -11,7 +14,11 @@ namespace pridelix.Services.Clients
 
         public AuthenticationClient()
         {
-            _authenticationApi = RestService.For<IAuthenticationApi>("https://api.example", new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            _authenticationApi = RestService.For<IAuthenticationApi>(ConfigurationSettings.ApiBaseUrl, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<LoginResponse> LoginAsync(LoginRequest request) => _authenticationApi.LoginAsync(request);
+
+        public Task<Message> SyncWithWebAsync(SyncWithWebRequest request) => _authenticationApi.SyncWithWebAsync(request);
     }
 }

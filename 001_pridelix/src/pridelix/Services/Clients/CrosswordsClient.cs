@@ -6,6 +6,10 @@ using Refit;
 using System;
 using System.Net.Http;
 using static pridelix.Helpers.Constants;
+using pridelix.Helpers.Settings;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -16,7 +20,11 @@ namespace pridelix.Services.Clients
         public CrosswordsClient()
         {
             var DALDEFENGraphQLHttpHandler = new DALDEFENGraphQLHttpHandler();
-            _crosswordsApi = RestService.For<ICrosswordsApi>(new HttpClient(DALDEFENGraphQLHttpHandler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            _crosswordsApi = RestService.For<ICrosswordsApi>(new HttpClient(DALDEFENGraphQLHttpHandler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<CrosswordDto> GetCrosswordsAsync(string date, CancellationToken token = default) => _crosswordsApi.GetCurrentCrosswordAsync(date);
+
+        public Task<IEnumerable<CrosswordIndexDto>> GetCrosswordsIndexAsync(CancellationToken token = default) => _crosswordsApi.GetLandingPageCrosswordsAsync();
     }
 }

@@ -4,6 +4,10 @@ using pridelix.Services.HttpHandlers;
 using Refit;
 using System;
 using System.Net.Http;
+using pridelix.DTOs.Elections;
+using pridelix.Helpers.Settings;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -14,7 +18,9 @@ namespace pridelix.Services.Clients
         public ElectionsClient()
         {
             var handler = new ElectionsHttpHandler();
-            ElectionApi = RestService.For<IElectionApi>(new HttpClient(handler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            ElectionApi = RestService.For<IElectionApi>(new HttpClient(handler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<ElectionsDto> GetElectionsAsync(CancellationToken token = default) => ElectionApi.GetElectionsAsync();
     }
 }

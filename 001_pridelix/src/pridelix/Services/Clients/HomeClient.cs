@@ -7,6 +7,7 @@ using Refit;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
+using pridelix.Helpers.Settings;
 
 namespace pridelix.Services.Clients
 {
@@ -17,7 +18,7 @@ namespace pridelix.Services.Clients
         public HomeClient()
         {
             DALDEFENHomeHtmlHttpHandler DALDEFENHttpHandler = new();
-            HomeApi = RestService.For<IHomeApi>(new HttpClient(DALDEFENHttpHandler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            HomeApi = RestService.For<IHomeApi>(new HttpClient(DALDEFENHttpHandler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
 
         public async Task<BaseDTO<HomeItemDTO>> GetHomeAsync()

@@ -4,6 +4,10 @@ using pridelix.Services.HttpHandlers;
 using Refit;
 using System;
 using System.Net.Http;
+using pridelix.DTOs.Base;
+using pridelix.DTOs.LatestNews;
+using pridelix.Helpers.Settings;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -14,7 +18,9 @@ namespace pridelix.Services.Clients
         public LatestNewsClient()
         {
             var handler = new LatestNewsHttpHandler();
-            LatestNewsApi = RestService.For<ILatestNewsApi>(new HttpClient(handler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            LatestNewsApi = RestService.For<ILatestNewsApi>(new HttpClient(handler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<BaseDTO<LatestNewDTO>> FetchLatestNews() => LatestNewsApi.GetLatestNewsAsync();
     }
 }

@@ -4,6 +4,10 @@ using pridelix.Services.HttpHandlers;
 using Refit;
 using System;
 using System.Net.Http;
+using pridelix.DTOs.Common;
+using pridelix.Helpers.Settings;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -14,7 +18,9 @@ namespace pridelix.Services.Clients
         public MenuClient()
         {
             var handler = new MenuHttpHandler();
-            MenuApi = RestService.For<IMenuApi>(new HttpClient(handler) { BaseAddress = new Uri("https://api.example") }, new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            MenuApi = RestService.For<IMenuApi>(new HttpClient(handler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<List<MenuDto>> FetchMenu() => MenuApi.GetMenuAsync();
     }
 }

@@ -1,6 +1,10 @@
 using pridelix.Interfaces.Api;
 using pridelix.Interfaces.Services.Clients;
 using Refit;
+using pridelix.DTOs.Popular;
+using pridelix.Helpers.Settings;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace pridelix.Services.Clients
 {
@@ -10,7 +14,9 @@ namespace pridelix.Services.Clients
 
         public PopularClient()
         {
-            PopularApi = RestService.For<IPopularApi>("https://api.example", new RefitSettings(new NewtonsoftJsonContentSerializer()));
+            PopularApi = RestService.For<IPopularApi>(ConfigurationSettings.ApiBaseUrl, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
+
+        public Task<List<RootPopularDto>> FetchPopular() => PopularApi.GetPopularAsync();
     }
 }

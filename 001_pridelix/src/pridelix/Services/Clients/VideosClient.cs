@@ -2,6 +2,7 @@ using pridelix.DTOs.Videos;
 using pridelix.Interfaces.Api;
 using pridelix.Interfaces.Services.Clients;
 using System.Threading.Tasks;
+using pridelix.Helpers.Settings;
 
 namespace pridelix.Services.Clients
 {
@@ -11,12 +12,12 @@ namespace pridelix.Services.Clients
 
         public VideosClient()
         {
-            VideoApi = Refit.RestService.For<IVideoApi>("https://api.example", new Refit.RefitSettings(new Refit.NewtonsoftJsonContentSerializer()));
+            VideoApi = Refit.RestService.For<IVideoApi>(ConfigurationSettings.ApiBaseUrl, new Refit.RefitSettings(new Refit.SystemTextJsonContentSerializer()));
         }
 
         public async Task<RootVideosDTO> GetVideoAsync()
         {
-            return await VideoApi.GetVideoAsync();
+            return await VideoApi.GetVideosAsync();
         }
     }
 }

@@ -1,7 +1,7 @@
 using AutoMapper;
 using pridelix.Helpers.CustomExceptions;
 using pridelix.Interfaces.Services.Elections;
-using pridelix.Services.Clients;
+using pridelix.Interfaces.Services.Clients;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -11,10 +11,10 @@ namespace pridelix.Services.Elections
 {
     public class ElectionsService : IElectionService
     {
-        private readonly ElectionsClient ElectionsClient;
+        private readonly IElectionsClient ElectionsClient;
         private readonly IMapper Mapper;
 
-        public ElectionsService(ElectionsClient electionsClient, IMapper mapper)
+        public ElectionsService(IElectionsClient electionsClient, IMapper mapper)
         {
             ElectionsClient = electionsClient;
             Mapper = mapper;
@@ -24,19 +24,12 @@ namespace pridelix.Services.Elections
         {
             var electionsDto = await ElectionsClient.GetElectionsAsync(token);
 
-            if (electionsDto == null || electionsDto.States == null || electionsDto.States.Count == 0)
+            if (electionsDto == null || electionsDto.Iframes == null || electionsDto.Iframes.Count == 0)
             {
                 throw new ElectionResultsException("Unable to retrieve election results. Payload response data was empty.");
             }
 
-            List<string> stateResults = new();
-            foreach (var state in electionsDto.States)
-            {
-                foreach (var election in state.Elections)
-                {
-                    stateResults.Add($"{state.State} {election.BallotName}");
-                }
-            }
+            List<string> stateResults = new(electionsDto.Iframes);
 
             return stateResults;
         }

@@ -6,7 +6,7 @@ using static pridelix.Helpers.Constants;
 
 namespace pridelix.Services.Essentials
 {
-    public class SecureStorageService : ISecureStorageService
+    public partial class SecureStorageService : ISecureStorageService
     {
         readonly IPreferences Preferences;
         readonly ISecureStorage SecureStorage;
@@ -22,7 +22,7 @@ namespace pridelix.Services.Essentials
         public string SubscriptionId { set => Preferences.Set(Key_SUBSCRIPTION_ID, value); }
         public bool CrosswordAutocheck { set => Preferences.Set(Key_CROSSWORD_AUTOCHECK, value); }
         public int AppTheme { set => Preferences.Set(Key_APP_THEME, value); }
-        public bool HasValidSubscription { set => Preferences.Set(Key_HAS_VALID_SUBSCRIPTION, value); }
+        public bool HasValidSubscription { get => Preferences.Get(Key_HAS_VALID_SUBSCRIPTION, false); set => Preferences.Set(Key_HAS_VALID_SUBSCRIPTION, value); }
         public bool SubscriptionSynced { set => Preferences.Set(Key_SUBSCRIPTION_SYNCED, value); }
         public bool ShowCrosswordClock { set => Preferences.Set(Key_CROSSWORD_CLOCK, value); }
         public DateTime ValidateSubscriptionDate { set => Preferences.Set(Key_VALIDATE_SUBSCRIPTION, value); }

@@ -1,7 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using pridelix.CustomEventArgs;
-using pridelix.Utils.Events;
-using Prism.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +8,8 @@ using System.Threading.Tasks;
 using pridelix.Interfaces.Services.Crosswords;
 using pridelix.Models.Crosswords;
 using pridelix.ViewModels.Base;
-using pridelix.Views.Common;
+using pridelix.IoC;
+using pridelix.ViewModels.Dialogs;
 using Xamarin.Forms;
 using pridelix.Utils;
 using CommunityToolkit.Mvvm.ComponentModel;
@@ -19,16 +18,11 @@ using pridelix.Renderers;
 using pridelix.Extensions;
 using pridelix.Utils.Enums;
 using pridelix.Models.Common;
-using pridelix.Views.Desks;
-using Prism.Commands;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.ObjectModel;
 using CommunityToolkit.Mvvm.Messaging;
 using System.Text.Json;
 using DryIoc;
 using Plugin.StoreReview;
-using pridelix.Utils.Messages;
-using Essential.Interfaces;
 using pridelix.Extensions.CrosswordModelExtensions;
 using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Services.LocalCache;
@@ -92,7 +86,7 @@ namespace pridelix.ViewModels.Common
             if (_crossWord is not null && _crossCacheModel != null)
             {
                 _crossWordIndex = await _crosswordsService.GetElementFromIndex(_crossWord.Index.Id);
-                CrosswordNumber = _crossWord.Index.CrosswordNumber;
+                CrosswordNumber = _crossWord.Index.Id;
                 if (_crossWord.Index.Crosswordid == -1)
                 {
                     CrosswordTypeImage = "cross";
@@ -106,20 +100,19 @@ namespace pridelix.ViewModels.Common
                 }
                 TotalOfWords = WordList.Count;
                 _wordList.Apply(a => { a.SetVerticalWordNumberAssociated(); a.SetHorizontalWordNumberAssociated(); });
+                BuildCrosswordGrid();
                 _crossWordIndex = await _crosswordsService.GetElementFromIndex(_crossWord.Index.Id);
                 if (_crossCacheModel is not null)
                 {
-                    _crossCacheModel.IsUpdated = true;
-                    _crossCacheModel.LastUpdatedSavedOn = DateTime.Now;
                     await _databaseService.SaveItemAsync(_crossCacheModel);
                 }
-                if (_crossCacheModel.ElapsedTime.Year != 1)
+                if (_crossCacheModel.CrosswordDuration > 0)
                 {
-                    CrosswordTime = new TimeSpan(_crossCacheModel.ElapsedTime.Ticks);
+                    CrosswordTime = TimeSpan.FromTicks(_crossCacheModel.CrosswordDuration);
                 }
                 if (_timeSaved)
                 {
-                    _timer = new System.Threading.Timer(TimerCallback, null, (int)TimeSpan.FromSeconds(1).TotalMilliseconds, (int)TimeSpan.FromSeconds(1).TotalMilliseconds);
+                    StarTimer();
                 }
             }
         }
@@ -130,13 +123,13 @@ namespace pridelix.ViewModels.Common
         {
             set
             {
-                BuildGridView();
+                _gridView = value; BuildGridView();
             }
         }
 
         public StackLayout CrosswordListView
         {
-            set => BuildListView();
+            set { _listView = value; BuildListView(); }
         }
 
         public Action<float> GridViewLoadedAction
@@ -235,7 +228,7 @@ namespace pridelix.ViewModels.Common
         {
             if (_crossWord is not null)
             {
-                var updatedLetters = _crossCacheModel.LettersInBoard;
+                var updatedLetters = _crossCacheModel.Items;
                 if (updatedLetters is not null)
                 {
                     foreach (var updatedWord in updatedLetters)
@@ -390,17 +383,17 @@ namespace pridelix.ViewModels.Common
 
         private void FocusNextListField(Renderers.CrosswordEntry entry)
         {
-            _gridViewLoadedAction?.Invoke(entry.FontSize);
+            _gridViewLoadedAction?.Invoke((float)entry.FontSize);
             if (!_selectletterFromAutomaticFocus)
             {
-                if (_crossCacheModel.LettersInBoard is not null && _crossCacheModel.LettersInBoard.Any())
+                if (_crossCacheModel.Items is not null && _crossCacheModel.Items.Any())
                 {
-                    var rowLetters = from row in _crossCacheModel.LettersInBoard
+                    var rowLetters = from row in _crossCacheModel.Items
                                      where row.WordNumberAssociated == entry.WordNumberAssociated && row.Orientation == entry.Orientation
                                      group row by row.Row into r
                                      select r;
 
-                    var colLetters = from col in _crossCacheModel.LettersInBoard
+                    var colLetters = from col in _crossCacheModel.Items
                                      where col.WordNumberAssociated == entry.WordNumberAssociated && col.Orientation == entry.Orientation
                                      group col by col.Column into r
                                      select r;
@@ -467,6 +460,7 @@ namespace pridelix.ViewModels.Common
         private async void EntryList_TextChange(Renderers.CrosswordEntry entry, string newValue)
         {
             _currentRow = Convert.ToInt32(entry.Row);
+            _currentColumn = Convert.ToInt32(entry.Column);
 
             var crossedWord = from cells in _wordList
                               where cells.Word.Equals(entry.WordNumberAssociated, StringComparison.OrdinalIgnoreCase) &&
@@ -576,16 +570,16 @@ namespace pridelix.ViewModels.Common
 
                 SetBorderColor(entry.PreviousField, true);
 
-                var rowLetters = from row in _crossCacheModel.LettersInBoard
+                var rowLetters = from row in _crossCacheModel.Items
                                  where row.WordNumberAssociated == _editingWord.ToString() && row.Orientation == _wordOrientation
                                  group row by row.Row into r
                                  select r;
 
-                var colLetters = from col in _crossCacheModel.LettersInBoard
+                var colLetters = from col in _crossCacheModel.Items
                                  where col.WordNumberAssociated == _editingWord.ToString() && col.Orientation == _wordOrientation
                                  group col by col.Column into r
                                  select r;
-                if (entry is not null && _isFromTapSameCell && _crossCacheModel.LettersInBoard is not null)
+                if (entry is not null && _isFromTapSameCell && _crossCacheModel.Items is not null)
                 {
                     void GetLetterAndFocusOnIt(IEnumerable<IGrouping<int, CrosswordItemsModel>> letters, Func<CrosswordFieldModel, bool> predicate)
                     {
@@ -594,7 +588,7 @@ namespace pridelix.ViewModels.Common
                         newWord = _crosswordGrid.FirstOrDefault(word => word.Word.WordNumberAssociated.Equals(_editingWord.ToString()) && word.Word.Orientation == _wordOrientation);
                         if (newWord is not null && newWord.Word.IsFocused)
                         {
-                            var sameLetter = _crossCacheModel.LettersInBoard.Find(x => x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation &&
+                            var sameLetter = _crossCacheModel.Items.Find(x => x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation &&
                                 x.Letter == entry.Text.GetFirstLetterWhenIsNotNullOrEmpty().ToLowerInvariant().FirstCharToUpper() &&
                                 x.Row == entry.Row);
                             if (sameLetter is not null)
@@ -606,7 +600,7 @@ namespace pridelix.ViewModels.Common
                                                    select nextWord;
                                 if (getFirstWord is not null && getFirstWord.Count() > 0)
                                 {
-                                    var newLetters = from row in _crossCacheModel.LettersInBoard
+                                    var newLetters = from row in _crossCacheModel.Items
                                                      where row.WordNumberAssociated == getFirstWord.First().WordNumberAssociated && row.Orientation == getFirstWord.First().Orientation
                                                      group row by row.Row into r
                                                      select r;
@@ -621,7 +615,7 @@ namespace pridelix.ViewModels.Common
                             }
                             else
                             {
-                                _crossCacheModel.LettersInBoard.RemoveAll(x => x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation);
+                                _crossCacheModel.Items.RemoveAll(x => x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation);
                             }
                         }
 
@@ -676,7 +670,7 @@ namespace pridelix.ViewModels.Common
                             var fromAnotherWordRow = fromAnotherWord.FirstOrDefault(x => x.Word.Row == _currentRow && x.Word.Column == _currentColumn);
                             if (fromAnotherWordRow is not null)
                             {
-                                _crossCacheModel.LettersInBoard.Add(new CrosswordItemsModel
+                                _crossCacheModel.Items.Add(new CrosswordItemsModel
                                 {
                                     Column = _currentColumn,
                                     Row = _currentRow,
@@ -689,12 +683,12 @@ namespace pridelix.ViewModels.Common
                             }
                         }
 
-                        if (_crossCacheModel.LettersInBoard.Any(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation))
+                        if (_crossCacheModel.Items.Any(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation))
                         {
-                            _crossCacheModel.LettersInBoard.RemoveAll(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation);
+                            _crossCacheModel.Items.RemoveAll(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated.Equals(_editingWord.ToString()) && x.Orientation == _wordOrientation);
                         }
 
-                        _crossCacheModel.LettersInBoard.Add(new CrosswordItemsModel
+                        _crossCacheModel.Items.Add(new CrosswordItemsModel
                         {
                             Column = _currentColumn,
                             Row = _currentRow,
@@ -711,7 +705,7 @@ namespace pridelix.ViewModels.Common
                     isFocusProgramatically = true;
 
                     //Letters from initial word
-                    var wordLetters = _crossCacheModel.LettersInBoard.Where(x => x.WordNumberAssociated == _editingWord.ToString() && x.Orientation == _wordOrientation).ToList();
+                    var wordLetters = _crossCacheModel.Items.Where(x => x.WordNumberAssociated == _editingWord.ToString() && x.Orientation == _wordOrientation).ToList();
 
                     //Dimension of the next word
                     var nextOrientation = _crosswordGrid.Where(w => w.Word.Type == Common.Enums.FieldFontAttributeType.HorizontalWord &&
@@ -808,7 +802,7 @@ namespace pridelix.ViewModels.Common
 
                                                     if (firstLetterFromVerticalWord is not null)
                                                     {
-                                                        if (firstLetterFromVerticalWord.Orientation == WordOrientation.Vertical && firstLetterFromVerticalWord.Letters.Count > 1)
+                                                        if (firstLetterFromVerticalWord.Orientation == WordOrientation.Vertical && firstLetterFromVerticalWord.LetterList.Count > 1)
                                                         {
                                                             number = 0;
                                                             _wordOrientation = WordOrientation.None;
@@ -828,7 +822,7 @@ namespace pridelix.ViewModels.Common
                                 }
                                 else if (wordLettersOrdered.Last().Orientation == WordOrientation.Vertical)
                                 {
-                                    var secondaryWordLetters = _crossCacheModel.LettersInBoard.Where(x => x.WordNumberAssociated == wordLettersOrdered.Last().WordNumberAssociated && x.Orientation == WordOrientation.Horizontal);
+                                    var secondaryWordLetters = _crossCacheModel.Items.Where(x => x.WordNumberAssociated == wordLettersOrdered.Last().WordNumberAssociated && x.Orientation == WordOrientation.Horizontal);
                                     isLastLetterOfWordFromCacheOfSecondaryWord = secondaryWordLetters.Last().WordLength;
                                     var wordLettersOrderedOfSeconadaryWord = secondaryWordLetters.OrderBy(x => x.WordNumberAssociated);
                                     var secondaryWordLetter = secondaryWordLetters.Last();
@@ -854,7 +848,7 @@ namespace pridelix.ViewModels.Common
                                             var firstLetterFromVerticalWord = lettersFromNextVertical.FirstOrDefault();
                                             if (firstLetterFromVerticalWord is not null)
                                             {
-                                                if (firstLetterFromVerticalWord.Orientation == WordOrientation.Vertical && firstLetterFromVerticalWord.Letters.Count > 1)
+                                                if (firstLetterFromVerticalWord.Orientation == WordOrientation.Vertical && firstLetterFromVerticalWord.LetterList.Count > 1)
                                                 {
                                                     number = 0;
                                                     _wordOrientation = WordOrientation.None;
@@ -878,7 +872,7 @@ namespace pridelix.ViewModels.Common
                                 _ = int.TryParse(number.ToString(), out int nextWordNumber);
                                 if (number == nextWordNumber && nextWord is not null && nextWord.Count() > 0)
                                 {
-                                    var nextWordLetters = _crossCacheModel.LettersInBoard.Where(x => x.WordNumberAssociated == number.ToString() && x.Orientation == _wordOrientation).ToList();
+                                    var nextWordLetters = _crossCacheModel.Items.Where(x => x.WordNumberAssociated == number.ToString() && x.Orientation == _wordOrientation).ToList();
                                     var nextWordLettersOrdered = nextWordLetters.OrderBy(x => x.WordNumberAssociated);
 
                                     var wordPosition = 0;
@@ -947,7 +941,7 @@ namespace pridelix.ViewModels.Common
 
                                     if (_wordOrientation != WordOrientation.None && !crossedWord.First().IsValidated && !crossedWord.First().IsFull && !nextWordLetters.Any())
                                     {
-                                        nextWordLetters = _crossCacheModel.LettersInBoard.Where(x => x.WordNumberAssociated == number.ToString() && x.Orientation == (_wordOrientation == WordOrientation.Horizontal ? WordOrientation.Vertical : WordOrientation.Horizontal)).ToList();
+                                        nextWordLetters = _crossCacheModel.Items.Where(x => x.WordNumberAssociated == number.ToString() && x.Orientation == (_wordOrientation == WordOrientation.Horizontal ? WordOrientation.Vertical : WordOrientation.Horizontal)).ToList();
                                         nextWordLettersOrdered = nextWordLetters.OrderBy(x => x.WordNumberAssociated);
                                         if (nextWordLettersOrdered.Last().WordPosition == nextWordLettersOrdered.Last().WordLength - 1)
                                         {
@@ -1083,7 +1077,7 @@ namespace pridelix.ViewModels.Common
 
                     numberOfWordToVerify = Convert.ToInt32((from m in wordLetters group m by m.WordNumberAssociated into g orderby g.Key select g.Key).Last());
 
-                    if (_crossCacheModel.LettersInBoard is null || _crossCacheModel.LettersInBoard.Count == 0)
+                    if (_crossCacheModel.Items is null || _crossCacheModel.Items.Count == 0)
                     {
                         var lastElement = _crosswordGrid.Where(x => x.Word.Row == _currentRow && x.Word.Column == _currentColumn);
                         if (lastElement.Any())
@@ -1129,12 +1123,12 @@ namespace pridelix.ViewModels.Common
                                     {
                                         if (_hints is not null)
                                         {
-                                            var hintsToAdd = _hints.Take(_hints.IndexOf(_hints.FirstOrDefault(x => x.HintPosition == hintList.FirstOrDefault().HintPosition)));
+                                            var hintsToAdd = _hints.Take(_hints.IndexOf(_hints.FirstOrDefault(x => x.Number == hintList.FirstOrDefault().Number)));
                                             foreach (var item in hintsToAdd)
                                                 item.ShowHintHighliter = true;
                                         }
 
-                                        await Shell.Current.Navigation.PushModalAsync(new HintsPage(_crossWord.Id, hintList.Select(x => x.HintPosition), wordList), true);
+                                        await NavigationService.NavigateAsync(NavigationRoutes.CrosswordHintDialog, new NavigationParameters { { CrosswordHintDialogViewModel.HintParam, hintList.Select(x => x.Hint).ToArray() } });
                                     }
                                     _scrollupAction?.Invoke(true);
                                 }
@@ -1213,7 +1207,7 @@ namespace pridelix.ViewModels.Common
                                       select crossedWord.LetterList;
 
                         var wordLetter = letters.FirstOrDefault(x => x.Any(x => x.Row == currentRow && x.Column == currentColumn));
-                        var fromAnotherWord = letters.Any(x => x.Any(x => x.Row == currentRow && x.Column == currentColumn)) && (fieldModel.Word.HorizontalWordNumber == WordNumberAssociated || fieldModel.Word.VerticalWordNumber == WordNumberAssociated);
+                        var fromAnotherWord = letters.Any(x => x.Any(x => x.Row == currentRow && x.Column == currentColumn)) && (fieldModel.Word.HorizontalWordNumber == _editingWord.ToString() || fieldModel.Word.VerticalWordNumber == _editingWord.ToString());
 
                         frame.BackgroundColor = Color.White;
                         if (wordLetter is not null && wordLetter.Any())
@@ -1250,7 +1244,7 @@ namespace pridelix.ViewModels.Common
 
                         if (AutoCheckWord && currentLetters is not null && currentLetter.Any())
                         {
-                            var lettere = newIndex is 0 ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
+                            var lettere = _wordOrientation == WordOrientation.Vertical ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
                                                                                             currentLetter.Where(x => x.Row == currentRow).Distinct().OrderBy(x => x.Row);
 
                             var cl = from cel in _crosswordGrid
@@ -1466,7 +1460,7 @@ namespace pridelix.ViewModels.Common
             {
                 EntryField_OnTextChanged(entry);
 
-                var getAllLetters = _crossCacheModel.LettersInBoard;
+                var getAllLetters = _crossCacheModel.Items;
 
                 bool preserveOrientation = (getAllLetters != null && getAllLetters.Any(x => x.WordNumberAssociated == _editingWord.ToString() && x.WordPosition == 1));
                 WordOrientation editingOrientation = WordOrientation.None;
@@ -1491,7 +1485,7 @@ namespace pridelix.ViewModels.Common
                             if (orientations.Count() < 2)
                             {
                                 var operation = orientations.First().OrderByDescending(x => x.WordPosition).FirstOrDefault();
-                                if (operation is not null && operation.WordPosition == editingWord.Length - 1)
+                                if (operation is not null && operation.WordPosition == operation.WordLength - 1)
                                 {
                                     if (operation.Orientation == WordOrientation.Horizontal)
                                     {
@@ -1533,7 +1527,7 @@ namespace pridelix.ViewModels.Common
                     else if (getAllLetters is not null)
                     {
                         CrosswordItemsModel lastelement = null;
-                        var word = _wordList.FirstOrDefault(x => x.Orientation == editingOrientation && x.WordNumberAssociated.Equals(editingWord.ToString()));
+                        var word = _wordList.FirstOrDefault(x => x.Orientation == editingOrientation && x.WordNumberAssociated.Equals(_editingWord.ToString()));
                         if (word is not null && word.LetterList is not null)
                         {
                             lastelement = getAllLetters.Count() == 1 ? getAllLetters.FirstOrDefault() : word.LetterList.Last();
@@ -1556,7 +1550,7 @@ namespace pridelix.ViewModels.Common
                 SaveCrosswordIntoCahce();
                 if (_timer == null)
                 {
-                    _timer = new System.Threading.Timer(TimerCallback, null, (int)TimeSpan.FromSeconds(1).TotalMilliseconds, (int)TimeSpan.FromSeconds(1).TotalMilliseconds);
+                    StarTimer();
                 }
             }
         }
@@ -1564,18 +1558,18 @@ namespace pridelix.ViewModels.Common
         private void FocusPreviousField(CrosswordEventArgs e)
         {
             var frame = e.CrosswordFrame;
-            _gridViewLoadedAction?.Invoke(frame.GetMainCrosswordEntryFont().FontSize);
+            _gridViewLoadedAction?.Invoke((float)frame.GetMainCrosswordEntryFont().FontSize);
 
             if (frame is not null && frame.BindingContext is not null)
             {
-                if (_crossCacheModel is not null && _crossCacheModel.LettersInBoard is not null && _crossCacheModel.LettersInBoard.Count() > 0)
+                if (_crossCacheModel is not null && _crossCacheModel.Items is not null && _crossCacheModel.Items.Count() > 0)
                 {
                     if(_editingWord == 0)
                     {
                         _editingWord = Convert.ToInt32(_crosswordGrid.FirstOrDefault(x => x.Word.Row == _currentRow && x.Word.Column == _currentColumn).Word.WordNumberAssociated);
                     }
 
-                    WordOrientation orientationFromWord = _crossCacheModel.LettersInBoard.FirstOrDefault(x => x.WordNumberAssociated == _editingWord.ToString()).Orientation;
+                    WordOrientation orientationFromWord = _crossCacheModel.Items.FirstOrDefault(x => x.WordNumberAssociated == _editingWord.ToString()).Orientation;
                     CrosswordFieldModel field = null;
                     if (_wordOrientation == orientationFromWord)
                     {
@@ -1697,7 +1691,7 @@ namespace pridelix.ViewModels.Common
                 {
                     var numberOfCorrectWords = _numberOfCorrectWordsToSaveInCache;
                     if (_lettersToSaveInCache is not null && _lettersToSaveInCache.Count > 0 &&
-                        numberOfCorrectWords?.Distinct().Count() > 0 && twentyFivePercentOfCrossword >= numberOfCorrectWords?.Distinct().Count())
+                        numberOfCorrectWords?.Distinct().Count() > 0 && twentyFivePercentOfCrossword <= numberOfCorrectWords?.Distinct().Count())
                     {
                         if (_crosswordsService.NeedToAskForRating(_crossWordIndex))
                         {
@@ -1709,7 +1703,7 @@ namespace pridelix.ViewModels.Common
 
                 if (IsCompleteCrossword)
                 {
-                    await _crosswordsService.DeleteCrosswordCache(_crossWord.Id);
+                    _crossCacheModel.IsComplete = _crossCacheModel.IsCorrect = true;
                     
 
                     if (_isGridVisble)
@@ -1719,14 +1713,11 @@ namespace pridelix.ViewModels.Common
                         {
                             void GetCrosswordIfItWasComplete()
                             {
-                                if (!_crossCacheModel.HasResults && (_checkDialogHasDisplayed is false) || setIsCorrectCrossword)
+                                if (!_crossCacheModel.IsValidated && (_checkDialogHasDisplayed is false) || setIsCorrectCrossword)
                                 {
-                                    if (SettingsManager.CurrentTruePropEnvironment ==  BuildEnvironment.Dev)
-                                    {
                                         ShowCompleteDialog = true;
                                         IsCompleteAndCorrect = true;
                                         return;
-                                    }
                                 }
                             }
 
@@ -1745,7 +1736,7 @@ namespace pridelix.ViewModels.Common
                                         if (!localResult.IsSuccessful)
                                         {
                                             await Logger.LogErrorAsync(localResult.Message);
-                                            _crossCacheModel.HasResults = true;
+                                            _crossCacheModel.IsValidated = true;
                                             await _databaseService.SaveItemAsync(_crossCacheModel);
                                             GetCrosswordIfItWasComplete();
                                         }
@@ -1759,7 +1750,7 @@ namespace pridelix.ViewModels.Common
                                         else
                                         {
                                             IsCompleteAndWrong = true;
-                                            _crossCacheModel.HasResults = true;
+                                            _crossCacheModel.IsValidated = true;
                                         }
                                         await _databaseService.SaveItemAsync(_crossCacheModel);
                                         GetCrosswordIfItWasComplete();
@@ -1903,12 +1894,6 @@ namespace pridelix.ViewModels.Common
             IsHintsVisible = false;
             IsGridVisble = true;
 
-            var authenticationStatus = await _crosswordsService.GetCurrentStatus();
-            var user = await _secureStorageService.GetUserWithCredentialsButtonsAsync();
-            if (user is not null)
-            {
-                CrosswordUtils.CalculateExtraFeatures(authenticationStatus, user, true);
-            }
 
             await SaveCrosswordIntoCahce();
         }
@@ -1918,12 +1903,6 @@ namespace pridelix.ViewModels.Common
             IsHintsVisible = false;
             IsGridVisble = true;
 
-            var authenticationStatus = await _crosswordsService.GetCurrentStatus();
-            var user = await _secureStorageService.GetUserWithCredentialsButtonsAsync();
-            if (user is not null)
-            {
-                CrosswordUtils.ExtraFeaturesRestored(authenticationStatus, user, true);
-            }
 
             await SaveCrosswordIntoCahce();
         }
@@ -1959,7 +1938,6 @@ namespace pridelix.ViewModels.Common
             IsCompleteAndCorrect = false;
             await _databaseService.DeleteItemAsync(_crossCacheModel);
 
-            await CrosswordUtils.CheckResetAction(_crosswordsService, _secureStorageService);
         }
 
         private async void NavigateToTopic()
@@ -1967,9 +1945,9 @@ namespace pridelix.ViewModels.Common
             var sampleCrosswordStatus = await _crosswordsService.GetIndexStatus(_crossWord.Index);
 
             if (sampleCrosswordStatus == CrosswordStatus.Solved)
-                await Shell.Current.GoToAsync($"..?topicId={_crossWord.Index.TopicId}");
+                await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
             else
-                await Shell.Current.GoToAsync("..");
+                await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
         }
 
         private async Task HideCompleteWrongDialogCommandExecute()
@@ -1977,7 +1955,7 @@ namespace pridelix.ViewModels.Common
             ShowCompleteDialog = false;
             IsCompleteAndWrong = false;
 
-            var getAllLetters = _crossCacheModel.LettersInBoard;
+            var getAllLetters = _crossCacheModel.Items;
             if (getAllLetters is not null)
             {
 
@@ -1995,18 +1973,17 @@ namespace pridelix.ViewModels.Common
                 _lettersToSaveInCache.Clear();
                 _crosswordGrid.Apply(l =>
                 {
-                    l.Word.Text = null;
+                    l.Word.Text = string.Empty;
                     l.IsCorrect = FontCorrectType.Empty;
                 });
             }
 
-            _crossCacheModel.LettersInBoard.Clear();
-            _crossCacheModel.HasResults = false;
+            _crossCacheModel.Items.Clear();
+            _crossCacheModel.IsValidated = false;
             IsValidataWord = false;
             _isValidatingCrossword = false;
 
             await _databaseService.SaveItemAsync(_crossCacheModel);
-            await CrosswordUtils.CheckResetAction(_crosswordsService, _secureStorageService);
 
             ShowCheckButton = true;
             IsGridVisble = false;
@@ -2014,11 +1991,9 @@ namespace pridelix.ViewModels.Common
 
         private async Task HideSettingsDialogCommandExecute()
         {
-            ShowCrosswordClock = CrosswordTypeImage.Equals("crunch", StringComparison.OrdinalIgnoreCase) &&
-                _crosswordGrid.Any(x => x.Word.Type == Common.Enums.FieldFontAttributeType.Hint && x.Word.IsUsed == false) ? false : true;
             if (CrosswordTime != new TimeSpan(0, 0, 0, 0, 0))
             {
-                _timer = new System.Threading.Timer(TimerCallback, null, (int)TimeSpan.FromSeconds(1).TotalMilliseconds, (int)TimeSpan.FromSeconds(1).TotalMilliseconds);
+                StarTimer();
             }
             IsSettingsVisble = false;
             IsGridVisble = true;
@@ -2041,12 +2016,9 @@ namespace pridelix.ViewModels.Common
 
             if (!_checkDialogHasDisplayed)
             {
-                var user = await _secureStorageService.GetUserWithCredentialsButtonsAsync();
-                var authenticationStatus = await _crosswordsService.GetCurrentStatus();
 
                 if (!_checkDialogHasDisplayed)
                 {
-                    CrosswordUtils.CalculateExtraFeatures(authenticationStatus, user);
                     
                     await _databaseService.SaveItemAsync(_crossCacheModel);
                 }
@@ -2080,7 +2052,7 @@ namespace pridelix.ViewModels.Common
                     {
                         await Logger.LogErrorAsync(localhotOperation.Message);
                         ShowCompleteDialog = true;
-                        _crossCacheModel.HasResults = true;
+                        _crossCacheModel.IsValidated = true;
                         await _databaseService.SaveItemAsync(_crossCacheModel);
                     }
                 }
@@ -2091,17 +2063,17 @@ namespace pridelix.ViewModels.Common
                     {
                         if (_hints is not null)
                         {
-                            var hintsToAddHighLiter = _hints.Take(_hints.IndexOf(_hints.FirstOrDefault(x => x.HintPosition == hintList.FirstOrDefault().HintPosition)));
+                            var hintsToAddHighLiter = _hints.Take(_hints.IndexOf(_hints.FirstOrDefault(x => x.Number == hintList.FirstOrDefault().Number)));
                             foreach (var item in hintsToAddHighLiter)
                                 item.ShowHintHighliter = true;
                         }
 
-                        await Shell.Current.Navigation.PushModalAsync(new HintsPage(_crossWord.Id, hintList.Select(x => x.HintPosition), wordList), true);
+                        await NavigationService.NavigateAsync(NavigationRoutes.CrosswordHintDialog, new NavigationParameters { { CrosswordHintDialogViewModel.HintParam, hintList.Select(x => x.Hint).ToArray() } });
                     }
                     else if (!_checkDialogHasDisplayed)
                     {
                         ShowCompleteDialog = true;
-                        _crossCacheModel.HasResults = true;
+                        _crossCacheModel.IsValidated = true;
                         await _databaseService.SaveItemAsync(_crossCacheModel);
                     }
                 }
@@ -2126,14 +2098,14 @@ namespace pridelix.ViewModels.Common
                 {
                     _wordList.Apply(item =>
                     {
-                        item.Status = wordList.First(x => (x.HorizontalWordNumber.Equals(item.HorizontalWordNumber) || x.VerticalWordNumber.Equals(item.VerticalWordNumber)) && x.Orientation == item.Orientation).Status;
+                        item.Status = wordList.First(x => x.WordNumberAssociated == item.WordNumberAssociated && x.Orientation == item.Orientation).Status;
                     });
 
                     _crossCacheModel.ListQuestions = _wordList.ToList();
 
                     if (_hints is not null)
                     {
-                        _hints.Apply(item => item.Status = wordList.First(x => Convert.ToInt32(x.WordPosition) == Convert.ToInt32(item.HintPosition)).Status);
+                        _hints.Apply(item => item.Status = wordList.First(x => Convert.ToInt32(x.WordPosition) == Convert.ToInt32(item.Number)).Status);
                         _crossCacheModel.Hints = _hints;
                     }
 
@@ -2148,7 +2120,7 @@ namespace pridelix.ViewModels.Common
 
             if (!checkCrossword)
             {
-                if (this._hints.Any(x => x.HintPosition > 0 && (x.ShowHintHighliter || x.IsUsed)))
+                if (this._hints.Any(x => x.Number > 0 && (x.ShowHintHighliter || x.IsUsed)))
                 {
                     checkCrossword = IsValidataWord = true;
                 }
@@ -2160,7 +2132,7 @@ namespace pridelix.ViewModels.Common
 
             ValidateIsCrosswordGridIsCorrect();
 
-            if (_crosswordGrid.Count(x => x.Word.Type == Common.Enums.FieldFontAttributeType.Letter) == _numberOfCorrectWordsToSaveInCache?.Count)
+            if (_wordList.Count == _numberOfCorrectWordsToSaveInCache?.Count)
             {
                 IsValidated = CrosswordIsValidated(IsValidataWord);
                 UpdateIfCrosswordIsComplete(true);
@@ -2171,7 +2143,7 @@ namespace pridelix.ViewModels.Common
 
         private bool CrosswordIsValidated(bool isValidated)
         {
-            this._crossCacheModel.LettersInBoard.Clear();
+            this._crossCacheModel.Items.Clear();
             this._lettersToSaveInCache.Clear();
 
             foreach (var word in _crosswordGrid.Where(x => x.Word.Type == Common.Enums.FieldFontAttributeType.Letter))
@@ -2182,7 +2154,7 @@ namespace pridelix.ViewModels.Common
                 }
                 if (word.IsValidated || isValidated)
                 {
-                    this._crossCacheModel.LettersInBoard.Add(new CrosswordItemsModel
+                    this._crossCacheModel.Items.Add(new CrosswordItemsModel
                     {
                         Column = word.Word.Column,
                         Letter = word.Word.Text.FirstCharToUpper(),
@@ -2251,7 +2223,7 @@ namespace pridelix.ViewModels.Common
 
             if (_lettersToSaveInCache is not null && _lettersToSaveInCache.Count > 0)
             {
-                _crossCacheModel.LettersInBoard = _lettersToSaveInCache.Apply(a =>
+                _crossCacheModel.Items = _lettersToSaveInCache.Apply(a =>
                 {
                     a.WordNumberAssociated = _crosswordGrid.FirstOrDefault(x => x.Word.Column == a.Column && x.Word.Row == a.Row).Word.WordNumberAssociated;
                     a.WordLength = _crosswordGrid.FirstOrDefault(x => x.Word.Column == a.Column && x.Word.Row == a.Row).Word.WordNumberAssociated.Length;
@@ -2277,7 +2249,7 @@ namespace pridelix.ViewModels.Common
         private void StarTimer()
         {
             if (!IsGridVisble || IsSettingsVisble || 
-                CrosswordIsValidated(false) || (CrosswordTypeImage.Equals("crunch", StringComparison.OrdinalIgnoreCase) && 
+                IsValidated || (CrosswordTypeImage.Equals("crunch", StringComparison.OrdinalIgnoreCase) && 
                 _crosswordGrid.Any(x => x.Word.Type == Common.Enums.FieldFontAttributeType.Hint && x.Word.IsUsed == false)))
             {
                 return;
@@ -2310,8 +2282,7 @@ namespace pridelix.ViewModels.Common
 
                 if (_crossCacheModel is not null)
                 {
-                    _crossCacheModel.LastUpdatedSavedOn = DateTime.Now;
-                    _crossCacheModel.ElapsedTime = CrosswordTime.ToDateTime();
+                    _crossCacheModel.CrosswordDuration = CrosswordTime.Ticks;
                     await _databaseService.SaveItemAsync(_crossCacheModel);
                 }
             }

@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Elections;
 using pridelix.ViewModels.Base;
 using Xamarin.CommunityToolkit.ObjectModel;
@@ -13,6 +18,12 @@ namespace pridelix.ViewModels.Dashboard {
         private List<string> _elections;
         private bool _isLoading;
         ICommand _refreshPageCommand;
+
+        public ElectionsViewModel( INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService, IElectionService electionService )
+            : base( navigationService, pageDialogService, dialogService, analyticsService ) {
+            ElectionService = electionService;
+            RefreshPageCommand = new Command( LoadElectionOnBackground );
+        }
 
         public override async void OnAppearing() {
             await Task.Run( () => LoadElectionOnBackground() );
@@ -35,10 +46,17 @@ namespace pridelix.ViewModels.Dashboard {
         }
 
         public void LoadElectionOnBackground() {
+            IsLoading = true;
             Task.Run( async () => {
-                var electionsDataList = await ElectionService.GetElections();
-                Elections = electionsDataList.ToList();
+                try {
+                var electionsDataList = await ElectionService.GetResultsAsync();
+                Device.BeginInvokeOnMainThread( () => Elections = electionsDataList.ToList() );
                 OnPropertyChanged();
+                } catch( Exception ex ) {
+                    LogException( ex );
+                } finally {
+                    IsLoading = false;
+                }
             } );
         }
     }

@@ -3,16 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Home;
+using pridelix.IoC;
+using pridelix.Models.Common;
 using pridelix.Models.Base;
 using pridelix.Models.Home;
 using pridelix.Models.LatestNews;
-using pridelix.ServicesImplement.UtilsImpl.SearchHandlerService;
 using pridelix.ViewModels.Base;
-using pridelix.Views.Dashboard.LatestNews;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
-using MenuItemHeader = pridelix.Models.Home.MenuItemHeader;
 
 namespace pridelix.ViewModels.Dashboard {
     public class HomeViewModel : BaseViewModel {
@@ -25,9 +27,22 @@ namespace pridelix.ViewModels.Dashboard {
         ICommand _refreshPageCommand;
         ICommand _saveArticleCommand;
 
+        public HomeViewModel( INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService, IHomeService homeService )
+            : base( navigationService, pageDialogService, dialogService, analyticsService ) {
+            HomeService = homeService;
+            GoToArticleDetailsCommand = new Command<object>( InvokedGoToArticleDetailsCommand );
+            GoToCommonLineCommand = new Command<string>( InvokedGoToCommonLineCommand );
+            RefreshPageCommand = new Command( InvokedRefreshPageCommand );
+            SaveArticleCommand = new Command<HomeItemModel>( InvokedSaveArticleCommand );
+        }
+
         public override async void OnAppearing() {
-            var homeItems = await HomeService.GetHomeItems( this, false );
+            try {
+            var homeItems = await HomeService.FetchHomeItemsAsync();
             BuildHomeList( homeItems );
+            } catch( Exception ex ) {
+                LogException( ex );
+            }
         }
 
         public ICommand GoToArticleDetailsCommand {
@@ -67,11 +82,11 @@ namespace pridelix.ViewModels.Dashboard {
 
         private void BuildHomeList( List<HomeItemModel> homeItems ) {
             var buildMenuList = new List<BaseModel>();
-            var menuTitleList = homeItems.Select( x => x.MenuItemModel.Title ).Distinct().ToList();
+            var menuTitleList = homeItems.Select( x => x.Category ).Distinct().ToList();
             foreach( var title in menuTitleList ) {
-                buildMenuList.Add( new MenuHeaderItem { Title = title } );
+                buildMenuList.Add( new GroupHeaderModel { Title = title } );
                 foreach( var homeItem in homeItems ) {
-                    if( homeItem.MenuItemModel.Title == title ) {
+                    if( homeItem.Category == title ) {
                         buildMenuList.Add( homeItem );
                     }
                 }
@@ -81,23 +96,27 @@ namespace pridelix.ViewModels.Dashboard {
 
         private async void InvokedRefreshPageCommand() {
             IsLoading = true;
-            var homeItems = await HomeService.GetHomeItems( this, true );
+            try {
+            var homeItems = await HomeService.FetchHomeItemsAsync();
             BuildHomeList( homeItems );
+            } catch( Exception ex ) {
+                LogException( ex );
+            }
             IsLoading = false;
         }
 
         private async void InvokedGoToArticleDetailsCommand( object obj ) {
-            var navigationParameters = new NavigationParameters { { "latestNewObject", obj } };
-            await NavigationService.NavigateAsync( nameof( ArticleDetailsPage ), navigationParameters );
+            var navigationParameters = new NavigationParameters { { "Url", ( (HomeItemModel)obj ).Link } };
+            await NavigationService.NavigateAsync( NavigationRoutes.WebviewPage, navigationParameters );
         }
 
         private async void InvokedGoToCommonLineCommand( string url ) {
-            var navigationParameters = new NavigationParameters { { "latestNewUrl", url } };
-            await NavigationService.NavigateAsync( nameof( DetailsPage ), navigationParameters );
+            var navigationParameters = new NavigationParameters { { "Url", url } };
+            await NavigationService.NavigateAsync( NavigationRoutes.WebviewPage, navigationParameters );
         }
 
         private void InvokedSaveArticleCommand( HomeItemModel obj ) {
-            Device.OpenUri( new Uri( obj.WebUrl ) );
+            Xamarin.Essentials.Browser.OpenAsync( obj.Link );
         }
     }
 }

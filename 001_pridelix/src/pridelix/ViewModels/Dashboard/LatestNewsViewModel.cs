@@ -1,15 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using System;
 using Prism.Navigation;
-using pridelix.Core.Models;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.LatestNews;
+using pridelix.IoC;
+using pridelix.Models.Common;
 using pridelix.Models.Base;
 using pridelix.Models.LatestNews;
-using pridelix.Models.WebPage;
-using pridelix.Utils;
 using pridelix.ViewModels.Base;
-using pridelix.Views.Dashboard.LatestNews;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 
@@ -23,9 +25,21 @@ namespace pridelix.ViewModels.Dashboard {
         ICommand _goToArticleDetailsCommand;
         ICommand _saveArticleCommand;
 
+        public LatestNewsViewModel( INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService, ILatestNewsService latestNewsService )
+            : base( navigationService, pageDialogService, dialogService, analyticsService ) {
+            LatestNewsService = latestNewsService;
+            RefreshPageCommand = new Command( InvokedRefreshPageCommand );
+            GoToArticleDetailsCommand = new Command<object>( InvokedGoToArticleDetailsCommand );
+            SaveArticleCommand = new Command<LatestNewModel>( InvokedSaveArticleCommand );
+        }
+
         public override async void OnAppearing() {
-            var latestNews = await LatestNewsService.GetLatestNewsOnDBAsync();
+            try {
+            var latestNews = await LatestNewsService.FetchLatestNewsAsync();
             BuildLatestNewsList( latestNews );
+            } catch( Exception ex ) {
+                LogException( ex );
+            }
             base.OnAppearing();
         }
 
@@ -62,11 +76,11 @@ namespace pridelix.ViewModels.Dashboard {
         private void BuildLatestNewsList( List<LatestNewModel> latestNewsList ) {
             var buildMenuList = new List<BaseModel>();
             var dateList =
-                latestNewsList.Select( x => x.MenuNameCssModel ).Distinct().ToList();
+                latestNewsList.Select( x => x.Category ).Distinct().ToList();
             foreach( var item in dateList ) {
-                buildMenuList.Add( new MenuHeaderItem { Title = item } );
+                buildMenuList.Add( new GroupHeaderModel { Title = item } );
                 foreach( var latestNew in latestNewsList ) {
-                    if( latestNew.MenuNameCssModel.Contains( item ) ) {
+                    if( latestNew.Category == item ) {
                         buildMenuList.Add( latestNew );
                     }
                 }
@@ -76,18 +90,22 @@ namespace pridelix.ViewModels.Dashboard {
 
         private async void InvokedRefreshPageCommand() {
             IsLoading = true;
-            var latestNewsList = await LatestNewsService.GetLatestNews( true );
+            try {
+            var latestNewsList = await LatestNewsService.FetchLatestNewsAsync();
             BuildLatestNewsList( latestNewsList );
+            } catch( Exception ex ) {
+                LogException( ex );
+            }
             IsLoading = false;
         }
 
         private async void InvokedGoToArticleDetailsCommand( object obj ) {
-            var navigationParameters = new NavigationParameters { { "latestNewObject", obj } };
-            await NavigationService.NavigateAsync( nameof( ArticleDetailsPage ), navigationParameters );
+            var navigationParameters = new NavigationParameters { { "Url", ( (LatestNewModel)obj ).Link } };
+            await NavigationService.NavigateAsync( NavigationRoutes.WebviewPage, navigationParameters );
         }
 
         private void InvokedSaveArticleCommand( LatestNewModel obj ) {
-            Device.OpenUri( new System.Uri( obj.WebUrl ) );
+            Xamarin.Essentials.Browser.OpenAsync( obj.Link );
         }
     }
 }

@@ -3,7 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Popular;
+using pridelix.IoC;
+using pridelix.Models.Common;
 using pridelix.Models.Base;
 using pridelix.Models.Popular;
 using pridelix.ViewModels.Base;
@@ -38,7 +43,7 @@ namespace pridelix.ViewModels.Dashboard
         public List<BaseModel> PopularListGruoped
         {
             get { return _popularListGruoped; }
-            set { _popularListGruoped = value; }
+            set { _popularListGruoped = value; OnPropertyChanged(); }
         }
 
         public bool IsLoading
@@ -67,7 +72,7 @@ namespace pridelix.ViewModels.Dashboard
             IsLoading = true;
             try
             {
-                var famousApi = await PopularService.GetPopularList(popularSlug: "shorts");
+                var famousApi = await PopularService.FetchPopularAsync();
                 BuildPopularList(famousApi);
             }
             catch (Exception)
@@ -82,8 +87,7 @@ namespace pridelix.ViewModels.Dashboard
             try
             {
                 var list = PopularService.LoadOffline(rootPopularModel);
-                var groupedList = list.GroupBy(x => x.GetType()
-                                           .GetProperty("placement").GetValue(x));
+                var groupedList = list.GroupBy(x => x.Placement);
 
                 var model = new List<BaseModel>();
                 foreach (var item in groupedList)
@@ -92,7 +96,7 @@ namespace pridelix.ViewModels.Dashboard
                     if (title == "Featured")
                         title = "Top 5";
 
-                    model.Add(new BaseModel() { Title = title.ToUpper() });
+                    model.Add(new GroupHeaderModel() { Title = title.ToUpper() });
                     model.AddRange(item.ToList());
                 }
                 PopularListGruoped = model;
@@ -103,10 +107,11 @@ namespace pridelix.ViewModels.Dashboard
         }
 
 
-        public PopularViewModel(IPopularService popularService)
+        public PopularViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService, IPopularService popularService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
             PopularService = popularService;
-            GoToArticleDetailsCommand = new Command(InvokedGoToArticleDetailsCommand);
+            GoToArticleDetailsCommand = new Command<object>(InvokedGoToArticleDetailsCommand);
             RefreshPageCommand = new Command(InvokedRefreshPageCommand);
 
         }
@@ -118,10 +123,9 @@ namespace pridelix.ViewModels.Dashboard
             try
             {
                 var param = new NavigationParameters {
-                    { IDPARAMETER, ((PopularModel)obj).id },
+                    { "Url", ((PopularModel)obj).Link },
                 };
-                string galleryURL = $"App/Dashboard/magazine/video-player?id={((PopularModel)obj).id}";
-                var result = await NavigationService.NavigateAsync(galleryURL, param);
+                var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
             }
             catch (Exception)
@@ -131,6 +135,7 @@ namespace pridelix.ViewModels.Dashboard
 
         private async void InvokedRefreshPageCommand()
         {
+            OnAppearing();
         }
         #endregion
     }

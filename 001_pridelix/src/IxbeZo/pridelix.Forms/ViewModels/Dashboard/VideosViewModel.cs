@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Prism.Navigation;
-using pridelix.Constants;
-using pridelix.Helpers;
-using pridelix.Interfaces.Services.Articles;
-using pridelix.Interfaces.Services.Gallery;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Videos;
 using pridelix.Models.Videos;
 using Xamarin.CommunityToolkit.ObjectModel;
@@ -26,8 +25,9 @@ namespace pridelix.ViewModels.Dashboard
             IsLoading = true;
             try
             {
-                Videos = new ObservableRangeCollection<VideoModel>(await VideosService.GetVideosList());
-                _allVideos = Videos.ToList() ?? null;
+                _allVideos = await VideosService.FetchVideosAsync();
+                _videosCounter = 0;
+                Videos = new ObservableRangeCollection<VideoModel>(_allVideos.Take(PAGINATED_ITEMS_COUNT));
                 IsLoading = false;
             }
             catch (Exception)
@@ -60,13 +60,15 @@ namespace pridelix.ViewModels.Dashboard
             private set { _loadMoreVideosCommand = value; }
         }
 
-        List<VideoModel> _allVideos;
+        const int PAGINATED_ITEMS_COUNT = 10;
+
+        List<VideoModel> _allVideos = new List<VideoModel>();
         ObservableRangeCollection<VideoModel> _videos;
 
         public ObservableRangeCollection<VideoModel> Videos
         {
             get { return _videos; }
-            set { _videos = value; }
+            set { _videos = value; OnPropertyChanged(); }
         }
 
         bool _isLoading;
@@ -103,10 +105,11 @@ namespace pridelix.ViewModels.Dashboard
         #endregion
 
         #region Constructor
-        public VideosViewModel(IVideosService videosService)
+        public VideosViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService, IVideosService videosService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
             VideosService = videosService;
-            GoToVideoPlayerCommand = new Command(InvokedGoToVideoPlayerCommand);
+            GoToVideoPlayerCommand = new Command<object>(InvokedGoToVideoPlayerCommand);
             RefreshPageCommand = new Command(InvokedRefreshPageCommand);
             LoadMoreVideosCommand = new Command(InvokeLoadMoreVideosCommand);
         }
@@ -116,9 +119,9 @@ namespace pridelix.ViewModels.Dashboard
         private async void InvokedGoToVideoPlayerCommand(object obj)
         {
             var param = new NavigationParameters {
-                    { IDPARAMETER, ((VideoModel)obj).id },
+                    { BaseVideoViewModel.VideoParameter, obj },
                 };
-            string galleryURL = $"{PageLabels.PAGE_PARAM}/video-player?id={((VideoModel)obj).id}";
+            string galleryURL = ((VideoModel)obj).PlayerRoute;
             var result = await NavigationService.NavigateAsync(galleryURL, param);
         }
 
@@ -127,7 +130,7 @@ namespace pridelix.ViewModels.Dashboard
             if (_videosCounter + PAGINATED_ITEMS_COUNT < _allVideos.Count)
             {
                 IsLoadingMoreItems = true;
-                await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => VideosService.GetMorePaginatedVideos(Videos.Count, PAGINATED_ITEMS_COUNT));
+                await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => Videos.AddRange(_allVideos.Skip(Videos.Count).Take(PAGINATED_ITEMS_COUNT)));
 
                 await Task.Delay(1000);
 
@@ -138,6 +141,7 @@ namespace pridelix.ViewModels.Dashboard
 
         private async void InvokedRefreshPageCommand()
         {
+            OnAppearing();
         }
         #endregion
     }

@@ -8,6 +8,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using pridelix.ErrorResources;
+using pridelix.Helpers.Extensions;
 using pridelix.Interfaces.Platform;
 using pridelix.Resources;
 using pridelix.Util.Constants;
@@ -51,6 +52,13 @@ namespace pridelix.ViewModels.Base
         {
         }
 
+        // Prism tells the shown page's view model: the page is reported to analytics, then OnAppearing runs.
+        void IPageLifecycleAware.OnAppearing()
+        {
+            TrackPageView();
+            OnAppearing();
+        }
+
         public virtual void OnDisappearing()
         {
         }
@@ -91,6 +99,16 @@ namespace pridelix.ViewModels.Base
 
         void InvokedShowOptionsCommand()
         {
+            IsOptionsVisible = true;
+        }
+
+        bool _isOptionsVisible;
+
+        // The page's options overlay (open in browser, share, copy); BasePage.CloseAllPopup hides it.
+        public bool IsOptionsVisible
+        {
+            get => _isOptionsVisible;
+            set => SetProperty(ref _isOptionsVisible, value);
         }
 
         public void ShowLoading(string message = "")
@@ -106,6 +124,7 @@ namespace pridelix.ViewModels.Base
 
         void TrackPageView()
         {
+            AnalyticsService.SetPageName(AnalyticsHelper.GetPageName(GetType()));
         }
 
         void TrackWebPageView()
@@ -114,16 +133,18 @@ namespace pridelix.ViewModels.Base
 
         public void LogEvent(string eventAction, string name)
         {
+            AnalyticsService.LogEvent(eventAction, name);
         }
 
 #pragma warning disable CA1031 // Do not catch general exception types
         public void LogException(Exception ex)
         {
+            AnalyticsService.RegisterCrash(ex);
             Device.BeginInvokeOnMainThread(async () =>
             {
                 HideLoading();
                 var msg = ErrorMsgByPlatform.MsgByPlatformAll(ex);
-                await PageDialogService.DisplayAlertAsync(msg.Title, msg.Message, AppResources.OKButton);
+                await PageDialogService.DisplayAlertAsync(msg.Title, msg.Message, Resources.AppResources.OKButton);
             });
         }
 

@@ -1,3 +1,7 @@
+using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.ViewModels.Base;
 using Xamarin.Forms;
 
@@ -11,13 +15,18 @@ public class EmbedcodeViewModel : BaseVideoViewModel
 
 	private HtmlWebViewSource _descriptionSource;
 
+	public EmbedcodeViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService)
+		: base(navigationService, pageDialogService, dialogService, analyticsService)
+	{
+	}
+
 	public override async void BuildVideoView()
 	{
 		base.BuildVideoView();
 
 		HtmlWebViewSource source = new()
 		{
-			Html = videoEntry.EmbedCode,
+			Html = videoEntry.Embedcode,
 		};
 
 		_source = source;
@@ -34,11 +43,13 @@ public class EmbedcodeViewModel : BaseVideoViewModel
 
 	public HtmlWebViewSource Source
 	{
+		get => _source;
 		set => SetProperty(ref _source, value);
 	}
 
 	public HtmlWebViewSource DescriptionSource
 	{
+		get => _descriptionSource;
 		set => SetProperty(ref _descriptionSource, value);
 	}
 }

@@ -1,3 +1,7 @@
+using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.ViewModels.Base;
 using Xamarin.Forms;
 
@@ -6,6 +10,11 @@ namespace pridelix.ViewModels.Videos;
 public class YouTubeViewModel : BaseVideoViewModel
 {
 	private HtmlWebViewSource _descriptionSource;
+
+	public YouTubeViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService)
+		: base(navigationService, pageDialogService, dialogService, analyticsService)
+	{
+	}
 
 	public override async void BuildVideoView()
 	{
@@ -22,6 +31,7 @@ public class YouTubeViewModel : BaseVideoViewModel
 
 	public HtmlWebViewSource DescriptionSource
 	{
+		get => _descriptionSource;
 		set => SetProperty(ref _descriptionSource, value);
 	}
 }

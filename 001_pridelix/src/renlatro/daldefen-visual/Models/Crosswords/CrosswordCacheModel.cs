@@ -17,6 +17,7 @@ namespace pridelix.Models.Crosswords
         [PrimaryKey]
         public string Id
         {
+            get { return _id; }
             set { _id = value; }
         }
         private bool _isComplete;
@@ -25,6 +26,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public bool IsComplete
         {
+            get { return _isComplete; }
             set { _isComplete = value; }
         }
         private bool _isValidated;
@@ -33,6 +35,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public bool IsValidated
         {
+            get { return _isValidated; }
             set { _isValidated = value; }
         }
         private bool _isCorrect;
@@ -41,6 +44,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public bool IsCorrect
         {
+            get { return _isCorrect; }
             set { _isCorrect = value; }
         }
         private bool _isTimeCompletedSaved;
@@ -49,6 +53,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public bool IsTimeCompletedSaved
         {
+            get { return _isTimeCompletedSaved; }
             set { _isTimeCompletedSaved = value; }
         }
         private int _totalWords;
@@ -57,6 +62,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public int TotalWords
         {
+            get { return _totalWords; }
             set { _totalWords = value; }
         }
         private int _totalCorrectWords;
@@ -65,6 +71,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public int TotalCorrectWords
         {
+            get { return _totalCorrectWords; }
             set { _totalCorrectWords = value; }
         }
         private long _crosswordDuration;
@@ -73,6 +80,7 @@ namespace pridelix.Models.Crosswords
         /// </summary>
         public long CrosswordDuration
         {
+            get { return _crosswordDuration; }
             set { _crosswordDuration = value; }
         }
         private string _itemsBlob;
@@ -82,6 +90,7 @@ namespace pridelix.Models.Crosswords
         [JsonIgnore]
         public string ItemsBlob
         {
+            get { return _items == null ? _itemsBlob : System.Text.Json.JsonSerializer.Serialize(_items); }
             set { _itemsBlob = value; }
         }
         private string _numberOfWordsBlob;
@@ -91,6 +100,7 @@ namespace pridelix.Models.Crosswords
         [JsonIgnore]
         public string NumberOfWordsBlob
         {
+            get { return _numberOfWords == null ? _numberOfWordsBlob : System.Text.Json.JsonSerializer.Serialize(_numberOfWords); }
             set { _numberOfWordsBlob = value; }
         }
         private List<int> _numberOfWords;
@@ -100,6 +110,7 @@ namespace pridelix.Models.Crosswords
         [Ignore]
         public List<int> NumberOfWords
         {
+            get { return _numberOfWords ??= string.IsNullOrEmpty(_numberOfWordsBlob) ? null : System.Text.Json.JsonSerializer.Deserialize<List<int>>(_numberOfWordsBlob); }
             set { _numberOfWords = value; }
         }
         /// <summary>
@@ -114,7 +125,18 @@ namespace pridelix.Models.Crosswords
         [Ignore]
         public List<CrosswordItemsModel> Items
         {
+            get { return _items ??= string.IsNullOrEmpty(_itemsBlob) ? null : System.Text.Json.JsonSerializer.Deserialize<List<CrosswordItemsModel>>(_itemsBlob); }
             set { _items = value; }
         }
+        /// <summary>
+        /// The words of the crossword while it is played (not stored)
+        /// </summary>
+        [Ignore]
+        public List<CrossWordList> ListQuestions { get; set; }
+        /// <summary>
+        /// The hints of the crossword while it is played (not stored)
+        /// </summary>
+        [Ignore]
+        public List<HintModel> Hints { get; set; }
     }
 }

@@ -20,6 +20,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string Title
         {
+            get { return _title; }
             set { _title = value; }
         }
         private string _subTitle;
@@ -44,6 +45,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string Author
         {
+            get { return _author; }
             set { _author = value; }
         }
         private int _template;
@@ -52,6 +54,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public int Template
         {
+            get { return _template; }
             set { _template = value; }
         }
         private int _subscription;
@@ -60,6 +63,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public int Subscription
         {
+            get { return _subscription; }
             set { _subscription = value; }
         }
         private string _link;
@@ -68,6 +72,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string Link
         {
+            get { return _link; }
             set { _link = value; }
         }
         private string _originalLink;
@@ -84,6 +89,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string MobileLink
         {
+            get { return _mobileLink; }
             set { _mobileLink = value; }
         }
         private string _comments;
@@ -108,6 +114,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string Category
         {
+            get { return _category; }
             set { _category = value; }
         }
         private int _location;
@@ -124,6 +131,7 @@ namespace pridelix.Models.Home
         /// </summary>
         public string Description
         {
+            get { return _description; }
             set { _description = value; }
         }
         /// <summary>
@@ -138,5 +146,9 @@ namespace pridelix.Models.Home
         /// Each home item has custom lines based on the category 
         /// </summary>
         public List<CustomLineModel> CustomLines { get; }
+        /// <summary>
+        /// The template as the text the template selector switches on
+        /// </summary>
+        public string TypeId => _template.ToString();
     }
 }

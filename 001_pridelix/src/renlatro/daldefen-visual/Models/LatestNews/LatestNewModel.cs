@@ -14,6 +14,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string Title
         {
+            get { return _title; }
             set { _title = value; }
         }
         private string _pubDate;
@@ -30,6 +31,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string Author
         {
+            get { return _author; }
             set { _author = value; }
         }
         private object _description;
@@ -38,6 +40,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public object Description
         {
+            get { return _description; }
             set { _description = value; }
         }
         private string _link;
@@ -46,6 +49,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string Link
         {
+            get { return _link; }
             set { _link = value; }
         }
         private string _originalLink;
@@ -62,6 +66,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string MobileLink
         {
+            get { return _mobileLink; }
             set { _mobileLink = value; }
         }
         private string _guid;
@@ -78,6 +83,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string Category
         {
+            get { return _category; }
             set { _category = value; }
         }
         private string _categoryLink;
@@ -86,6 +92,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string CategoryLink
         {
+            get { return _categoryLink; }
             set { _categoryLink = value; }
         }
         private int _template;
@@ -110,6 +117,7 @@ namespace pridelix.Models.LatestNews
         /// </summary>
         public string Type
         {
+            get { return _type; }
             set { _type = value; }
         }
         /// <summary>

@@ -1,0 +1,110 @@
+using System;
+using System.Globalization;
+using System.Threading.Tasks;
+using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Helpers.Settings;
+using pridelix.Interfaces.Essentials;
+using pridelix.Interfaces.Platform;
+using pridelix.Interfaces.Services.Authentication;
+using pridelix.Interfaces.Services.Menu;
+using pridelix.Models.Common;
+using pridelix.ViewModels.Base;
+using pridelix.ViewModels.Common;
+using Xamarin.Essentials;
+
+namespace pridelix.ViewModels.Dashboard
+{
+    // The dashboard's start: its services and tab view models, the tabs told when the dashboard appears,
+    // the subscription / trial state and the tab view's orientation.
+    public partial class DashboardViewModel
+    {
+        static DashboardViewModel()
+        {
+            PaidSubscriptionStatusiOSSubActive = "iOS Sub Active";
+            PaidSubscriptionStatusiOSSubExpired = "iOS Sub Expired";
+        }
+
+        public DashboardViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService, ISecureStorageService secureStorageService, IDeviceInfoService deviceInfoService,
+            IMenuService menuService, IAuthenticationService authenticationService,
+            HomeViewModel homeViewModel, LatestNewsViewModel latestNewsViewModel, PopularViewModel popularViewModel,
+            PollsViewModel pollsViewModel, VideosViewModel videosViewModel, ElectionsViewModel electionsViewModel,
+            CrosswordsLandingPageViewModel crosswordsViewModel)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+            SecureStorageService = secureStorageService;
+            DeviceInfoService = deviceInfoService;
+            MenuService = menuService;
+            _authenticationService = authenticationService;
+
+            HomeViewModel = homeViewModel;
+            LatestNewsViewModel = latestNewsViewModel;
+            PopularViewModel = popularViewModel;
+            PollsViewModel = pollsViewModel;
+            VideosViewModel = videosViewModel;
+            ElectionsViewModel = electionsViewModel;
+            CrosswordsViewModel = crosswordsViewModel;
+
+            RefreshValidateSubcriptionAction = RefreshValidateSubscription;
+
+            // The menu and the dashboard's commands (DashboardViewModel.Menu.cs).
+            ShowFlyoutMenuCommand = new Xamarin.Forms.Command(ShowFlyoutMenu);
+            HideFlyoutMenuCommand = new Xamarin.Forms.Command(HideFlyoutMenu);
+            GoToSettingsPageCommand = new Xamarin.Forms.Command(GoToSettingsPage);
+            ChangeCurrentTabCommand = new Xamarin.Forms.Command<object>(ChangeCurrentTab);
+            GoToPrivacyPolicyPageCommand = new Xamarin.Forms.Command(GoToPrivacyPolicyPage);
+            SelectionChangedCommand = new Xamarin.Forms.Command<object>(SelectionChanged);
+            GoToSubscriptionPageCommand = new Xamarin.Forms.Command(GoToSubscriptionPage);
+            GoToTermsOfUsePageCommand = new Xamarin.Forms.Command(GoToTermsOfUsePage);
+            GoToNewsletterCommand = new Xamarin.Forms.Command(GoToNewsletter);
+            MenuItemSelectedCommand = new Xamarin.Forms.Command<ListRowModel>(MenuItemSelected);
+            MenuHeaderSelectedCommand = new Xamarin.Forms.Command<ListModel>(MenuHeaderSelected);
+            _ = LoadMenuAsync();
+        }
+
+        public BaseViewModel[] TabViewModels => new BaseViewModel[]
+        {
+            HomeViewModel, LatestNewsViewModel, PopularViewModel, PollsViewModel, VideosViewModel, ElectionsViewModel, CrosswordsViewModel
+        };
+
+        // The tabs are views inside this page, not pages: each tab's view model hears of the page's appearing from here.
+        void TellTabsTheyAppear()
+        {
+            foreach (var tab in TabViewModels)
+                tab.OnAppearing();
+        }
+
+        void UpdateTabviewOrientation(DisplayOrientation orientation)
+        {
+            IsSwipeEnabled = orientation != DisplayOrientation.Landscape;
+            OnPropertyChanged(nameof(IsSwipeEnabled));
+        }
+
+        // Paid subscription, else the free trial counted from the first start (ConfigurationSettings.AppTrialDays).
+        async Task ValidateSubscriptionSynchronouslyAsync()
+        {
+            if (string.IsNullOrEmpty(SecureStorageService.InstallationDate))
+                SecureStorageService.SaveInstallationDate(DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
+            var installed = DateTime.Parse(SecureStorageService.InstallationDate, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            var trialDaysLeft = ConfigurationSettings.AppTrialDays - (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
+
+            var hasSubscription = SecureStorageService.HasValidSubscription;
+            var trialActive = trialDaysLeft > 0;
+            var sessionStatus = hasSubscription || trialActive ? AppSessionStatusFull : AppSessionStatusLimited;
+            var paidStatus = hasSubscription ? PaidSubscriptionStatusiOSSubActive
+                : trialActive ? PaidSubscriptionStatusTrialActive : PaidSubscriptionStatusTrialExpired;
+            SecureStorageService.AppSessionStatus = sessionStatus;
+            SecureStorageService.PaidSubscriptionStatus = paidStatus;
+
+            await MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                IsSubscriptionValid = hasSubscription || trialActive;
+                ShowTrialBanner = !hasSubscription && trialActive;
+                PendingFreeTrialDays = Math.Max(trialDaysLeft, 0).ToString(CultureInfo.InvariantCulture);
+            });
+            LogSessionEvent(sessionStatus, paidStatus);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace pridelix.Helpers.CustomExceptions
+{
+    public class CrosswordException : Exception
+    {
+        public CrosswordException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace pridelix.Helpers.CustomExceptions
+{
+    public class ElectionResultsException : Exception
+    {
+        public ElectionResultsException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace pridelix.Services.Essentials
+{
+    public partial class SecureStorageService
+    {
+        // The date SaveInstallationDate stored (null before the first save).
+        public string InstallationDate => Preferences.Get(FirstInstallEverDateTime, null);
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using Foundation;
+using pridelix.Interfaces.Essentials;
+using pridelix.IoC;
+using pridelix.ViewModels.Dashboard;
+using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
+using UIKit;
+using UserNotifications;
+using Xunit;
+using Analytics = Firebase.Analytics.Analytics;
+
+namespace pridelix.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public async Task Launch_ShowsTheDashboardWithItsTabs()
+        {
+            using var host = AppHost.Start();
+
+            Assert.IsAssignableFrom<Xamarin.Forms.NavigationPage>(host.MainPage);
+            var page = Assert.IsType<DashboardPage>(host.ShownPage);
+            var dashboard = Assert.IsType<DashboardViewModel>(page.BindingContext);
+            Assert.All(dashboard.TabViewModels, Assert.NotNull);
+            Assert.Equal(7, dashboard.TabViewModels.Distinct().Count());
+            Assert.Equal(Xamarin.Forms.Color.FromHex("#F7F7F7"), host.App.Resources["OffWhiteApplicationBackgroundColor"]);
+
+            // A new install is in its free trial: the dashboard is unlocked and counts the days left.
+            await host.UntilAsync(() => dashboard.IsSubscriptionValid && dashboard.ShowTrialBanner, "trial state");
+            Assert.Equal("10", dashboard.PendingFreeTrialDays);
+        }
+
+        [Fact]
+        public async Task TrialOver_WithoutSubscription_LocksTheDashboard()
+        {
+            using var host = AppHost.Start();
+            var dashboard = (DashboardViewModel)host.ShownViewModel;
+            await host.UntilAsync(() => dashboard.ShowTrialBanner, "trial state");
+
+            var storage = host.Resolve<ISecureStorageService>();
+            storage.DeleteInstallationDate();
+            storage.SaveInstallationDate(DateTime.UtcNow.AddDays(-11).ToString("o", CultureInfo.InvariantCulture));
+            dashboard.RefreshValidateSubcriptionAction();
+
+            await host.UntilAsync(() => !dashboard.IsSubscriptionValid, "trial expired");
+            Assert.False(dashboard.ShowTrialBanner);
+            Assert.Equal(0.5, dashboard.ItemOpacity);
+
+            // A paid subscription unlocks it again, without the trial banner.
+            storage.HasValidSubscription = true;
+            dashboard.RefreshValidateSubcriptionAction();
+            await host.UntilAsync(() => dashboard.IsSubscriptionValid, "subscription valid");
+            Assert.False(dashboard.ShowTrialBanner);
+        }
+
+        [Fact]
+        public async Task ShownPages_AreReportedToAnalyticsUnderTheirNames()
+        {
+            using var host = AppHost.Start();
+            var before = Analytics.LoggedEvents.Count;
+
+            Assert.True((await host.Navigation.NavigateAsync(NavigationRoutes.SettingsPage)).Success);
+            Assert.True((await host.Navigation.NavigateAsync(NavigationRoutes.WebviewPage)).Success);
+
+            var screens = Analytics.LoggedEvents.Skip(before).Where(e => e.Name == "screen_view")
+                .Select(e => e.Parameters["screen_name"].ToString()).ToList();
+            Assert.Equal(new[] { "SettingsPage", "WebviewPage" }, screens);
+        }
+
+        [Fact]
+        public void Launch_AsksForNotifications_AndTheDeviceTokenReachesRegisterPush()
+        {
+            UNUserNotificationCenter.Current.GrantsAuthorization = true;
+            try
+            {
+                var requests = UNUserNotificationCenter.Current.AuthorizationRequests.Count;
+                using var host = AppHost.Start();
+
+                Assert.Equal(requests + 1, UNUserNotificationCenter.Current.AuthorizationRequests.Count);
+                Assert.True(UIApplication.SharedApplication.IsRegisteredForRemoteNotifications);
+
+                host.Delegate.RegisteredForRemoteNotifications(UIApplication.SharedApplication, NSData.FromArray(new byte[] { 0xAB, 0x01, 0xFF }));
+                Assert.Equal("AB01FF", host.Delegate.PushDeviceToken);
+            }
+            finally
+            {
+                UNUserNotificationCenter.Current.GrantsAuthorization = false;
+            }
+        }
+    }
+}
