@@ -29,7 +29,8 @@ namespace DryIoc
     }
 
     // A later registration of the same service type and key replaces the earlier one (as Prism's DryIoc rules ask).
-    // Unregistered concrete classes are resolved as transients; the constructor with the most resolvable parameters wins.
+    // Unregistered concrete classes are resolved as transients. Constructor: among those whose parameters are all resolvable,
+    // the one with the most registered parameters, then the fewest parameters needing an unregistered class.
     public class Container : IDisposable
     {
         private sealed class Registration
@@ -126,9 +127,12 @@ namespace DryIoc
                 throw new ContainerException($"Recursive dependency detected when resolving {type}.");
             try
             {
+                // Registered parameters count first; a parameter only resolvable by constructing an unregistered
+                // class counts against the constructor (so NavigationPage() wins over NavigationPage(Page root)).
                 var ctor = type.GetConstructors()
                     .Where(c => c.GetParameters().All(p => p.HasDefaultValue || CanResolve(p.ParameterType)))
-                    .OrderByDescending(c => c.GetParameters().Count(p => CanResolve(p.ParameterType)))
+                    .OrderByDescending(c => c.GetParameters().Count(p => IsRegistered(p.ParameterType)))
+                    .ThenBy(c => c.GetParameters().Count(p => !IsRegistered(p.ParameterType) && !p.HasDefaultValue))
                     .ThenByDescending(c => c.GetParameters().Length)
                     .FirstOrDefault();
                 if (ctor == null)

@@ -81,7 +81,6 @@ namespace Prism.Navigation
     {
         private readonly IContainerExtension _container;
         private readonly Application _application;
-        private readonly List<Page> _modalStack = new List<Page>();
 
         public PageNavigationService(IContainerExtension container, Application application)
         {
@@ -89,11 +88,12 @@ namespace Prism.Navigation
             _application = application;
         }
 
-        public IReadOnlyList<Page> ModalStack => _modalStack.ToList();
+        // Xamarin.Forms' modal stack (Application.Current.MainPage.Navigation.ModalStack), bottom first.
+        public IReadOnlyList<Page> ModalStack => _application.MainPage?.Navigation.ModalStack ?? new List<Page>().AsReadOnly();
 
         public Page ShownPage => Leaf(TopPage);
 
-        private Page TopPage => _modalStack.Count > 0 ? _modalStack[_modalStack.Count - 1] : _application.MainPage;
+        private Page TopPage => ModalStack.Count > 0 ? ModalStack[ModalStack.Count - 1] : _application.MainPage;
 
         public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, null, null, true);
 
@@ -168,7 +168,9 @@ namespace Prism.Navigation
                 await InitializePage(page, pageParameters);
 
             var from = ShownPage;
-            if (backs > _modalStack.Sum(m => 1 + NavigationStackCount(m)) + NavigationStackCount(_application.MainPage))
+            if (useModalNavigation == false && !absolute && backs == 0 && !(pages[0].Page is NavigationPage) && TopPage != null && DeepestNavigationPage(TopPage) == null)
+                throw new NavigationException("PushAsync is not supported globally, please use a NavigationPage.");
+            if (backs > ModalStack.Sum(m => 1 + NavigationStackCount(m)) + NavigationStackCount(_application.MainPage))
                 throw new NavigationException($"Cannot go back {backs} page(s) from the shown page.");
             InvokeNavigatedFrom(from, parameters);
             for (var i = 0; i < backs; i++)
@@ -177,7 +179,8 @@ namespace Prism.Navigation
             {
                 if (absolute && i == 0)
                 {
-                    _modalStack.Clear();
+                    while (ModalStack.Count > 0)
+                        await _application.MainPage.Navigation.PopModalAsync(false);
                     _application.MainPage = pages[i].Page;
                 }
                 else
@@ -206,7 +209,7 @@ namespace Prism.Navigation
             {
                 if (useModalNavigation == false && !(page is NavigationPage) && navigationPage == null)
                     throw new NavigationException("PushAsync is not supported globally, please use a NavigationPage.");
-                _modalStack.Add(page);
+                await _application.MainPage.Navigation.PushModalAsync(page, false);
                 return;
             }
             await navigationPage.PushAsync(page);
@@ -223,9 +226,9 @@ namespace Prism.Navigation
                 navigationPage.PopAsync().GetAwaiter().GetResult();
                 return popped;
             }
-            if (_modalStack.Count == 0)
+            if (ModalStack.Count == 0)
                 return null;
-            _modalStack.RemoveAt(_modalStack.Count - 1);
+            _application.MainPage.Navigation.PopModalAsync(false).GetAwaiter().GetResult();
             return top;
         }
 
@@ -233,15 +236,24 @@ namespace Prism.Navigation
         internal void PushModal(Page page)
         {
             var from = ShownPage;
-            _modalStack.Add(page);
+            if (_application.MainPage == null)
+                throw new NavigationException("A dialog cannot be shown before the application has a MainPage.");
+            _application.MainPage.Navigation.PushModalAsync(page, false).GetAwaiter().GetResult();
             UpdateShown(from);
         }
 
         internal bool RemoveModal(Page page)
         {
             var from = ShownPage;
-            if (!_modalStack.Remove(page))
+            if (!ModalStack.Contains(page))
                 return false;
+            var navigation = _application.MainPage.Navigation;
+            var above = new Stack<Page>();
+            Page popped;
+            while ((popped = navigation.PopModalAsync(false).GetAwaiter().GetResult()) != page)
+                above.Push(popped);
+            while (above.Count > 0)
+                navigation.PushModalAsync(above.Pop(), false).GetAwaiter().GetResult();
             UpdateShown(from);
             return true;
         }

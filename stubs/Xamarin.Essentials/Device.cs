@@ -137,6 +137,7 @@ namespace Xamarin.Essentials
         }
 
         public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
+        public static DeviceIdiom Tablet { get; } = new DeviceIdiom("Tablet");
 
         public bool Equals(DeviceIdiom other) => _idiom == other._idiom;
         public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);

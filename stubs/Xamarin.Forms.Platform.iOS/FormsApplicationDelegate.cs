@@ -21,16 +21,22 @@ namespace Xamarin.Forms.Platform.iOS
     {
         Application application;
 
-        // Keeps the application and, as the device would show them, writes one line per shown page.
+        // Keeps the application and writes one line per shown page (the MainPage at once if already set; not twice).
         protected void LoadApplication(Application application)
         {
             this.application = application ?? throw new ArgumentNullException(nameof(application));
             var shownAtLoad = application.MainPage;
             application.PageAppearing += (sender, page) =>
             {
-                if (page != shownAtLoad)
+                if (page == shownAtLoad)
+                    shownAtLoad = null;
+                else
                     WriteShown(page);
-                shownAtLoad = null;
+            };
+            application.PageDisappearing += (sender, page) =>
+            {
+                if (page == shownAtLoad)
+                    shownAtLoad = null;
             };
             if (shownAtLoad != null)
                 WriteShown(shownAtLoad);

@@ -175,13 +175,13 @@ namespace Xamarin.Forms
             property.PropertyChanging?.Invoke(this, oldValue, value);
             OnPropertyChanging(property.PropertyName);
             values[property] = value;
-            property.PropertyChanged?.Invoke(this, oldValue, value);
             OnPropertyChanged(property.PropertyName);
             BindingExpression expression;
             if (!fromBinding && bindings.TryGetValue(property, out expression))
             {
                 expression.WriteBack(value);
             }
+            property.PropertyChanged?.Invoke(this, oldValue, value);
         }
 
         public void ClearValue(BindableProperty property)
@@ -405,6 +405,10 @@ namespace Xamarin.Forms
             {
                 return;
             }
+            if (!ValueConversion.TryConvertTo(ref value, property.ReturnType))
+            {
+                value = property.DefaultValue;
+            }
             applying = true;
             try
             {
@@ -436,10 +440,14 @@ namespace Xamarin.Forms
             {
                 value = binding.Converter.ConvertBack(value, member.PropertyType, binding.ConverterParameter, CultureInfo.CurrentUICulture);
             }
+            if (!ValueConversion.TryConvertTo(ref value, member.PropertyType))
+            {
+                return;
+            }
             applying = true;
             try
             {
-                member.SetValue(owner, ValueConversion.ConvertTo(value, member.PropertyType));
+                member.SetValue(owner, value);
             }
             finally
             {
@@ -504,6 +512,20 @@ namespace Xamarin.Forms
     /// <summary>Converts a value (often a XAML string) to a property type.</summary>
     static class ValueConversion
     {
+        /// <summary>Converts in place; false (value untouched) when the value cannot become the type, as a binding then does nothing.</summary>
+        public static bool TryConvertTo(ref object value, Type type)
+        {
+            try
+            {
+                value = ConvertTo(value, type);
+                return true;
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is InvalidOperationException || ex is OverflowException || ex is ArgumentException)
+            {
+                return false;
+            }
+        }
+
         public static object ConvertTo(object value, Type type)
         {
             if (type == null || type == typeof(object))

@@ -580,18 +580,29 @@ namespace Xamarin.Forms
         public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
         public Color RefreshColor { get { return (Color)GetValue(RefreshColorProperty); } set { SetValue(RefreshColorProperty, value); } }
 
+        bool refreshingNow;
+
         public event EventHandler Refreshing;
 
+        /// <summary>IsRefreshing becoming true (a pull, or set by code) raises Refreshing and runs Command, not re-entrantly.</summary>
         void OnIsRefreshingChanged(bool refreshing)
         {
-            if (!refreshing)
+            if (!refreshing || refreshingNow)
             {
                 return;
             }
-            Refreshing?.Invoke(this, EventArgs.Empty);
-            if (Command != null && Command.CanExecute(CommandParameter))
+            refreshingNow = true;
+            try
             {
-                Command.Execute(CommandParameter);
+                Refreshing?.Invoke(this, EventArgs.Empty);
+                if (Command != null && Command.CanExecute(CommandParameter))
+                {
+                    Command.Execute(CommandParameter);
+                }
+            }
+            finally
+            {
+                refreshingNow = false;
             }
         }
     }

@@ -107,6 +107,18 @@ namespace Xamarin.Forms.Xaml
             new XamlLoader(view, callingType.Assembly, scope, null, new object[0]).Fill(view, element);
         }
 
+        static Assembly LoadOrNull(AssemblyName name)
+        {
+            try
+            {
+                return Assembly.Load(name);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
         static Dictionary<string, XElement> ReadDocuments(Assembly assembly)
         {
             var result = new Dictionary<string, XElement>();
@@ -549,11 +561,11 @@ namespace Xamarin.Forms.Xaml
                     {
                         named = Assembly.Load(new AssemblyName(assemblyPart.Substring("assembly=".Length)));
                     }
-                    catch (IOException)
+                    catch (Exception)
                     {
                     }
                 }
-                assemblies = new[] { named ?? assembly }.Concat(assemblies);
+                assemblies = new[] { named ?? assembly }.Concat(assemblies).Concat(assembly.GetReferencedAssemblies().Select(LoadOrNull).Where(a => a != null));
             }
             foreach (var a in assemblies)
             {

@@ -94,9 +94,14 @@ namespace Foundation
         public static NSDictionary FromObjectsAndKeys(NSObject[] objects, NSObject[] keys)
         {
             var dictionary = new NSDictionary();
-            for (int i = 0; i < keys.Length; i++)
-                dictionary.items[keys[i]] = objects[i];
+            dictionary.Add(objects, keys);
             return dictionary;
+        }
+
+        private protected void Add(NSObject[] objects, NSObject[] keys)
+        {
+            for (int i = 0; i < keys.Length; i++)
+                items[keys[i]] = objects[i];
         }
 
         public int Count => items.Count;
@@ -108,6 +113,12 @@ namespace Foundation
 
     public class NSDictionary<TKey, TValue> : NSDictionary where TKey : NSObject where TValue : NSObject
     {
+        public static NSDictionary<TKey, TValue> FromObjectsAndKeys(TValue[] objects, TKey[] keys)
+        {
+            var dictionary = new NSDictionary<TKey, TValue>();
+            dictionary.Add(objects, keys);
+            return dictionary;
+        }
     }
 
     public class NSError : NSObject

@@ -188,13 +188,13 @@ namespace UIKit
 
         public event EventHandler DidZoom;
 
-        // Setting the zoom scale (as a pinch would) keeps it within the limits and raises DidZoom.
+        // Setting the zoom scale (as a pinch would, bounces below the minimum included) raises DidZoom.
         public double ZoomScale
         {
             get => zoomScale;
             set
             {
-                zoomScale = Math.Max(MinimumZoomScale, Math.Min(MaximumZoomScale, value));
+                zoomScale = value;
                 DidZoom?.Invoke(this, EventArgs.Empty);
             }
         }

@@ -7,7 +7,6 @@ using pridelix.Interfaces.Services.Polls;
 using pridelix.Models.Common;
 using pridelix.Models.Polls;
 using pridelix.Util.Constants;
-using pridelix.Util.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -25,26 +24,18 @@ namespace pridelix.Services.Polls
 
         public async Task<CompletePoolDetailsModel> FetchPollDetailDataAsync(string poolId, CancellationToken token)
         {
-            var response = await PollsClient.FetchPollDetailDataAsync(poolId);
+            var response = await PollsClient.GetPollDetailAsync(poolId);
 
-            var results = new CompletePoolDetailsModel
-            {
-                Detail = Mapper.Map<PoolDetailDTO, PoolDetailsModel>(response.PoolDetail),
-                PollDetails = Mapper.Map<List<PollDetailsDTO>, List<PoolDetailsModel>>(response.Polls),
-            };
-
-            var rcptities = Mapper.Map<List<RcptityDTO>, List<RcptityModel>>(response.Rcptities);
-
-            results.PollDetails.Add(new PoolDetailsModel { TypeId = "0", Rcptities = rcptities });
+            var results = Mapper.Map<PollDetailsResponse, CompletePoolDetailsModel>(response);
 
             return results;
         }
 
         public async Task<ElectionModel> FetchElectionCoverageAsync()
         {
-            var response = await PollsClient.FetchElectionCoverage();
+            var response = await PollsClient.GetPollQuestionsAsync();
 
-            var results = Mapper.Map<BasePollDTO, ElectionModel>(response);
+            var results = Mapper.Map<ElectionDTO, ElectionModel>(response.Election);
 
             return results;
         }

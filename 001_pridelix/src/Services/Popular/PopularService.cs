@@ -9,7 +9,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using pridelix.Util.Constants;
-using pridelix.Util.Extensions;
 
 namespace pridelix.Services.Popular
 {

@@ -37,6 +37,12 @@ namespace pridelix.Renderers
         public void CallCompletionEvent(object sender, EventArgs e) => CompletionRequested?.Invoke(this, e);
     }
 
+    // An entry that shows one grid cell (CrosswordsPageViewModel.EntryField_TextChanged).
+    public class CrosswordEntryFont : Entry
+    {
+        public CrosswordItemsModel Word { get; set; }
+    }
+
     public static class CrosswordEntryExtensions
     {
         // The renderer holds its element as an Entry.

@@ -1,4 +1,4 @@
-using pridelix.Controls;
+using pridelix.Renderers;
 using pridelix.CustomEventArgs;
 using pridelix.iOS.Controls;
 using pridelix.iOS.Renderers;
@@ -69,6 +69,7 @@ namespace pridelix.iOS.Renderers
 
         private void TextField_OnDeleteBackward(object sender, CrosswordEventArgs e)
         {
+            (Element as CrosswordEntry)?.OnBackspace(e);
             var view = ((sender as CrosswordTextField).Superview as UIView).Superview;
 
             if (view != null)
@@ -86,7 +87,7 @@ namespace pridelix.iOS.Renderers
                         {
                             var previousView = parent.Subviews[indexOfField - 1] as UIView;
                             var viewSubs = previousView.Subviews[0];
-                            Element.RaiseChldElementEvent(viewSubs, new ElementEventArgs(previousView));
+                            Element.RaiseChldElementEvent(viewSubs, previousView);
                         }
                     }
                 }
@@ -117,7 +118,7 @@ namespace pridelix.iOS.Renderers
                         {
                             var textView = parent.Subviews[indexOfField + 1] as UIView;
                             var viewSubs = textView.Subviews[0];
-                            Element.RaiseChldElementEvent(viewSubs, new ElementEventArgs(textView));
+                            Element.RaiseChldElementEvent(viewSubs, textView);
                         }
                     }
                 }
@@ -144,7 +145,7 @@ namespace pridelix.iOS.Renderers
                             var nextView = parent.Subviews[indexOfField + 1] as UIView;
                             var viewSubs = nextView.Subviews[0];
                             Task.Delay(10);
-                            Element.RaiseChldElementEvent(viewSubs, new ElementEventArgs(nextView));
+                            Element.RaiseChldElementEvent(viewSubs, nextView);
                         }
                     }
                 }

@@ -86,6 +86,13 @@ namespace pridelix.ViewModels.Dashboard
                 OpenInWebview(list.RootUrl);
         }
 
+        // The flyout's search link: hides the menu and goes to the route.
+        public async void GoToPage(string route)
+        {
+            IsMenuOpen = false;
+            await NavigationService.NavigateAsync(route);
+        }
+
         static string SitePage(string path) => $"{Constants.BASE_WEB_URL?.TrimEnd('/')}/{path}";
 
         async void OpenInWebview(string url)

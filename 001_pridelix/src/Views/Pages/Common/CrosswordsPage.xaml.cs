@@ -12,8 +12,6 @@ namespace pridelix.Views.Pages.Common
 
         public CrosswordsPage()
         {
-		    this.viewModel = new CrosswordsPageViewModel();
-
             InitializeComponent ();
         }
 
@@ -28,6 +26,13 @@ namespace pridelix.Views.Pages.Common
             base.OnBindingContextChanged();
 
             this.viewModel = this.BindingContext as CrosswordsPageViewModel;
+            if (this.viewModel is not null)
+            {
+                this.viewModel.GridViewLoadedAction = GridViewLoadedAction;
+                this.viewModel.ScrollupAction = ScrollupView;
+                this.viewModel.CrosswordView = CrosswordGridView;
+                this.viewModel.CrosswordListView = CrosswordListView;
+            }
         }
         
         void ZoomIn_Clicked(object sender, EventArgs e)

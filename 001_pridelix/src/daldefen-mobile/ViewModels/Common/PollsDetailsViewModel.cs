@@ -6,6 +6,7 @@ using pridelix.DTOs.NavigationParams;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
@@ -17,7 +18,10 @@ using pridelix.Models.Polls;
 using pridelix.Models.Common;
 using pridelix.ViewModels.Base;
 using pridelix.Utils;
-using pridelix.Enums.Common;
+using pridelix.IoC;
+using pridelix.Interfaces.Platform;
+using Prism.Services;
+using Prism.Services.Dialogs;
 using pridelix.Helpers.Common;
 
 namespace pridelix.ViewModels.Common
@@ -30,10 +34,15 @@ namespace pridelix.ViewModels.Common
 
         public PollsDetailsViewModel(
             IPollsService service,
-            ISecureStorageService secureStorageService)
+            ISecureStorageService secureStorageService, INavigationService navigationService, IPageDialogService pageDialogService,
+            IDialogService dialogService, IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
             PollsService = service;
             SecureStorageService = secureStorageService;
+            GoToSmallTitleCommand = new AsyncCommand<UnderTitleModel>(link => OpenInWebViewAsync(link.Link, link.Title));
+            GoToWebViewCommand = new AsyncCommand<RaceModel>(race => OpenInWebViewAsync(race.CompleteUrl, race.Name));
+            LoadMorePollsCommand = new Command(InvokeLoadMorePollsAction);
 
         }
 
@@ -59,10 +68,10 @@ namespace pridelix.ViewModels.Common
         public List<PollDetailsGroupCell> _pollDetails;
 
         [ObservableProperty]
-        public ObservableRangeCollection<PollDetailsGroupCell> _allPolls;
+        public ObservableRangeCollection<PollDetailsModel> _allPolls;
 
         [ObservableProperty]
-        public List<PoolDetailsColumn> _daldeFenAveragePoll;
+        public List<PoolDetailsColumn> _dALDEFENAveragePoll;
 
         [ObservableProperty]
         public List<PoolDetailsColumn> _columns;
@@ -94,7 +103,7 @@ namespace pridelix.ViewModels.Common
         [ObservableProperty]
         public HtmlWebViewSource _snapshotSource;
 
-        List<PollDetailsGroupCell> _allPollsToFilter;
+        List<PollDetailsModel> _allPollsToFilter;
 
         double _pageWidth;
 
@@ -131,27 +140,26 @@ namespace pridelix.ViewModels.Common
                             { NavigationParameterKeys.PageTitle , _pollName }
                         };
 
-                    var result = await NavigationService.NavigateAsync("WebViewPage", param);
+                    var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
                     return;
                 }
 
-                var pollService = await PollsService.GetPollsAsync<CompletePoolDetailsModel>(_pollId);
+                var pollService = await PollsService.FetchPollDetailDataAsync(_pollId.ToString(), default);
                 _daldefenAverage = "";
 
-                if (pollService.IsOk)
+                if (pollService != null)
                 {
 
-                    var result = pollService.Result;
+                    var result = pollService;
 
-                    if (result.Races.Any())
+                    if (result.Polls.Any())
                     {
-                        Races = result.Races.Select( x=> x.Race).ToList();
-                    }
+                        _allPollsToFilter = result.Polls;
 
-                    if (result.Details.Any())
-                    {
-                        _allPollsToFilter = result.Details.First().Polls;
+                        // the site's average: the first row and the rows of its type
+                        foreach (var averagePoll in _allPollsToFilter.Where(x => x.Type == _allPollsToFilter[0].Type))
+                            averagePoll.IsDALDEFENAverageData = true;
 
                         _totalPolls = _allPollsToFilter.Count();
 
@@ -159,113 +167,34 @@ namespace pridelix.ViewModels.Common
 
                         _skip = pollsToShow.Count;
 
-                        AllPolls = new ObservableRangeCollection<PollDetailsGroupCell>(pollsToShow);
+                        AllPolls = new ObservableRangeCollection<PollDetailsModel>(pollsToShow);
 
-                        if (result.LegacyName is not null)
-                            PollName = result.LegacyName;
+                        BuildHeaderColumns(result.Candidate, result.PollSampleSize == "1", result.PollMarginError == "1");
+                        BuildDALDEFENAverageCell(_allPollsToFilter[0], result.Candidate, result.PollSampleSize == "1", result.PollMarginError == "1");
+
+                        if (result.PollMobileChartTitle is not null)
+                            PollName = result.PollMobileChartTitle;
                         else
-                            PollName = AllPolls.First().PollName;
+                            PollName = result.Title;
 
-                        string snapshot = string.Empty;
-                        string snapshotToShowTitle = string.Empty;
+                        SnapshotTitle = result.Snapshot?.SnapshotTitle;
 
-                        // determine what to do with links view
-                        if (result.Links.Any())
+                        var html_code = string.Format(Base.HtmlCode.HtmlFormat, SnapshotTitle, result.Snapshot?.SnapshotContent);
+
+
+                        SnapshotSource = new HtmlWebViewSource()
                         {
-                            double incremental_with = App.ScreenWidth / 3 - (BaseConstants.LinkSidePadding * 2);
-                            var underTitleSmallLinks = new List<UnderTitleModel>();
-                            var underTitleWithTooltips = new List<UnderTitleModel>();
+                            Html = html_code
+                        };
 
-                            foreach (var link in result.Links)
-                            {
-                                underTitleSmallLinks.Add(new UnderTitleModel
-                                {
-                                    Title = $"{link.Title}{link.IconAsText}",
-                                    Tooltip = link.ToolTip,
-                                    Action = link.Action,
-                                    Width = incremental_with
-                                });
+                        UnderTitleSmallFormated = result.UnderTitleSmallFormated;
 
-                                var defaultHtml = "{placeholder}";
+                        UnderTitleSmallLinks = result.UnderTitleSmallLinks;
 
-
-                                if (link.Title == "CANDIDATES")
-                                {
-
-                                    snapshot = TextUtility.ConvertTextWithArrayOfLinkedItemsFromHtml(result.Snapshot, ",", defaultHtml, _pollName);
-
-                                    snapshotToShowTitle = $"{_pollName} Candidates";
-                                }
-                                if (link.Title.Contains("MEDIAN"))
-                                {
-                                    snapshot = TextUtility.ConvertTextWithArrayOfLinkedItemsFromHtml(result.LegacyMedian, ",", defaultHtml, _pollName);
-                                    snapshotToShowTitle = $"{_pollName} {link.Title.Substring(6, link.Title.Length - 6)}";
-
-                                }
-
-
-                                //create another list here with all tooltips
-                                underTitleWithTooltips.Add(new UnderTitleModel
-                                {
-                                    Title = $"{link.Title}{TextUtility.SanitizeString(TextUtility.RemoveLinks(link.IconAsText))}",
-                                    Tooltip = link.ToolTip,
-                                    Action = link.Action,
-                                    Width = incremental_with
-                                });
-                            }
-
-                            var html_code = string.Format(Base.HtmlCode.HtmlFormat, snapshotToShowTitle, snapshot);
-
-
-                            SnapshotSource = new HtmlWebViewSource()
-                            {
-                                Html = html_code
-                            };
-
-                            UnderTitleSmallLinks = underTitleSmallLinks;
-
-                            UnderTitleMobileLinks = underTitleWithTooltips;
-                        }
-                        else
-                        {
-
-                            var underTitleSmallLinks = new List<UnderTitleModel>();
-
-                            snapshotToShowTitle = $"{_pollName} Candidates";
-
-                            var link = new Link
-                            {
-                                Title = "CANDIDATES",
-                                Page = "CANDIDATES"
-                            };
-
-                            var defaultHtml = "{placeholder}";
-
-                            // candidates only
-                            snapshot = TextUtility.ConvertTextWithArrayOfLinkedItemsFromHtml(result.Snapshot, ",", defaultHtml, _pollName);
-
-                            var html_code = string.Format(Base.HtmlCode.HtmlFormat, snapshotToShowTitle, snapshot);
-
-
-                            SnapshotSource = new HtmlWebViewSource
-                            {
-                                Html = html_code,
-                            };
-
-                            UnderTitleSmallFormated = $"{link.Title.Split('#')[0]}<font size=\"1\">:</font>";
-
-                            underTitleSmallLinks.Add(new UnderTitleModel
-                            {
-                                Title = $"{link.Title}{link.IconAsText}",
-                                Tooltip = link.ToolTip,
-                            });
-
-                            UnderTitleSmallLinks = underTitleSmallLinks;
-
-                        }
+                        UnderTitleMobileLinks = result.UnderTitleMobileLinks;
 
                         var firstPollType = AllPolls.First().Type;
-                        var polls = new ObservableRangeCollection<PollDetailsGroupCell>(AllPolls.Where(x => x.Type != firstPollType));
+                        var polls = new ObservableRangeCollection<PollDetailsModel>(AllPolls.Where(x => x.Type != firstPollType));
 
                         if (polls.Count() > 0)
                         {
@@ -277,7 +206,7 @@ namespace pridelix.ViewModels.Common
 
                     }
 
-                    ShowLoadMoreView = _totalPolls > AllPolls.Count;
+                    ShowLoadMoreView = _totalPolls > AllPolls?.Count;
                 }
 
 
@@ -303,6 +232,7 @@ namespace pridelix.ViewModels.Common
 
         public ICommand GoToSmallTitleCommand
         {
+            get => goToSmallTitleCommand;
             set
             {
                 goToSmallTitleCommand = value;
@@ -311,6 +241,7 @@ namespace pridelix.ViewModels.Common
 
         public ICommand GoToWebViewCommand
         {
+            get => goToWebViewCommand;
             set
             {
                 goToWebViewCommand = value;
@@ -318,33 +249,48 @@ namespace pridelix.ViewModels.Common
             }
         }
 
+        public ICommand LoadMorePollsCommand { get; }
+
         void InvokeLoadMorePollsAction()
         {
-            LoadMorePollsAction();
+            var pollsToShow = _allPollsToFilter.Skip(_skip).Take(BaseConstants.TotalPollsShownPerPage).ToList();
+            _skip += pollsToShow.Count;
+            AllPolls.AddRange(pollsToShow);
+            ShowLoadMoreView = _totalPolls > AllPolls.Count;
+            LoadMorePollsAction?.Invoke();
         }
 
+        Task OpenInWebViewAsync(string url, string title) =>
+            NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, new NavigationParameters
+            {
+                { NavigationParameterKeys.Url, url },
+                { NavigationParameterKeys.PageTitle, title }
+            });
+
+        // The race history, for a race listed in the published ids only (the others have no history day).
         async void BuildTitleHeaders(CompletePoolDetailsModel result)
         {
-            await PollsService.GetHistoryDayAsync(result.Races.FirstOrDefault()!.Race!.RaceId);
+            try
+            {
+                var racesWithHistory = await PollsService.FetchRaceWithHistoryAsync();
+                if (racesWithHistory.RaceIds.Contains(_pollId))
+                    Races = (await PollsService.FetchHistoryDayAsync(_pollId.ToString())).Races;
+            }
+            catch (Exception ex)
+            {
+                LogException(ex);
+            }
         }
 
         void BuildHeaderColumns(List<CandidateModel> candidates, bool showSample, bool showMoE)
         {
 
-            var (WidthList, headerOnlyWidths, propertyWidths) =
-                PollsUtils.CalculateColumnWidthsAndHeaderWidths(new PollColumInfo{ currentWidth = Width, candidates = candidates,
-                 showMoE = showMoE, showSample = showSample});
-
-
-            ColumnsWidth = WidthList;
-            ColumnsHeaderWidth = headerOnlyWidths;
-
             var columns = new List<PoolDetailsColumn>();
 
-            foreach (var obj in propertyWidths.Select((value, i) => new { i, value }))
+            foreach (var obj in candidates.Select((value, i) => new { i, value }))
             {
 
-                var candidateName = candidates[obj.i].CandidateName.Split(' ')[0];
+                var candidateName = candidates[obj.i].Name.Split(' ')[0];
 
                 if (candidateName.Length > 9)
                 {
@@ -353,7 +299,6 @@ namespace pridelix.ViewModels.Common
 
                 columns.Add(new PoolDetailsColumn
                 {
-                    key = obj.value.Key,
                     Title = candidateName
                 });
 
@@ -369,13 +314,9 @@ namespace pridelix.ViewModels.Common
 
             var daldefenAverageCells = new List<PoolDetailsColumn>();
 
-            var (WidthList, headerOnlyWidths, propertyWidths) =
-                 PollsUtils.CalculateColumnWidthsAndHeaderWidths(new PollColumInfo{ currentWidth = Width, candidates = candidates,
-                 showMoE = showMoE, showSample = showSample});
-
-            foreach (var obj in propertyWidths.Select((value, i) => new { i, value }))
+            foreach (var obj in pollDetailsModel.Candidates.Select((value, i) => new { i, value }))
             {
-                var value = pollDetailsModel.GetType().GetProperty(obj.value.Key)?.GetValue(pollDetailsModel, null) as string;
+                var value = obj.value.Value;
 
                 if (obj.i == 3)
                 {
@@ -384,7 +325,6 @@ namespace pridelix.ViewModels.Common
 
                 daldefenAverageCells.Add(new PoolDetailsColumn
                 {
-                    key = obj.value.Key,
                     Title = value
                 });
             }

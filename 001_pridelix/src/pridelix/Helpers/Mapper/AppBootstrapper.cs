@@ -16,6 +16,27 @@ namespace pridelix.Helpers.Mapper
             Mapper = new MapperConfiguration(cfg =>
             {
                 // DTO -> model maps: each area adds its CreateMap lines here.
+                // Crosswords: the index, a puzzle and its hints.
+                cfg.CreateMap<pridelix.DTOs.Crosswords.CrosswordIndexDto, pridelix.Models.Crosswords.CrosswordIndexModel>();
+                cfg.CreateMap<pridelix.DTOs.Crosswords.HintDto, pridelix.Models.Crosswords.HintModel>();
+                cfg.CreateMap<pridelix.DTOs.Crosswords.CrosswordDto, pridelix.Models.Crosswords.CrosswordModel>();
+                // Content: home, latest news, popular, videos, menu.
+                cfg.CreateMap<pridelix.DTOs.Home.HomeItemDTO, pridelix.Models.Home.HomeItemModel>();
+                cfg.CreateMap<pridelix.DTOs.Base.BaseDTO<pridelix.DTOs.Home.HomeItemDTO>, System.Collections.Generic.List<pridelix.Models.Home.HomeItemModel>>()
+                    .ConvertUsing((src, dest, context) => context.Mapper.Map<System.Collections.Generic.List<pridelix.Models.Home.HomeItemModel>>(src.Rss.Item));
+                cfg.CreateMap<pridelix.DTOs.LatestNews.LatestNewDTO, pridelix.Models.LatestNews.LatestNewModel>();
+                cfg.CreateMap<pridelix.DTOs.Base.BaseDTO<pridelix.DTOs.LatestNews.LatestNewDTO>, System.Collections.Generic.List<pridelix.Models.LatestNews.LatestNewModel>>()
+                    .ConvertUsing((src, dest, context) => context.Mapper.Map<System.Collections.Generic.List<pridelix.Models.LatestNews.LatestNewModel>>(src.Rss.Item));
+                cfg.CreateMap<pridelix.DTOs.Popular.PopularDTO, pridelix.Models.Popular.PopularModel>();
+                cfg.CreateMap<pridelix.DTOs.Popular.PopularListDto, pridelix.Models.Popular.PopularListModel>();
+                cfg.CreateMap<pridelix.DTOs.Popular.RootPopularDto, pridelix.Models.Popular.RootPopularModel>();
+                cfg.CreateMap<pridelix.DTOs.Videos.VideoDTO, pridelix.Models.Videos.VideoModel>();
+                cfg.CreateMap<pridelix.DTOs.Videos.RelatedVideoDTO, pridelix.Models.Videos.RelatedVideoModel>();
+                cfg.CreateMap<pridelix.DTOs.Videos.AuthorInfoDTO, pridelix.Models.Videos.AuthorInfoModel>();
+                cfg.CreateMap<pridelix.DTOs.Videos.AuthorVideoDTO, pridelix.Models.Videos.AuthorVideoModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.MenuDto, pridelix.Models.Common.MenuModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.ListDto, pridelix.Models.Common.ListModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.ListRowDto, pridelix.Models.Common.ListRowModel>();
             }).CreateMapper();
         }
     }

@@ -9,7 +9,7 @@ namespace pridelix.Models.Common
         public string PubFileName { set; get; }
         public string PubFolderLoc { set; get; }
         public int MainRaceId { set; private get; }
-        public List<RaceModel> Races { set; private get; }
+        public List<RaceModel> Races { set; get; }
         public string ShortDate { set; private get; }
             
         public string Date { set; private get; }

@@ -8,6 +8,7 @@ namespace pridelix.Models.Polls
         /// <value>The name.</value>
         public string Name
         {
+            get { return _name; }
             set => _name = value;
         }
 
@@ -26,6 +27,7 @@ namespace pridelix.Models.Polls
         /// <value>The value.</value>
         public string Value
         {
+            get { return _value; }
             set => _value = value;
         }
 
@@ -107,6 +109,7 @@ namespace pridelix.Models.Polls
         /// <value>The color of the candidate.</value>
         public string CandidateColor
         {
+            get { return _candidateColor; }
             set => _candidateColor = value;
         }
 

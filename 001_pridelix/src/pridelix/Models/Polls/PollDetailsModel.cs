@@ -46,13 +46,13 @@ namespace pridelix.Models.Polls
         #region Public variable for property
 
         public string Id { set => SetProperty(ref _id, value); }
-        public string Type { set => SetProperty(ref _type, value); }
-        public string PollsterName { set => SetProperty(ref _pollsterName, value); }
+        public string Type { get => _type; set => SetProperty(ref _type, value); }
+        public string PollsterName { get => _pollsterName; set => SetProperty(ref _pollsterName, value); }
         public string DaldefenAvgDate { set => SetProperty(ref _daldefenAvgDate, value); }
         public string DaldefenAvgChange { set => SetProperty(ref _daldefenAvgChange, value); }
         public string Date { set => SetProperty(ref _date, value); }
-        public List<CandidateModel> Candidates { set => SetProperty(ref _candidates, value); }
-        public SpreadModel Spread { set => SetProperty(ref _spread, value); }
+        public List<CandidateModel> Candidates { get => _candidates; set => SetProperty(ref _candidates, value); }
+        public SpreadModel Spread { get => _spread; set => SetProperty(ref _spread, value); }
         public string DataUpdateDate { set => SetProperty(ref _dataUpdateDate, value); }
         public string DataUrl { set => SetProperty(ref _dataUrl, value); }
         public string DataStartDate { set => SetProperty(ref _dataStartDate, value); }
@@ -64,9 +64,9 @@ namespace pridelix.Models.Polls
         public string DataSuperscript { set => SetProperty(ref _dataSuperscript, value); }
         public string DataSuperscriptData { set => SetProperty(ref _dataSuperscriptData, value); }
         public string DataPollsterTitle { set => SetProperty(ref _dataPollsterTitle, value); }
-        public string DataSampleSize { set => SetProperty(ref _dataSampleSize, value); }
+        public string DataSampleSize { get => _dataSampleSize; set => SetProperty(ref _dataSampleSize, value); }
         public string DataSampleSizeSuffix { set => SetProperty(ref _dataSampleSizeSuffix, value); }
-        public string DataMarginError { set => SetProperty(ref _dataMarginError, value); }
+        public string DataMarginError { get => _dataMarginError; set => SetProperty(ref _dataMarginError, value); }
         public string DataUndecided { set => SetProperty(ref _dataUndecided, value); }
         public string DataWeight { set => SetProperty(ref _dataWeight, value); }
         public string DataShow { set => SetProperty(ref _dataShow, value); }
@@ -79,7 +79,8 @@ namespace pridelix.Models.Polls
         public bool IsDataInRcpavg { get => GetIsDaldefenAvg(); }
         public string Approved { get => GetDaldefenSpreadData("Approved"); }
         public string Disapprove { get => GetDaldefenSpreadData("Disapprove"); }
-        public bool IsDALDEFENAverageData { set => SetProperty(ref _isDALDEFENAverageData, value); }
+        public bool IsDALDEFENAverageData { get => _isDALDEFENAverageData; set => SetProperty(ref _isDALDEFENAverageData, value); }
+        public string TypeId => _isDALDEFENAverageData ? "0" : "1";
         #endregion
 
 

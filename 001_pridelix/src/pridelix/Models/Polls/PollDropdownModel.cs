@@ -10,9 +10,9 @@ namespace pridelix.Models.Polls
         #endregion
 
         #region Public variable for property
-        public string Id { set => _id = value; }
-        public string Title { set => _title = value; }
-        public string Url { set => _url = value; }
+        public string Id { get => _id; set => _id = value; }
+        public string Title { get => _title; set => _title = value; }
+        public string Url { get => _url; set => _url = value; }
         public string ListOrder { set => _listOrder = value; }
         public bool IsEnable { get => !string.IsNullOrWhiteSpace(_url); }
         #endregion

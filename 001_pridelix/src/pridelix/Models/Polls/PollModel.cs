@@ -28,18 +28,18 @@ namespace pridelix.Models.Polls
 
         #region Public properties
 
-        public string Date { set => _date = value; }
-        public string Pollster { set => _pollster = value; }
-        public string Race { set => _race = value; }
+        public string Date { get => _date; set => _date = value; }
+        public string Pollster { get => _pollster; set => _pollster = value; }
+        public string Race { get => _race; set => _race = value; }
         public string Chart { set => _chart = value; }
         public string PostType { set => _postType = value; }
         public string Link { set => _link = value; }
         public string Feed { set => _feed = value; }
         public string Year { set => _year = value; }
-        public string Type { set => _type = value; }
+        public string Type { get => _type; set => _type = value; }
         public string State { set => _state = value; }
-        public string PollId { set => _pollId = value; }
-        public string Spread { set => _spread = value; }
+        public string PollId { get => _pollId; set => _pollId = value; }
+        public string Spread { get => _spread; set => _spread = value; }
         public string SpreadAff { set => _spreadAff = value; }
         public string DataUrl { set => _dataUrl = value; }
         public List<CandidateModel> Candidate { set => _candidate = value; }

@@ -7,7 +7,7 @@ namespace pridelix.Models.Polls
         #endregion
 
         #region Property for public variable
-        public string Title { set => _title = value; }
+        public string Title { get => _title; set => _title = value; }
         #endregion
     }
 }

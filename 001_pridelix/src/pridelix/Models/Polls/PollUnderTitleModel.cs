@@ -11,8 +11,8 @@ namespace pridelix.Models.Polls
         #endregion
 
         #region public variable
-        public string Id { set => _id = value; }
-        public string DisplayName { set => _displayName = value; }
+        public string Id { get => _id; set => _id = value; }
+        public string DisplayName { get => _displayName; set => _displayName = value; }
         public string Body { set => _body = value; }
         public List<UnderTitleModel> UnderTitles { get => GetUnderTitleData(); }
         #endregion

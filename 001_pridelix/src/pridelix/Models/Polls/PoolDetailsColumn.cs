@@ -22,7 +22,7 @@ namespace pridelix.Models.Polls
 
         #region Public variable for property
 
-        public string Title { set => _title = value; }
+        public string Title { get => _title; set => _title = value; }
         public int ColumnPosition { set => _columnPosition = value; }
         public Color Color { set => _color = value; }
         public double RatationXY { set => _ratationxy = value; }

@@ -15,7 +15,7 @@ namespace pridelix.Models.Polls
         #region Public variable for property
         public string QuickLinksId { set => _quickLinksId = value; }
         public string YearId { set => _yearId = value; }
-        public string QuickLinksTitle { set => _quickLinksTitle = value; }
+        public string QuickLinksTitle { get => _quickLinksTitle; set => _quickLinksTitle = value; }
         public string QuickLinksContent { set => _quickLinksContent = value; }
         public string QuickLinksOrder { set => _quickLinksOrder = value; }
         public List<QuickLinkContentModel> Links { get => GetLinks(); }

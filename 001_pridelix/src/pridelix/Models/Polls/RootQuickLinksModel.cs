@@ -13,9 +13,9 @@ namespace pridelix.Models.Polls
         #endregion
 
         #region Public variable for property
-        public List<QuickLinksModel> QuickLinks { set => _quickLinks = value; }
-        public List<PollDropdownModel> QuickLinksList1 { set => _quickLinksList1 = value; }
-        public List<PollDropdownModel> QuickLinksList2 { set => _quickLinksList2 = value; }
+        public List<QuickLinksModel> QuickLinks { get => _quickLinks; set => _quickLinks = value; }
+        public List<PollDropdownModel> QuickLinksList1 { get => _quickLinksList1; set => _quickLinksList1 = value; }
+        public List<PollDropdownModel> QuickLinksList2 { get => _quickLinksList2; set => _quickLinksList2 = value; }
         public string QuickLinksListTitle1 { set => _quickLinksListTitle1 = value; }
         public string QuickLinksListTitle2 { set => _quickLinksListTitle2 = value; }
 

@@ -1,7 +1,7 @@
 using pridelix.DTOs.Common;
-using pridelix.DTOs.Request;
 using pridelix.Interfaces.Services.Authentication;
 using pridelix.Interfaces.Services.Clients;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace pridelix.Services.Authentication
@@ -19,28 +19,24 @@ namespace pridelix.Services.Authentication
         {
             var response = await _authenticationClient.LoginAsync(new LoginRequest
             {
-                Username = email,
-                Password = password,
-                IosReceipt = string.Empty,
-                AndroidReceipt = string.Empty
+                Email = email,
+                Password = password
             });
 
-            return (response.IsSuccess, response.SessionKey);
+            return (response.success, response.messages?.FirstOrDefault()?.message);
         }
 
         public async Task<(bool, string)> TryLoginByTransactionIdAsync(string email, string password, string transactionId)
         {
-            var response = await _authenticationClient.LoginTransactionIdAsync(new LoginRequestByTransactionId
+            var response = await _authenticationClient.SyncWithWebAsync(new SyncWithWebRequest
             {
-                Username = email,
+                Email = email,
                 Password = password,
-                IosReceipt = string.Empty,
-                AndroidReceipt = string.Empty,
                 TransactionId = transactionId,
-                SubscriptionId = pridelix.Helpers.Constants.SubscriptionSKU
+                Platform = "ios"
             });
 
-            return (response.IsSuccess, response.SessionKey);
+            return (response.success, response.message);
         }
 
     }

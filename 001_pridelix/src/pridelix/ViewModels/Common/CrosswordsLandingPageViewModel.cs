@@ -3,9 +3,9 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using CommunityToolkit.Mvvm.Input;
+using pridelix.IoC;
 using Prism.Navigation;
 
-using pridelix.Constants;
 using pridelix.Helpers;
 using pridelix.Interfaces.Services.Crosswords;
 using pridelix.Interfaces.Services.LocalCache;
@@ -30,19 +30,27 @@ namespace pridelix.ViewModels.Common
 
         public override async void OnAppearing()
         {
+            try
+            {
+                await LoadCrosswordsAsync();
+            }
+            catch (System.Exception ex)
+            {
+                LogException(ex);
+            }
         }
 
-        public List<CrosswordIndexModel> Crosswords { set => _crosswords = value; }
+        public List<CrosswordIndexModel> Crosswords { get => _crosswords; set => SetProperty(ref _crosswords, value); }
 
         [RelayCommand]
         async Task GoToCrossWordPage(CrosswordIndexModel crossword)
         {
             var navParams = new NavigationParameters()
             {
-                { CrosswordConstants.SelectedCrosswordParamKey, crossword }
+                { CrosswordsPageViewModel.CrosswordIndexParam, crossword }
             };
 
-            await NavigationService.NavigateAsync(Routes.CrosswordPuzzlePage, navParams);
+            await NavigationService.NavigateAsync(NavigationRoutes.CrosswordsPage, navParams);
         }
 
         void RefreshPage(INavigationParameters parameters)
@@ -62,7 +70,7 @@ namespace pridelix.ViewModels.Common
             var images = _crosswordImages.OrderBy(i => random.Next()).ToList();
 
             for (var idx = 0; idx < crosswords.Count; idx++)
-                crosswords[idx].ImagePath = images[idx];
+                crosswords[idx].Image = images[idx % images.Count];
 
             Crosswords = crosswords;
         }

@@ -2006,6 +2006,8 @@ namespace pridelix.ViewModels.Common
             {
                 ShowCheckButton = false;
             }
+            _secureStorageService.CrosswordAutocheck = AutoCheckWord;
+            _secureStorageService.ShowCrosswordClock = ShowCrosswordClock;
             SetAutocheckValueToListQuestions();
             await HideSettingsDialogCommandExecute();
         }

@@ -1,11 +1,12 @@
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using Prism.Commands;
 using Prism.Navigation;
 using pridelix.Enums;
-using pridelix.Models.NavParameters.Poll;
-using pridelix.Models.NavParameters.QuickLinks;
-using pridelix.Models.Querying;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.DTOs.NavigationParams;
+using pridelix.Interfaces.Platform;
+using pridelix.IoC;
 using pridelix.ViewModels.Base;
 using Xamarin.CommunityToolkit.ObjectModel;
 using System;
@@ -27,21 +28,25 @@ namespace pridelix.ViewModels.Dialogs
 
         #endregion
 
-        public QuickLinksViewModel()
+        public QuickLinksViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
+            // a quick link with a race id opens the race's poll details, else its URL in the web view
             GoToQuickLinkDetailsCommand = new AsyncCommand<PollDropdownModel>(
                 async (quickLink) =>
                 {
+                    var hasRace = int.TryParse(quickLink.Id, out var raceId);
                     var navParameters = new NavigationParameters
                     {
-                        {QuickLinkPageParameters.QuickLinkModel, quickLink}
+                        { hasRace ? NavigationParameterKeys.PollId : NavigationParameterKeys.Url, hasRace ? (object)raceId : quickLink.Url }
                     };
 
-                    var nav = await NavigationService.NavigateAsync("DialogNavigationPage/QuickLinksView/QuickLinkPage",
+                    var nav = await NavigationService.NavigateAsync(hasRace ? NavigationRoutes.PollsDetailsPage : NavigationRoutes.WebviewPage,
                         navParameters);
 
                     if (!nav.Success)
-                        Log(nav.Exception);
+                        LogException(nav.Exception);
                 });
         }
 
@@ -49,6 +54,8 @@ namespace pridelix.ViewModels.Dialogs
 
         public override void Initialize(INavigationParameters parameters)
         {
+            Title = parameters.GetValue<string>(NavigationParameterKeys.PageTitle);
+            QuickLinks = parameters.GetValue<ObservableRangeCollection<PollDropdownModel>>(NavigationParameterKeys.QuickLinks);
         }
 
         #endregion
@@ -66,11 +73,13 @@ namespace pridelix.ViewModels.Dialogs
 
         public ObservableRangeCollection<PollDropdownModel> QuickLinks
         {
+            get => _quickLinks;
             set => SetProperty(ref _quickLinks, value);
         }
 
         public string Title
         {
+            get => _title;
             set => SetProperty(ref _title, value);
         }
 

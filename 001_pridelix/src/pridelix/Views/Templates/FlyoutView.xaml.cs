@@ -2,7 +2,7 @@ using System;
 using pridelix.Services;
 using System.ComponentModel.Design.Serialization;
 using Xamarin.Forms;
-using pridelix.ViewModels.Main;
+using pridelix.ViewModels.Dashboard;
 
 namespace pridelix.Views.Templates
 {
@@ -15,7 +15,7 @@ namespace pridelix.Views.Templates
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            if (BindingContext is MainViewModel vm)
+            if (BindingContext is DashboardViewModel vm)
             {
                 MessagingCenter.Send<object>(this, "StatusBarColorChanged");
                 vm.GoToPage("//search");

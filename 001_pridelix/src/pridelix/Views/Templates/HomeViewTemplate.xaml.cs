@@ -1,9 +1,7 @@
 using System.Windows.Input;
 using FFImageLoading;
 using pridelix.Models;
-using pridelix.Models.Articles;
 using pridelix.Services;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 
 namespace pridelix.Views.Templates

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using pridelix.Interfaces.Services;
-using pridelix.ViewModels.Admin.Polls;
 using Xamarin.Forms;
 
 namespace pridelix.Views.Templates

@@ -3,11 +3,14 @@ using Prism.AppModel;
 using Prism.Ioc;
 using Prism.Navigation;
 using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.DTOs.NavigationParams;
 using pridelix.Constants;
 using pridelix.Interfaces.Essentials;
+using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Polls;
 using pridelix.Models.Polls;
-using pridelix.Popups;
+using pridelix.IoC;
 using pridelix.ViewModels.Base;
 using System;
 using System.Collections.Generic;
@@ -114,7 +117,7 @@ namespace pridelix.ViewModels.Dashboard
             set { _polls = value; }
         }
 
-        public List<UnderTitleModel> UnderTitlesOptions
+        public List<PollUnderTitleModel> UnderTitlesOptions
         {
             get { return _underTitlesOptions; }
             set { _underTitlesOptions = value; }
@@ -142,7 +145,7 @@ namespace pridelix.ViewModels.Dashboard
         bool _isLoading;
         ObservableRangeCollection<BasePollModel> _polls;
         List<PollModel> _pollsList;
-        List<UnderTitleModel> _underTitlesOptions;
+        List<PollUnderTitleModel> _underTitlesOptions;
         ObservableRangeCollection<PollDropdownModel> _topSentateRaces;
         ObservableRangeCollection<PollDropdownModel> _topGovernorRaces;
         List<QuickLinksModel> _quickLinks;
@@ -160,32 +163,18 @@ namespace pridelix.ViewModels.Dashboard
             try
             {
                 IsLoading = true;
-                PollsList = await PollsService.GetPollsList();
-                var underTitles = await PollsService.GetUnderTitlesList();
+                PollsList = (await PollsService.FetchElectionCoverageAsync()).Poll;
+                UnderTitlesOptions = await PollsService.FetchPollUnderTitlesAsync();
 
-                var configuration = await PollsService.GetElectionPollsList();
-                var senateList = configuration.ElectionPolls.underTitles[0].polls.Where(x => x.topElection == true).ToList();
-                var senateItems = new List<PollDropdownModel>();
-                foreach (var item in senateList)
-                {
-                    var urlParams = item.participantSlug.Split('/');
-                    senateItems.Add(new PollDropdownModel() { article = item, Name = $@"{item.participantPerson.person.name.fullName} ({item.participantAffiliation.politicalParties[0].symbolAbbreviation})", Slug = "us-senate", Subject = urlParams[0], Region = urlParams[1] });
-                }
-                TopSentateRaces.AddRange(senateItems);
+                // the quick links hold the two dropdown lists of top races (Senate, Governor)
+                var quickLinks = await PollsService.FetchQuickLinksAsync();
+                TopSentateRaces.Clear();
+                TopSentateRaces.AddRange(quickLinks.QuickLinksList1);
+                TopGovernorRaces.Clear();
+                TopGovernorRaces.AddRange(quickLinks.QuickLinksList2);
 
-                var governorList = configuration.ElectionPolls.underTitles[1].polls.Where(x => x.topElection == true).ToList();
-                var governorItems = new List<PollDropdownModel>();
-                foreach (var item in governorList)
-                {
-                    var urlParams = item.participantSlug.Split('/');
-                    governorItems.Add(new PollDropdownModel() { article = item, Name = $@"{item.participantPerson.person.name.fullName} ({item.participantAffiliation.politicalParties[0].symbolAbbreviation})", Slug = "governor", Subject = urlParams[0], Region = urlParams[1] });
-                }
-                TopGovernorRaces.AddRange(governorItems);
-
-
-                var quickLinks = await PollsService.GetQulickLinks();
-                QuickLinksTitle1 = quickLinks.QuickLinks[0].title;
-                QuickLinksTitle2 = quickLinks.QuickLinks[1].title;
+                QuickLinksTitle1 = quickLinks.QuickLinks[0].QuickLinksTitle;
+                QuickLinksTitle2 = quickLinks.QuickLinks[1].QuickLinksTitle;
                 BuildPollsList();
                 IsLoading = false;
             }
@@ -199,53 +188,55 @@ namespace pridelix.ViewModels.Dashboard
             }
         }
 
+        // A header per under-title, then its polls: a poll's type names the id of its under-title.
         private void BuildPollsList()
         {
+            Polls.Clear();
             foreach (var underTitle in UnderTitlesOptions)
             {
-                var polls = PollsList.Where(x => x.article.pollUnderTitle != null && x.article.pollUnderTitle.Any(a => a.termId == underTitle.Term.termId.ToString())).ToList();
-                var model = new PollsGroupedModel() { groupTitle = underTitle.Term.title, Polls = polls };
-                Polls.Add(model);
+                Polls.Add(new PollStaticHeaderModel { Title = underTitle.DisplayName });
+                Polls.AddRange(PollsList.Where(x => x.Type == underTitle.Id).ToList());
             }
         }
 
-        public PollsViewModel(IPollsService pollsService)
+        public PollsViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService, IPollsService pollsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
             PollsService = pollsService;
 
-            UnderTitlesOptions = PollsService.GetUnderTitles();
+            UnderTitlesOptions = new List<PollUnderTitleModel>();
             TopSentateRaces = new ObservableRangeCollection<PollDropdownModel>();
             TopGovernorRaces = new ObservableRangeCollection<PollDropdownModel>();
             Polls = new ObservableRangeCollection<BasePollModel>();
             GoToPollDetailsCommand = new Command(InvokedGoToPollDetailsCommand);
             RefreshPageCommand = new Command(InvokedRefreshPageCommand);
             SaveArticleCommand = new Command<PollModel>(InvokedSaveArticleCommand);
-            GoToWebViewCommand = new AsyncCommand<string>(async (obj) => { await NavigationService.NavigateAsync(PageLabels.WEB_VIEW, new NavigationParameters { { "URL", obj } }); });
+            GoToWebViewCommand = new AsyncCommand<string>(async (obj) => { await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, new NavigationParameters { { NavigationParameterKeys.Url, obj } }); });
 
 
-            ShowQuicklinksDialogCommand = new Command(() => {
-                NavigationService.NavigateAsync(PageLabels.QUICK_POLLS_BOTTOM_SHEET);
-                try
-                {
-                    var quickPollsBottomSheet = ((PrismApplicationBase)PrismApplicationBase.Current).Container.Resolve<QuickPollsBottomSheetViewModel>();
-
-                    quickPollsBottomSheet.TopSentateRaces = TopSentateRaces;
-                    quickPollsBottomSheet.TopGovernorRaces = TopGovernorRaces;
-            } catch (Exception) { } });
-
-            SelectedFirstQuickLinkCommand = new AsyncCommand(async () =>
-            {
-                var param = new NavigationParameters {
-                    { IDPARAMETER, 23 }
-                };
-                var result = await NavigationService.NavigateAsync(PageLabels.POLL_DETAILS, param);
+            // parameter "2": the second list (governor races), else the first
+            ShowQuicklinksDialogCommand = new AsyncCommand<string>(async (list) => {
+                var second = list == "2";
+                await NavigationService.NavigateAsync(NavigationRoutes.QuickLinksDialog, new NavigationParameters {
+                    { NavigationParameterKeys.PageTitle, second ? QuickLinksTitle2 : QuickLinksTitle1 },
+                    { NavigationParameterKeys.QuickLinks, second ? TopGovernorRaces : TopSentateRaces } });
             });
-            SelectedSecondQuickLinkCommand = new AsyncCommand(async () =>
+
+            // the race picked in a dropdown list, else the list's first race
+            SelectedFirstQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
                 var param = new NavigationParameters {
-                    { IDPARAMETER, 29 }
+                    { NavigationParameterKeys.PollId, int.Parse((race ?? TopSentateRaces.First()).Id) }
                 };
-                var result = await NavigationService.NavigateAsync(PageLabels.POLL_DETAILS, param);
+                var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
+            });
+            SelectedSecondQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
+            {
+                var param = new NavigationParameters {
+                    { NavigationParameterKeys.PollId, int.Parse((race ?? TopGovernorRaces.First()).Id) }
+                };
+                var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
             });
         }
         #endregion
@@ -254,10 +245,10 @@ namespace pridelix.ViewModels.Dashboard
         private async void InvokedGoToPollDetailsCommand(object obj)
         {
             var param = new NavigationParameters {
-                { IDPARAMETER, int.Parse(obj.ToString()) }
+                { NavigationParameterKeys.PollId, int.Parse(obj.ToString()) }
             };
 
-            var result = await NavigationService.NavigateAsync(PageLabels.POLL_DETAILS, param);
+            var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
         }
 
         private void InvokedSaveArticleCommand(PollModel obj)
@@ -266,6 +257,7 @@ namespace pridelix.ViewModels.Dashboard
 
         private async void InvokedRefreshPageCommand()
         {
+            OnAppearing();
         }
         #endregion
     }

@@ -1,6 +1,4 @@
 using Xamarin.Forms;
-using Syncfusion.SfTabView.XForms;
-using pridelix.Models.ViewModelData;
 using pridelix.Models.Home;
 
 namespace pridelix.TemplateSelectors

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
-using Syncfusion.SfTabView.XForms;
 using pridelix.Models.LatestNews;
-using pridelix.Models.ViewModelData;
+using pridelix.Models.Popular;
 
 namespace pridelix.TemplateSelectors
 {
@@ -35,7 +34,7 @@ namespace pridelix.TemplateSelectors
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
             if (item is LatestNewModel vm)
-                switch (vm.TypePost)
+                switch (vm.Type)
                 {
                     case "TXT":
 
@@ -44,6 +43,9 @@ namespace pridelix.TemplateSelectors
 
                         return popularTemplate;
                 }
+
+            if (item is PopularModel)
+                return popularTemplate;
 
             return headerTemplate;
         }

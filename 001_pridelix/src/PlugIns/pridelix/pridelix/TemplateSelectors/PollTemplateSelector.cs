@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Syncfusion.SfTabView.XForms;
 using pridelix.Models.Polls;
 
 namespace pridelix.TemplateSelectors

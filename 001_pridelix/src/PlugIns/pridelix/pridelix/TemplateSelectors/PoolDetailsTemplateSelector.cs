@@ -1,5 +1,4 @@
 using pridelix.Models.Polls;
-using Syncfusion.SfTabView.XForms;
 using Xamarin.Forms;
 
 namespace pridelix.TemplateSelectors
@@ -25,7 +24,7 @@ namespace pridelix.TemplateSelectors
 
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            if (item is PoolDetailsModel vm)
+            if (item is PollDetailsModel vm)
                 switch (vm.TypeId)
                 {
                     case "0":

@@ -1,6 +1,9 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using pridelix.Extensions;
 using pridelix.ViewModels.Base;
 using System.Windows.Input;
@@ -16,6 +19,12 @@ public partial class CrosswordHintDialogViewModel : BaseViewModel
     [ObservableProperty]
     private string _hint;
 
+    public CrosswordHintDialogViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService, IFirebaseAnalyticsService analyticsService)
+        : base(navigationService, pageDialogService, dialogService, analyticsService)
+    {
+        _closeDialogCommand = new RelayCommand(InvokedCloseDialogCommand);
+    }
+
     public override void Initialize(INavigationParameters parameters)
     {
     	if(parameters.ContainsKey(HintParam))
@@ -28,6 +37,6 @@ public partial class CrosswordHintDialogViewModel : BaseViewModel
 
 	private async void InvokedCloseDialogCommand()
 	{
-    	await this.NavigationService.GoBackPopupAsync();
+    	await this.NavigationService.GoBackAsync();
 	}
 }

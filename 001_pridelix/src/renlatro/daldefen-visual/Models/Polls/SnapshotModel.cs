@@ -19,6 +19,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string SnapshotContent 
         { 
+            get { return _snapshotContent; }
             set { _snapshotContent = value; }
         }
         private string _snapshotId;
@@ -27,6 +28,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string SnapshotTitle 
         { 
+            get { return _snapshotTitle; }
             set { _snapshotTitle = value; }
         }
     }

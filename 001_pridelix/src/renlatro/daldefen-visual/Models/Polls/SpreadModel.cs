@@ -34,6 +34,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string Value
         {
+            get { return _value; }
             set { _value = value; }
         }
         private string _valueNum;
@@ -58,6 +59,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string Color
         {
+            get { return _color; }
             set { _color = value; }
         }
         private string _display;
@@ -68,5 +70,13 @@ namespace pridelix.Models.Polls
         {
             set { _display = value; }
         }
+        /// <summary>
+        /// The disapprove value of an approval spread (PollDetailsModel.Disapprove)
+        /// </summary>
+        public string DValue { get; set; }
+        /// <summary>
+        /// The undecided value of an approval spread
+        /// </summary>
+        public string RaceValue { get; set; }
     }
 }

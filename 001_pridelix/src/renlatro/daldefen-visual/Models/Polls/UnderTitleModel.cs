@@ -13,6 +13,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string Title
         {
+            get { return _title; }
             set { _title = value; }
         }
         private string _link;
@@ -21,6 +22,7 @@ namespace pridelix.Models.Polls
         /// </summary>
         public string Link
         {
+            get { return _link; }
             set { _link = value; }
         }
         private Color _textColor;

@@ -1,0 +1,13 @@
+using static pridelix.Helpers.Constants;
+
+namespace pridelix.Services.Essentials
+{
+    public partial class SecureStorageService
+    {
+        public bool IsLoggedIn
+        {
+            get => ValidateUserCredentials().GetAwaiter().GetResult();
+            set => Xamarin.Essentials.SecureStorage.SetAsync(PaidSubscriptionLogin, value.ToString()).ConfigureAwait(false);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace pridelix.Views.Common.TravelProData.Youtube
+{
+    // The player page of a YouTube video (its view model: YouTubeViewModel).
+    public partial class YoutubePage : pridelix.Views.Pages.Base.BasePage
+    {
+        public YoutubePage()
+        {
+            InitializeComponent();
+        }
+
+        private void Button_Clicked(object sender, EventArgs e) => CloseAllPopup(true);
+    }
+}
