@@ -39,7 +39,7 @@ namespace Xamarin.Forms.Platform.iOS
                     shownAtLoad = null;
             };
             if (shownAtLoad != null)
-                WriteShown(shownAtLoad);
+                WriteShown(shownAtLoad is NavigationPage navigation && navigation.CurrentPage != null ? navigation.CurrentPage : shownAtLoad);
         }
 
         static void WriteShown(Page page)

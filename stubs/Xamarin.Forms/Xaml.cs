@@ -223,7 +223,7 @@ namespace Xamarin.Forms.Xaml
             var property = local.Substring(local.IndexOf('.') + 1);
             var items = node.Elements().Select(e => new KeyValuePair<XElement, object>(e, Create(e))).ToList();
             var info = ownerType.IsInstanceOfType(target) ? FindProperty(target.GetType(), property) : null;
-            var current = info?.GetValue(target);
+            var current = info != null && info.CanRead ? info.GetValue(target) : null;
             var single = items.Count == 1 ? items[0].Value : null;
             if (current is ResourceDictionary dictionary && !(single is ResourceDictionary && KeyOf(items[0].Key) == null))
             {

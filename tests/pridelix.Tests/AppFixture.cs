@@ -40,7 +40,7 @@ namespace pridelix.Tests
 
             Delegate = new AppDelegate();
             Delegate.FinishedLaunching(UIApplication.SharedApplication, new NSDictionary());
-            App = (App)Application.Current;
+            App = (App)Xamarin.Forms.Application.Current;
         }
 
         // prepareData: edits the copy of the data (its folder is passed) before the server and the app start.
@@ -64,7 +64,7 @@ namespace pridelix.Tests
 
         public PageNavigationService Navigation => (PageNavigationService)Container.Resolve<INavigationService>();
 
-        public Page MainPage => Application.Current.MainPage;
+        public Page MainPage => Xamarin.Forms.Application.Current.MainPage;
 
         // The page a person sees: the top modal page, else MainPage (a NavigationPage's current page).
         public Page ShownPage => Navigation.ShownPage;

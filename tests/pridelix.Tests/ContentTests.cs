@@ -364,6 +364,10 @@ namespace pridelix.Tests
             page.FindByName<Button>("CancelOption").SendClicked();
             Assert.False(webview.IsOptionsVisible);
 
+            // The base view model's share shares a link of the site.
+            webview.ShareCommand.Execute("/politics/");
+            Assert.Equal(host.BaseUrl + "/politics/", Share.Requests.Last().Text);
+
             webview.GoBackCommand.Execute(null);
             await host.UntilAsync(() => host.ShownViewModel is DashboardViewModel, "back on the dashboard");
         }

@@ -28,6 +28,17 @@ namespace pridelix.Tests
             Assert.Equal(7, dashboard.TabViewModels.Distinct().Count());
             Assert.Equal(Xamarin.Forms.Color.FromHex("#F7F7F7"), host.App.Resources["OffWhiteApplicationBackgroundColor"]);
 
+            // Each tab shows its view model, and each tab's content loads from the server as the dashboard appears.
+            var tabs = dashboard.MainTabview.Items.Select(i => i.Content.BindingContext).ToList();
+            Assert.Equal(dashboard.TabViewModels, tabs);
+            await host.UntilAsync(() => dashboard.HomeViewModel.HomeItems.Count > 0, "home items");
+            await host.UntilAsync(() => dashboard.LatestNewsViewModel.LatestNewsGruoped.Count > 0, "latest news");
+            await host.UntilAsync(() => dashboard.PopularViewModel.PopularListGruoped.Count > 0, "popular");
+            await host.UntilAsync(() => dashboard.PollsViewModel.Polls.Count > 0, "polls");
+            await host.UntilAsync(() => dashboard.VideosViewModel.Videos.Count > 0, "videos");
+            await host.UntilAsync(() => dashboard.ElectionsViewModel.Elections.Count > 0, "elections");
+            await host.UntilAsync(() => dashboard.CrosswordsViewModel.Crosswords.Count > 0, "crosswords");
+
             // A new install is in its free trial: the dashboard is unlocked and counts the days left.
             await host.UntilAsync(() => dashboard.IsSubscriptionValid && dashboard.ShowTrialBanner, "trial state");
             Assert.Equal("10", dashboard.PendingFreeTrialDays);

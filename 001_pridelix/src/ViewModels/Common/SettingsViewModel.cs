@@ -3,14 +3,12 @@ using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Prism;
-using Prism.Events;
-using pridelix.Events;
 using pridelix.Enums;
 using pridelix.Interfaces.Essentials;
 using pridelix.Models.Common;
 using pridelix.ViewModels.Base;
 using Prism.Navigation;
-using pridelix.Views.Subscription;
+using pridelix.Helpers.Settings;
 using System;
 using pridelix.Views;
 using Acr.UserDialogs;
@@ -112,37 +110,41 @@ namespace pridelix.ViewModels.Common
 
         public bool IsSmallSelected
         {
+            get => _isSmallSelected;
             set
             {
                 _isSmallSelected = value;
-                this.InvokeThemeChangeCommand();
+                if (value) SecureStorageService.FontSizeType = SmallFontSize;
             }
         }
 
         public bool IsMediumSelected
         {
+            get => _isMediumSelected;
             set
             {
                 _isMediumSelected = value;
-                this.InvokeThemeChangeCommand();
+                if (value) SecureStorageService.FontSizeType = MediumFontSize;
             }
         }
 
         public bool IsLargeSelected
         {
+            get => _isLargeSelected;
             set
             {
                 _isLargeSelected = value;
-                this.InvokeThemeChangeCommand();
+                if (value) SecureStorageService.FontSizeType = LargeFontSize;
             }
         }
 
         public bool IsExtraLargeSelected
         {
+            get => _isExtraLargeSelected;
             set
             {
                 _isExtraLargeSelected = value;
-                this.InvokeThemeChangeCommand();
+                if (value) SecureStorageService.FontSizeType = ExtraLargeFontSize;
             }
         }
 
@@ -160,18 +162,15 @@ namespace pridelix.ViewModels.Common
         #region Commands
         private void InvokeCheckedChangeCommand()
         {
-            var json = JsonSerializer.Serialize((Localization.Keys.CheckAll, AutocheckCrossword));
-            var message = new Message(MessageType.CheckAll.ToString(), json);
-
-            Events.EventPublisher.SendEvent(message);
+            // The crossword page starts with the stored choice.
+            SecureStorageService.CrosswordAutocheck = AutocheckCrossword == 1;
         }
 
         private void InvokeThemeChangeCommand()
         {
-            var json = JsonSerializer.Serialize(SelectedTheme);
+            SecureStorageService.AppTheme = SelectedTheme;
 
-            var message = new Message(MessageType.Theme.ToString(), json);
-            Events.EventPublisher.SendEvent(message);
+            ApplyTheme(SelectedTheme);
         }
 
         private async void InvokeDemoModeCommand()
@@ -189,7 +188,7 @@ namespace pridelix.ViewModels.Common
             {
                 if (response.Ok)
                 {
-                    if ((String.Compare(response.Value, "DEMO_PASSWORD_PLACEHOLDER") == 0))
+                    if ((String.Compare(response.Value, ConfigurationSettings.DemoCode) == 0))
                     {
                         var confirmConfig = new ConfirmConfig();
                         confirmConfig.Title = Localization.Resources.AlertConfirmTitle;

@@ -2,7 +2,6 @@ using pridelix.Renderers;
 using pridelix.CustomEventArgs;
 using pridelix.iOS.Controls;
 using pridelix.iOS.Renderers;
-using pridelix.Renderers;
 using System;
 using System.Threading.Tasks;
 using UIKit;

@@ -7,7 +7,6 @@ using pridelix.Resources;
 using pridelix.Resources.Themes;
 using pridelix.ViewModels.Dialogs;
 using pridelix.Views;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Plugin.InAppBilling;
 using Refit;
 using System;
@@ -19,11 +18,10 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Prism.Navigation;
 using pridelix.Views.Dialogs;
-using Rg.Plugins.Popup.Extensions;
-using pridelix.Helpers.Enums;
 using Prism.Services.Dialogs;
-using Syncfusion.Licensing;
 using CommunityToolkit.Mvvm.ComponentModel;
+using pridelix.Helpers.Settings;
+using pridelix.IoC;
 
 namespace pridelix.ViewModels.Base
 {
@@ -51,13 +49,13 @@ namespace pridelix.ViewModels.Base
         [RelayCommand]
         async Task MonthlySubcription()
         {
-            await SubscribeToProduct(ProductKeys.MonthlySubscriptionProductId);
+            await SubscribeToProduct(AppSettings.MonthlyId);
         }
 
         [RelayCommand]
         async Task YearlySubcription()
         {
-            await SubscribeToProduct(ProductKeys.YearSubscriptionProductId);
+            await SubscribeToProduct(AppSettings.YearId);
         }
 
         [RelayCommand]
@@ -73,7 +71,7 @@ namespace pridelix.ViewModels.Base
 
             var billing = CrossInAppBilling.Current;
 
-            var subscriptions = await billing.GetPurchasesAsync(ItemType.Subscription, AppConstants.SUBSCRIPTION_PRODUCT_IDS);
+            var subscriptions = await billing.GetPurchasesAsync(ItemType.Subscription);
 
             if (subscriptions?.All(p => p.State != PurchaseState.Purchased) ?? true)
             {
@@ -81,7 +79,7 @@ namespace pridelix.ViewModels.Base
                 return;
             }
 
-            var currentSubscription = subscriptions!.Where(p => p.State == PurchaseState.Purchased && AppConstants.SUBSCRIPTION_PRODUCT_IDS.Contains(p.ProductId))
+            var currentSubscription = subscriptions!.Where(p => p.State == PurchaseState.Purchased && SubscriptionProductIds.Contains(p.ProductId))
                                            .OrderByDescending(p => p.TransactionDateUtc)
                                            .First();
 
@@ -101,12 +99,10 @@ namespace pridelix.ViewModels.Base
         {
             TrackEvent(AnalyticsConstants.EventName.Subscriptions, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.ExistingAccountLogin);
 
-            var navigationResult = await NavigationService.NavigateAsync(AppConstants.LoginPage, new NavigationParameters { { AppConstants.ShowSyncPageParam, true } });
+            var navigationResult = await NavigationService.NavigateAsync(NavigationRoutes.LoginDialog);
 
             if (navigationResult!.Success &&
-               navigationResult.Exception == null &&
-               navigationResult.Parameters.ContainsKey(IsLoginSuccessParam) &&
-               navigationResult.Parameters.GetValue<bool>(IsLoginSuccessParam))
+               navigationResult.Exception == null)
                 RefreshValidateSubcriptionAction.Invoke();
         }
 
@@ -121,13 +117,7 @@ namespace pridelix.ViewModels.Base
                 return;
             }
 
-            await ShowPopupAsync(new SyncPopup()).ContinueWith((t) =>
-            {
-                var dialogResult = t.Result;
-
-                if (dialogResult.Parameters.ContainsKey(IsSyncedSuccesParam) && dialogResult.Parameters.GetValue<bool>(IsSyncedSuccesParam))
-                    GoBack();
-            });
+            await NavigationService.NavigateAsync(NavigationRoutes.SyncWithWebDialog, new NavigationParameters { { SyncWithWebDialogViewModel.TransactionIdParam, string.Empty } });
         }
 
         [RelayCommand]
@@ -139,7 +129,7 @@ namespace pridelix.ViewModels.Base
 
             if (!hasInternet)
             {
-                ShowToast(Strings.NoConnectionMessage, ToastDuration.Long);
+                await DialogService.ShowAlertAsync(Strings.NoConnectionMessage, Strings.ConnectionTitle, Strings.CloseButtonText);
                 return;
             }
 
@@ -147,35 +137,22 @@ namespace pridelix.ViewModels.Base
 
             if (result)
             {
-                var paramers = new DialogParameters { { AppConstants.ProfileTitleParam, Strings.LogingOut } };
-                void Action(IDialogResult rsult)
-                {
-                    bool userNavigatedAway = rsult.Parameters.GetValue<bool>("UserNavigatedAway");
-
-                    if (!userNavigatedAway)
-                    {
                         TrackEvent(AnalyticsConstants.EventName.logout, AnalyticsConstants.Action.Submit, AnalyticsConstants.EventLabel.LogoutSubmit);
 
                         Logout();
-                    }
-                }
-
-                await DialogService.ShowDialogAsync(nameof(ActivityIndicatorDialog), paramers, Action);
             }
 
             void Logout()
             {
                 TrackEvent(AnalyticsConstants.EventName.logout, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.LogoutSuccess);
 
-                Preferences.Set(AppConstants.IsLoggedIn, false);
-                Preferences.Set(AppConstants.CurrentUserEmail, null);
+                SecureStorageService.IsLoggedIn = false;
+                SecureStorageService.Username = string.Empty;
+                SecureStorageService.Password = string.Empty;
 
                 TrackEvent(AnalyticsConstants.EventName.logout, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.ProfileLogoutConfirmClick);
 
-                NavigationService.NavigateAsync(AppConstants.SignInPage,
-                                                new NavigationParameters { { AppConstants.SwitchAppParam, true } },
-                                                useModalNavigation: false,
-                                                animated: false).FireAndForgetSafeAsync();
+                RefreshValidateSubcriptionAction.Invoke();
             }
         }
         #endregion
@@ -202,31 +179,24 @@ namespace pridelix.ViewModels.Base
 
             var hasInternet = CheckConnectivity();
 
-            var isLoggedIn = Preferences.Get(AppConstants.IsLoggedIn, false);
-            var isSubscriptionValid = Preferences.Get(AppConstants.IsSubscriptionValid, false);
+            var isLoggedIn = SecureStorageService.IsLoggedIn;
+            var isSubscriptionValid = SecureStorageService.HasValidSubscription;
 
             ShowSyncButton = hasInternet && isLoggedIn && isSubscriptionValid;
 
-            IsTrialExpired = isLoggedIn && !isSubscriptionValid && CalendarService.IsTrialExpired();
+            IsTrialExpired = !isSubscriptionValid && await SubscriptionService.ValidateExpiredTrial();
 
             {
-                var title = Preferences.Get(AppConstants.CurrentUserEmail, Strings.ErrorTitle);
-                var parameters = new DialogParameters { { AppConstants.ProfileTitleParam, title } };
+                var title = isLoggedIn ? SecureStorageService.Username : Strings.ErrorTitle;
 
-                var result = await DialogService.GetEmail_CurrentUserAsync(parameters);
-
-                var success = result.Parameters.GetValue<bool>(AppConstants.PreferencesSuccessParam);
-                var email = result.Parameters.GetValue<string>(AppConstants.EmailParam);
-
-                if (!success && email != Strings.ErrorTitle && email != Strings.UnknownIdentityErrorTitle)
+                if (!isLoggedIn)
                 {
                     var error = Strings.UnknownIdentityError;
-                    await DialogService.ShowAlertAsync(error, title, Strings.BackToProfileBtn);
 
                     ShowSyncButton = false;
                     IsSubscriptionValid = false;
                     LoggedMessage = title = error;
-                    ShowLogoutButton = !(title == Strings.ErrorTitle || string.IsNullOrWhiteSpace(title));
+                    ShowLogoutButton = false;
                 }
                 else
                 {
@@ -264,15 +234,15 @@ namespace pridelix.ViewModels.Base
 
                 await ShowLoadingIndicatorAsync();
 
-                var purchase = await billing.PurchaseAsync(productId, ItemType.Subscription, Preferences.Get(AppConstants.CurrentUserEmail, null!));
+                var purchase = await billing.PurchaseAsync(productId, ItemType.Subscription, SecureStorageService.Username);
 
-                if ((purchase?.Id ?? string.Empty) == _transactionId)
+                if (purchase?.State == PurchaseState.Purchased)
                 {
                     billing.InTestingMode = false;
-                    if (AppConstants.SUBSCRIPTION_PRODUCT_IDS.Contains(purchase!.ProductId) && purchase!.State == PurchaseState.Purchased)
+                    if (SubscriptionProductIds.Contains(purchase!.ProductId) && purchase!.State == PurchaseState.Purchased)
                     {
-                        var currentSubscription = (await billing.GetPurchasesAsync(ItemType.Subscription, AppConstants.SUBSCRIPTION_PRODUCT_IDS))
-                                                   .Where(p => p.State == PurchaseState.Purchased && AppConstants.SUBSCRIPTION_PRODUCT_IDS.Contains(p.ProductId))
+                        var currentSubscription = (await billing.GetPurchasesAsync(ItemType.Subscription))
+                                                   .Where(p => p.State == PurchaseState.Purchased && SubscriptionProductIds.Contains(p.ProductId))
                                                    .OrderByDescending(p => p.TransactionDateUtc)
                                                    .First();
 
@@ -299,12 +269,12 @@ namespace pridelix.ViewModels.Base
                     {
                         ImageIcon = "error",
                         MessageText = Strings.PurchaseAlreadyProcessed
-                    }, MessageOptions.Default);
+                    });
                 }
             }
             catch (Exception ex)
             {
-                await DialogService.ShowAlertAsync(ex.Message, AppConstants.AppVersion, Strings.CloseButtonText);
+                await DialogService.ShowAlertAsync(ex.Message, Strings.RadiologyPodcast, Strings.CloseButtonText);
 
                 await ShowPopupAsync(new FailedPopup()
                 {
@@ -319,75 +289,35 @@ namespace pridelix.ViewModels.Base
 
         async Task<bool> SyncSubscription(InAppBillingPurchase subscription)
         {
-            var popup = new SyncPopup() { ViewModel = { IsSyncing = true } };
-            void Action(IPopupNavigationResult result)
+            // The store reports the subscription purchased: it is recorded, then linked to the web account.
+            SecureStorageService.HasValidSubscription = true;
+            SecureStorageService.SubscriptionId = subscription.ProductId;
+            SecureStorageService.ValidateSubscriptionDate = DateTime.UtcNow;
+
+            (bool success, string message) = SecureStorageService.IsLoggedIn
+                ? await _authenticationService.TryLoginByTransactionIdAsync(SecureStorageService.Username, SecureStorageService.Password, subscription.Id)
+                : (false, null);
+            SecureStorageService.SubscriptionSynced = success;
+
+            RefreshValidateSubcriptionAction.Invoke();
+            if (success)
             {
-                var success = result.Parameters.GetValue<bool>(IsSyncedSuccesParam);
-                var cancel = result.Parameters.GetValue<bool>(AppConstants.CancelOperationParam);
-
-                if (cancel)
-                    _authenticationService.Cancel();
-                else if (success)
-                {
-                    TrackEvent(AnalyticsConstants.EventName.Subscriptions, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.SyntchronizationSuccess);
-
-                    RefreshValidateSubcriptionAction.Invoke();
-                    ShowSuccessAlert(false).FireAndForgetSafeAsync();
-                }
-                else
-                {
-                    TrackEvent(AnalyticsConstants.EventName.Subscriptions, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.SyntchronizationFailed);
-                    DialogService.ShowAlertAsync(Strings.Subscription_InvalidUser_Message, AppConstants.AppVersion, Strings.Subscription_InvalidUser_Dismiss).FireAndForgetSafeAsync();
-                }
+                TrackEvent(AnalyticsConstants.EventName.Subscriptions, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.SyntchronizationSuccess);
+                await ShowSuccessAlert(false);
+            }
+            else
+            {
+                TrackEvent(AnalyticsConstants.EventName.Subscriptions, AnalyticsConstants.Action.Click, AnalyticsConstants.EventLabel.SyntchronizationFailed);
+                await NavigationService.NavigateAsync(NavigationRoutes.SyncWithWebDialog, new NavigationParameters { { SyncWithWebDialogViewModel.TransactionIdParam, subscription.Id } });
             }
 
-            await ShowPopupAsync(popup, onClosed: Action).ContinueWith((t) =>
-            {
-                var dialogResult = t.Result;
-
-                int statusCode = dialogResult.Parameters.GetValue<int>(IdentityConstants.StatusCodeParam);
-
-                bool success = dialogResult.Parameters.ContainsKey(IsSyncedSuccesParam) && dialogResult.Parameters.GetValue<bool>(IsSyncedSuccesParam);
-                bool cancel = dialogResult.Parameters.GetValue<bool>(AppConstants.CancelOperationParam);
-
-                if (!success && !cancel && statusCode == (int)HttpStatusCode.OK)
-                    DialogService.ShowAlertAsync(Strings.Subscription_InvalidUser_Message, AppConstants.AppVersion, Strings.Subscription_InvalidUser_Dismiss).FireAndForgetSafeAsync();
-
-                return success;
-            });
-
-            return true;
+            return success;
         }
 
         async Task ShowSuccessAlert(bool logout)
         {
             // subscription recently validated...
-            var popup = new SyncSuccessPopup() { ViewModel = { Expires = Strings.Subscribed_Date + CalendarService.EndOfSubscription.Date.ToString(AppConstants.TIMESTAMP_FORMAT) } };
-
-            var paramerters = new DialogParameters { {AppConstants.NavigateToApp, true } };
-
-            var popupResult = await ShowPopupAsync(popup, paramerters, options: MessageOptions.Default);
-
-            if (popupResult.Parameters.ContainsKey(AppConstants.NavigateToApp) && popupResult.Parameters.GetValue<bool>(AppConstants.NavigateToApp))
-            {
-                var hasshowSyncPage = Preferences.Get(AppConstants.HasShowSyncPage, false);
-
-                if (!hasshowSyncPage)
-                {
-                    Preferences.Set(AppConstants.HasShowSyncPage, true);
-
-                    await NavigationService.NavigateAsync($"{AppConstants.SynchronizationPage}",
-                                                          new NavigationParameters { { AppConstants.ShowIncludeContentParam, logout } },
-                                                          useModalNavigation: false, true);
-                }
-                else
-                {
-                    await NavigationService.NavigateAsync($"/{nameof(MainPage)}/{nameof(MainNavigationPage)}/{AppConstants.ProfilePage}");
-
-                    if (logout)
-                        SwitchToSyncPageAction?.Invoke();
-                }
-            }
+            await DialogService.ShowAlertAsync(Strings.Subscribed_Date, Strings.RadiologyPodcast, Strings.AlertOK);
         }
 
         public virtual void GoBack()

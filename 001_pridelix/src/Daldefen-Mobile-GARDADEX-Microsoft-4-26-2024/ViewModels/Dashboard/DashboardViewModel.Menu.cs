@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Prism.Navigation;
 using pridelix.IoC;
 using pridelix.Models.Common;
-using pridelix.Util.Constants;
 
 namespace pridelix.ViewModels.Dashboard
 {
@@ -93,7 +92,7 @@ namespace pridelix.ViewModels.Dashboard
             await NavigationService.NavigateAsync(route);
         }
 
-        static string SitePage(string path) => $"{Constants.BASE_WEB_URL?.TrimEnd('/')}/{path}";
+        static string SitePage(string path) => $"{pridelix.Util.Constants.Constants.BASE_WEB_URL?.TrimEnd('/')}/{path}";
 
         async void OpenInWebview(string url)
         {

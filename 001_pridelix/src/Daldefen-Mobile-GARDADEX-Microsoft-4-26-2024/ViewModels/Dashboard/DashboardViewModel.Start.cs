@@ -1,4 +1,5 @@
 using System;
+using pridelix.IoC;
 using System.Globalization;
 using System.Threading.Tasks;
 using Prism.Navigation;
@@ -82,14 +83,19 @@ namespace pridelix.ViewModels.Dashboard
             OnPropertyChanged(nameof(IsSwipeEnabled));
         }
 
-        // Paid subscription, else the free trial counted from the first start (ConfigurationSettings.AppTrialDays).
-        async Task ValidateSubscriptionSynchronouslyAsync()
+        // The free trial's days left, counted from the first start (saved then, round-trip "o" format).
+        int TrialDaysLeft()
         {
             if (string.IsNullOrEmpty(SecureStorageService.InstallationDate))
                 SecureStorageService.SaveInstallationDate(DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
             var installed = DateTime.Parse(SecureStorageService.InstallationDate, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-            var trialDaysLeft = ConfigurationSettings.AppTrialDays - (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
+            return ConfigurationSettings.AppTrialDays - (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
+        }
 
+        // Paid subscription, else the free trial (ConfigurationSettings.AppTrialDays).
+        async Task ValidateSubscriptionSynchronouslyAsync()
+        {
+            var trialDaysLeft = TrialDaysLeft();
             var hasSubscription = SecureStorageService.HasValidSubscription;
             var trialActive = trialDaysLeft > 0;
             var sessionStatus = hasSubscription || trialActive ? AppSessionStatusFull : AppSessionStatusLimited;
@@ -105,6 +111,37 @@ namespace pridelix.ViewModels.Dashboard
                 PendingFreeTrialDays = Math.Max(trialDaysLeft, 0).ToString(CultureInfo.InvariantCulture);
             });
             LogSessionEvent(sessionStatus, paidStatus);
+        }
+
+        const int RateDialogVisits = 5;
+        bool _visitCounted;
+
+        // Each start is a visit (counted on phones); at the RateDialogVisits-th the rate dialog is offered, once.
+        async Task<bool> ShowInitialRateDialog()
+        {
+            if (_visitCounted || App.AppIsTabletFormFactor)
+                return false;
+            _visitCounted = true;
+            var visits = SecureStorageService.TotalOfVisits + 1;
+            SecureStorageService.TotalOfVisits = visits;
+            if (visits < RateDialogVisits || SecureStorageService.ShowRateDialogDate != DateTime.MinValue)
+                return false;
+            SecureStorageService.ShowRateDialogDate = DateTime.UtcNow;
+            return (await NavigationService.NavigateAsync(NavigationRoutes.RateAppDialog)).Success;
+        }
+
+        // Once the free trial has ended without a subscription, the welcome offer (subscribe from the settings) is shown once a session.
+        async Task<bool> ShouldShowWelcomeOfferDialog()
+        {
+            if (IsWelcomeDialogShowed || SecureStorageService.HasValidSubscription || TrialDaysLeft() > 0)
+                return false;
+            IsWelcomeDialogShowed = true;
+            return (await NavigationService.NavigateAsync(NavigationRoutes.WelcomeDialog)).Success;
+        }
+
+        // No message source exists in this app yet (no store state nor server feed carries a pending-payment text): nothing to show.
+        void ShowPendingPaidTextMessageDialog()
+        {
         }
     }
 }

@@ -1,6 +1,5 @@
 using AutoMapper;
 using pridelix.DTOs.Polls;
-using pridelix.ExtensionMethods;
 using pridelix.Helpers.Extensions;
 using pridelix.Models.Polls;
 
@@ -16,6 +15,22 @@ namespace pridelix.Helpers.Mapper
             Mapper = new MapperConfiguration(cfg =>
             {
                 // DTO -> model maps: each area adds its CreateMap lines here.
+                // Polls: latest polls, under-titles, quick links, a race's poll details, today in history.
+                cfg.CreateMap<ElectionDTO, ElectionModel>();
+                cfg.CreateMap<PollDTO, PollModel>();
+                cfg.CreateMap<CandidateDTO, CandidateModel>();
+                cfg.CreateMap<PollUnderTitleDto, PollUnderTitleModel>();
+                cfg.CreateMap<RootQuickLinksDto, RootQuickLinksModel>();
+                cfg.CreateMap<QuickLinksDto, QuickLinksModel>();
+                cfg.CreateMap<PollDropdownDto, PollDropdownModel>();
+                cfg.CreateMap<PollDetailsResponse, CompletePoolDetailsModel>();
+                cfg.CreateMap<PollDetailsDTO, PollDetailsModel>();
+                cfg.CreateMap<SpreadDTO, SpreadModel>();
+                cfg.CreateMap<SnapshotDto, SnapshotModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.RaceWithHistoryDayResponse, pridelix.DTOs.Common.RaceWithHistoryDayModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.HistoryDayResponse, pridelix.Models.Common.HistoryDayModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.Race, pridelix.Models.Common.RaceModel>();
+                cfg.CreateMap<pridelix.DTOs.Common.SpreadArr, pridelix.Models.Common.SpreadArrModel>();
                 // Crosswords: the index, a puzzle and its hints.
                 cfg.CreateMap<pridelix.DTOs.Crosswords.CrosswordIndexDto, pridelix.Models.Crosswords.CrosswordIndexModel>();
                 cfg.CreateMap<pridelix.DTOs.Crosswords.HintDto, pridelix.Models.Crosswords.HintModel>();

@@ -6,24 +6,24 @@ namespace pridelix.Interfaces.Essentials
     // partial: an area that adds a member to SecureStorageService declares it in its own part.
     public partial interface ISecureStorageService
     {
-        int FontSizeType { set; }
+        int FontSizeType { get; set; }
         string SubscriptionId { set; }
-        bool CrosswordAutocheck { set; }
-        int AppTheme { set; }
+        bool CrosswordAutocheck { get; set; }
+        int AppTheme { get; set; }
         bool HasValidSubscription { get; set; }
         bool SubscriptionSynced { set; }
-        bool ShowCrosswordClock { set; }
+        bool ShowCrosswordClock { get; set; }
         DateTime ValidateSubscriptionDate { set; }
         DateTime ShowExpiredTrialBannerDate { set; }
         DateTime UpdateAppDialogShowDate { set; }
         string AppSessionStatus { set; }
         string PaidSubscriptionStatus { set; }
-        string Username { set; }
-        string Password { set; }
+        string Username { get; set; }
+        string Password { get; set; }
         string DALDEFENUsername { set; }
         string DALDEFENPassword { set; }
-        int TotalOfVisits { set; }
-        DateTime ShowRateDialogDate { set; }
+        int TotalOfVisits { get; set; }
+        DateTime ShowRateDialogDate { get; set; }
 
         string InstallationDate { get; }
 

@@ -20,7 +20,7 @@ namespace pridelix.Services.Authentication
             var response = await _authenticationClient.LoginAsync(new LoginRequest
             {
                 Email = email,
-                Password = password
+                Password = password,
             });
 
             return (response.success, response.messages?.FirstOrDefault()?.message);

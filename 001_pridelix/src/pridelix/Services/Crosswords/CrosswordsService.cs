@@ -58,7 +58,21 @@ namespace pridelix.Services.Crosswords
 
             return Mapper.Map<IEnumerable<CrosswordIndexModel>>(crosswordIndexDto);
         }
+        // On failure (no crossword named, no answer from the server) it logs why and gives no crossword.
         public async Task<(CrosswordModel, CrosswordCacheModel, bool)> GetCrossWordAndResume(INavigationParameters parameters)
+        {
+            try
+            {
+                return await LoadCrossWordAndResume(parameters);
+            }
+            catch (Exception ex)
+            {
+                await Logger.LogErrorAsync($"Crossword not opened: {ex.Message}");
+                return (null, null, false);
+            }
+        }
+
+        async Task<(CrosswordModel, CrosswordCacheModel, bool)> LoadCrossWordAndResume(INavigationParameters parameters)
         {
             var index = parameters != null && parameters.ContainsKey(CrosswordsPageViewModel.CrosswordIndexParam) ? parameters[CrosswordsPageViewModel.CrosswordIndexParam] as CrosswordIndexModel : null;
             if (index == null)

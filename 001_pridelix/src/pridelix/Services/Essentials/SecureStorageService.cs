@@ -18,13 +18,13 @@ namespace pridelix.Services.Essentials
             SecureStorage = secureStorage;
         }
 
-        public int FontSizeType { set => Preferences.Set(Key_FONT_SIZE, value); }
+        public int FontSizeType { get => Xamarin.Essentials.Preferences.Get(Key_FONT_SIZE, 0); set => Preferences.Set(Key_FONT_SIZE, value); }
         public string SubscriptionId { set => Preferences.Set(Key_SUBSCRIPTION_ID, value); }
-        public bool CrosswordAutocheck { set => Preferences.Set(Key_CROSSWORD_AUTOCHECK, value); }
-        public int AppTheme { set => Preferences.Set(Key_APP_THEME, value); }
-        public bool HasValidSubscription { get => Preferences.Get(Key_HAS_VALID_SUBSCRIPTION, false); set => Preferences.Set(Key_HAS_VALID_SUBSCRIPTION, value); }
+        public bool CrosswordAutocheck { get => Xamarin.Essentials.Preferences.Get(Key_CROSSWORD_AUTOCHECK, false); set => Preferences.Set(Key_CROSSWORD_AUTOCHECK, value); }
+        public int AppTheme { get => Xamarin.Essentials.Preferences.Get(Key_APP_THEME, 0); set => Preferences.Set(Key_APP_THEME, value); }
+        public bool HasValidSubscription { get => Xamarin.Essentials.Preferences.Get(Key_HAS_VALID_SUBSCRIPTION, false); set => Preferences.Set(Key_HAS_VALID_SUBSCRIPTION, value); }
         public bool SubscriptionSynced { set => Preferences.Set(Key_SUBSCRIPTION_SYNCED, value); }
-        public bool ShowCrosswordClock { set => Preferences.Set(Key_CROSSWORD_CLOCK, value); }
+        public bool ShowCrosswordClock { get => Xamarin.Essentials.Preferences.Get(Key_CROSSWORD_CLOCK, false); set => Preferences.Set(Key_CROSSWORD_CLOCK, value); }
         public DateTime ValidateSubscriptionDate { set => Preferences.Set(Key_VALIDATE_SUBSCRIPTION, value); }
         public DateTime ShowExpiredTrialBannerDate { set => Preferences.Set(KEY_SHOW_EXPIRED_TRIAL_BANNER, value); }
         public DateTime UpdateAppDialogShowDate { set => Preferences.Set(KEY_SHOW_UPDATE_APP_DIALOG, value); }
@@ -33,10 +33,12 @@ namespace pridelix.Services.Essentials
 
         public string Username
         {
+            get => Xamarin.Essentials.SecureStorage.GetAsync(Key_EMAIL).GetAwaiter().GetResult();
             set => Xamarin.Essentials.SecureStorage.SetAsync(Key_EMAIL, value).ConfigureAwait(false);
         }
         public string Password
         {
+            get => Xamarin.Essentials.SecureStorage.GetAsync(Key_PASSWORD).GetAwaiter().GetResult();
             set => Xamarin.Essentials.SecureStorage.SetAsync(Key_PASSWORD, value).ConfigureAwait(false);
         }
 
@@ -63,6 +65,7 @@ namespace pridelix.Services.Essentials
 
         public int TotalOfVisits
         {
+            get => Xamarin.Essentials.Preferences.Get(Key_VISITS, 0);
             set
             {
                 if (!App.AppIsTabletFormFactor)
@@ -74,6 +77,7 @@ namespace pridelix.Services.Essentials
 
         public DateTime ShowRateDialogDate
         {
+            get => Xamarin.Essentials.Preferences.Get(KEY_SHOW_RATE_DIALOG, DateTime.MinValue);
             set
             {
                 if (!App.AppIsTabletFormFactor)

@@ -399,6 +399,22 @@ namespace pridelix.ViewModels.Common
             _ = SaveCrosswordIntoCahce();
         }
 
+        // Plays the next (step 1) or previous (step -1) word of the list, from its first empty cell.
+        private void MoveToWord(int step)
+        {
+            if (_wordList is null || _wordList.Count == 0 || _crosswordGrid is null)
+                return;
+            var index = (_wordList.IndexOf(CurrentWord) + step + _wordList.Count) % _wordList.Count;
+            var word = _wordList[index];
+            _editingWord = Convert.ToInt32(word.WordNumberAssociated);
+            _wordOrientation = word.Orientation;
+            var cell = word.LetterList.FirstOrDefault(c => string.IsNullOrEmpty(c.Text)) ?? word.LetterList.First();
+            var field = _crosswordGrid.Find(f => f.Word == cell);
+            SetCurrentField(field);
+            cell.IsFocused = true;
+            SelectWordField(field);
+        }
+
         // Makes the field the cell being played, in the word being played when it belongs to it, else in its own word.
         private void SetCurrentField(CrosswordFieldModel field)
         {
@@ -417,6 +433,7 @@ namespace pridelix.ViewModels.Common
             _currentRow = field.Word.Row;
             _currentColumn = field.Word.Column;
             PreviousField = field;
+            Hint = CurrentWord?.Hint;
         }
 
         #endregion

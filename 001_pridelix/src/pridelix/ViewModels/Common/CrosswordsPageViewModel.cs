@@ -1894,7 +1894,7 @@ namespace pridelix.ViewModels.Common
             IsHintsVisible = false;
             IsGridVisble = true;
 
-
+            MoveToWord(1);
             await SaveCrosswordIntoCahce();
         }
 
@@ -1903,7 +1903,7 @@ namespace pridelix.ViewModels.Common
             IsHintsVisible = false;
             IsGridVisble = true;
 
-
+            MoveToWord(-1);
             await SaveCrosswordIntoCahce();
         }
 

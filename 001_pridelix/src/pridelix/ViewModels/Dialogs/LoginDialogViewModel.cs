@@ -6,7 +6,12 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Services.Authentication;
-using pridelix.Resources.Strings;
+using pridelix.Interfaces.Platform;
+using pridelix.IoC;
+using Prism.Navigation;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using Xamarin.Forms;
 using pridelix.ViewModels.Base;
 using Xamarin.Essentials;
 
@@ -20,30 +25,50 @@ namespace pridelix.ViewModels.Dialogs
         private string _email;
         private string _password;
 
+        public LoginDialogViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService,
+            IAuthenticationService authenticationService, ISecureStorageService secureStorageService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+            _authenticationService = authenticationService;
+            _secureStorageService = secureStorageService;
+            LoginAsyncCommand = new Command(async parameter => await LoginAsync(parameter));
+        }
+
         public ICommand LoginAsyncCommand { get; }
         public ICommand ForgotPasswordCommand { get; }
         
         public string Email
         {
+            get => _email;
             set => SetProperty(ref _email, value);
         }
         
         public string Password
         {
+            get => _password;
             set => SetProperty(ref _password, value);
         }
 
         private async Task LoginAsync(object parameter)
         {
-            var (success, message) = await _authenticationService.LogInAsync(_email, _password);
+            if (string.IsNullOrEmpty(_email) || string.IsNullOrEmpty(_password))
+                return;
+
+            var (success, message) = await _authenticationService.TryLoginAsync(_email, _password);
             if (success)
             {
-                var nav = await NavigationService.NavigateAsync("app:///DALDEFENNavigationPage/HomePage");
-                if(!nav.Success) Log(nav.Exception);
+                // The logged-in user is recorded; the subscription screens read it when they appear.
+                _secureStorageService.Username = _email;
+                _secureStorageService.Password = _password;
+                _secureStorageService.IsLoggedIn = true;
+
+                var nav = await NavigationService.NavigateAsync("/" + NavigationRoutes.NavigationPage + "/" + NavigationRoutes.DashboardPage);
+                if(!nav.Success) LogException(nav.Exception);
             }
             else
             {
-                await DialogService.ShowAlertAsync(message, AppResources.ErrorDefaultLbl);
+                await DialogService.ShowAlertAsync(message, Resources.AppResources.ErrorDefaultLbl);
             }
         }
     }

@@ -1,7 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
-using Prism.Commands;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using pridelix.Interfaces.Platform;
 using Prism.Navigation;
 using pridelix.ViewModels.Base;
 
@@ -9,6 +11,12 @@ namespace pridelix.ViewModels.Dialogs
 {
     public partial class MoreInfoDialogViewModel : BaseViewModel
     {
+        public MoreInfoDialogViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+        }
+
         #region ------------------ Overrides ` Lifecycle -----------------
 
         public override void Initialize(INavigationParameters parameters)
@@ -23,7 +31,7 @@ namespace pridelix.ViewModels.Dialogs
         {
             var nav = await NavigationService.GoBackAsync();
             if (!nav.Success)
-                Log(nav.Exception);
+                LogException(nav.Exception);
         }
         
         #endregion

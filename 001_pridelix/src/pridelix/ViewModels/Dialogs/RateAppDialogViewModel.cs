@@ -4,12 +4,21 @@ using CommunityToolkit.Mvvm.Input;
 using Prism.Navigation;
 using Prism.Services.Dialogs;
 using pridelix.ViewModels.Base;
+using pridelix.Interfaces.Platform;
+using pridelix.IoC;
+using Prism.Services;
 using Xamarin.Essentials;
 
 namespace pridelix.ViewModels.Dialogs
 {
     public partial class RateAppDialogViewModel : BaseViewModel
     {
+        public RateAppDialogViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+        }
+
         #region ------------------ Commands ------------------
 
         [RelayCommand]
@@ -18,12 +27,12 @@ namespace pridelix.ViewModels.Dialogs
             var nav = await NavigationService.GoBackAsync();
             if (!nav.Success)
             {
-                Log(nav.Exception);
+                LogException(nav.Exception);
                 return;
             }
 
             // Display the review dialog
-            await Plugin.StoreReview.CrossStoreReview.Current.RequestReview(true);
+            await Plugin.StoreReview.CrossStoreReview.Current.RequestReview(false);
         }
         
         [RelayCommand]
@@ -32,14 +41,14 @@ namespace pridelix.ViewModels.Dialogs
             var nav = await NavigationService.GoBackAsync();
             if (!nav.Success)
             {
-                Log(nav.Exception);
+                LogException(nav.Exception);
                 return;
             }
             
             // Open Contact page
-            var nav2 = await NavigationService.NavigateAsync( "app:///DALDEFENNavigationPage/HomePage/ContactPage");
+            var nav2 = await NavigationService.NavigateAsync(NavigationRoutes.ContactPage);
             if (!nav2.Success)
-                Log(nav2.Exception);
+                LogException(nav2.Exception);
         }
 
         #endregion

@@ -1,9 +1,15 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using Prism.Commands;
 using Prism.Navigation;
-using pridelix.Models.NavParameters.Application;
+using pridelix.Interfaces.Essentials;
+using pridelix.Interfaces.Platform;
+using pridelix.Interfaces.Services.Authentication;
+using pridelix.Interfaces.Services.Settings;
+using pridelix.IoC;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using Xamarin.Forms;
 using pridelix.ViewModels.Base;
 
 namespace pridelix.ViewModels.Dialogs
@@ -12,20 +18,28 @@ namespace pridelix.ViewModels.Dialogs
     {
         public ICommand CloseDialogCommand { get; }
 
+        public SubscriptionViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService, ISecureStorageService secureStorageService,
+            IAuthenticationService authenticationService, ISubscriptionService subscriptionService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService, secureStorageService, authenticationService, subscriptionService)
+        {
+            CloseDialogCommand = new Command(InvokedCloseDialogCommand);
+        }
+
         #region ------------------ Overrides ` Lifecycle -----------------
 
         public override async void InvokedGoBackCommand()
         {
             var nav = await NavigationService.GoBackAsync();
             if (!nav.Success)
-                    Log(nav.Exception);
+                    LogException(nav.Exception);
         }
 
         public override async void GoBack()
         {
             var nav = await NavigationService.GoBackAsync();
             if (!nav.Success)
-                    Log(nav.Exception);
+                    LogException(nav.Exception);
         }
 
         #endregion
@@ -34,6 +48,7 @@ namespace pridelix.ViewModels.Dialogs
 
         private async void InvokedCloseDialogCommand()
         {
+            await NavigationService.GoBackAsync();
         }
         
         #endregion
@@ -43,9 +58,9 @@ namespace pridelix.ViewModels.Dialogs
         [RelayCommand]
         private async Task ShowMoreInfo()
         {
-            var nav = await NavigationService.NavigateAsync(nameof(MoreInfoDialogView));
+            var nav = await NavigationService.NavigateAsync(NavigationRoutes.MoreInfoDialog);
             if (!nav.Success)
-                Log(nav.Exception);
+                LogException(nav.Exception);
         }
         
         #endregion

@@ -2,7 +2,10 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Prism.Navigation;
-using pridelix.Dependencies;
+using pridelix.Interfaces.Platform;
+using pridelix.IoC;
+using Prism.Services;
+using Prism.Services.Dialogs;
 using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Services.Authentication;
 using pridelix.ViewModels.Base;
@@ -17,6 +20,15 @@ namespace pridelix.ViewModels.Dialogs
         private IAuthenticationService _authenticationService;
 
         private string _transactionId;
+
+        public SyncWithWebDialogViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService,
+            ISecureStorageService secureStorageService, IAuthenticationService authenticationService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+            _secureStorageService = secureStorageService;
+            _authenticationService = authenticationService;
+        }
         
         #region ------------------ Properties ------------------
         
@@ -45,7 +57,7 @@ namespace pridelix.ViewModels.Dialogs
                 return;
 
             var (success, message) =
-                await _authenticationService.LogInAsyncMobileUpgrade(Email, Password, true, _transactionId);
+                await _authenticationService.TryLoginByTransactionIdAsync(Email, Password, _transactionId);
 
             if (!string.IsNullOrEmpty(message))
                 await DialogService.ShowAlertAsync(message, title: "");
@@ -53,9 +65,11 @@ namespace pridelix.ViewModels.Dialogs
             if (!success)
                 return;
 
+            _secureStorageService.SubscriptionSynced = true;
+
             var nav = await NavigationService.NavigateAsync($"../");
             if (!nav.Success)
-                Log(nav.Exception);
+                LogException(nav.Exception);
         }
 
         [RelayCommand]
@@ -63,9 +77,9 @@ namespace pridelix.ViewModels.Dialogs
         {
             var navParameters = new NavigationParameters { { TransactionIdParam, _transactionId } };
 
-            var nav = await NavigationService.NavigateAsync(nameof(SubscriptionView), navParameters);
+            var nav = await NavigationService.NavigateAsync(NavigationRoutes.SubscriptionPage, navParameters);
             if (!nav.Success)
-                Log(nav.Exception);
+                LogException(nav.Exception);
         }
 
         #endregion

@@ -168,10 +168,13 @@ namespace pridelix.ViewModels.Dashboard
 
                 // the quick links hold the two dropdown lists of top races (Senate, Governor)
                 var quickLinks = await PollsService.FetchQuickLinksAsync();
+                var senateItems = quickLinks.QuickLinksList1;
                 TopSentateRaces.Clear();
-                TopSentateRaces.AddRange(quickLinks.QuickLinksList1);
+                TopSentateRaces.AddRange(senateItems);
+
+                var governorItems = quickLinks.QuickLinksList2;
                 TopGovernorRaces.Clear();
-                TopGovernorRaces.AddRange(quickLinks.QuickLinksList2);
+                TopGovernorRaces.AddRange(governorItems);
 
                 QuickLinksTitle1 = quickLinks.QuickLinks[0].QuickLinksTitle;
                 QuickLinksTitle2 = quickLinks.QuickLinks[1].QuickLinksTitle;

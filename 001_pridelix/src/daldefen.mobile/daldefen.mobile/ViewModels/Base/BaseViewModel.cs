@@ -94,7 +94,7 @@ namespace pridelix.ViewModels.Base
 
         async void InvokedShareCommand(object uri)
         {
-            await Share.RequestAsync(new ShareTextRequest(Constants.BASE_WEB_URL + (uri as string)));
+            await Share.RequestAsync(new ShareTextRequest(Util.Constants.Constants.BASE_WEB_URL + (uri as string)));
         }
 
         void InvokedShowOptionsCommand()

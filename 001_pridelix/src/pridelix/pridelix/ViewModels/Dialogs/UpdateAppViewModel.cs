@@ -1,8 +1,11 @@
-using Essential.Interfaces.Logging;
 using Prism.Mvvm;
 using Prism.Navigation;
 using System.Windows.Input;
 using pridelix.ViewModels.Base;
+using pridelix.Interfaces.Platform;
+using Prism.Services;
+using Prism.Services.Dialogs;
+using Xamarin.Forms;
 using Xamarin.Essentials;
 
 namespace pridelix.ViewModels.Dialogs
@@ -24,6 +27,14 @@ namespace pridelix.ViewModels.Dialogs
         #endregion
 
         #region METHODS
+
+        public UpdateAppViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+            _updateAppCommand = new Command(InvokedUpdateAppCommandCommand);
+            _closeDialogCommand = new Command(InvokedCloseDialogCommand);
+        }
 
         private async void InvokedUpdateAppCommandCommand()
         {

@@ -1,14 +1,14 @@
-using Essential.Interfaces.Logging;
 using Plugin.InAppBilling;
-using Prism.Events;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Prism.Services.Dialogs;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using pridelix.Models.DB;
+using pridelix.Interfaces.Platform;
+using pridelix.IoC;
+using Prism.Services;
+using Xamarin.Forms;
 using pridelix.ViewModels.Base;
-using pridelix.ViewModels.Popups.Loading;
 using Xamarin.Essentials;
 
 
@@ -30,9 +30,16 @@ namespace pridelix.ViewModels.Dialogs
 
         #region METHODS
 
+        public WelcomeViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
+            IFirebaseAnalyticsService analyticsService)
+            : base(navigationService, pageDialogService, dialogService, analyticsService)
+        {
+            _goToSettingsPageCommand = new Command(async () => await NavigationService.NavigateAsync("../" + NavigationRoutes.SettingsPage));
+        }
+
         public override async void InvokedGoBackCommand()
         {
-            await NavigationService.NavigateAsync("BaseNavigationPage/ApplicationPage/DashboardPage");
+            await NavigationService.GoBackAsync();
         }
 
         #endregion
