@@ -1,8 +1,9 @@
 using System;
-using pridelix.AppResources.AppStyles;
 using pridelix.Helpers.Mapper;
+using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Platform;
 using pridelix.IoC;
+using pridelix.ViewModels.Common;
 using Prism;
 using Prism.DryIoc;
 using Prism.Ioc;
@@ -31,7 +32,8 @@ namespace pridelix
             AppIsTabletFormFactor = Container.Resolve<IDeviceInfoService>().IsTablet;
             var display = DeviceDisplay.MainDisplayInfo;
             ScreenWidth = display.Density > 0 ? display.Width / display.Density : display.Width;
-            Resources.MergedDictionaries.Add(new LightThemeResourceDictionary());
+            // The theme chosen in the settings (light until one is chosen).
+            SettingsViewModel.ApplyTheme(Container.Resolve<ISecureStorageService>().AppTheme);
 
             var result = await NavigationService.NavigateAsync(NavigationRoutes.NavigationPage + "/" + NavigationRoutes.DashboardPage);
             if (!result.Success)

@@ -71,9 +71,16 @@ namespace pridelix.Tests
             Assert.Equal(new DateTime(2024, 5, 20), first.Date.Date);
 
             var shown = home.HomeItems;
+            var loading = new List<bool>();
+            home.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(home.IsLoading))
+                    lock (loading)
+                        loading.Add(home.IsLoading);
+            };
             home.RefreshPageCommand.Execute(null);
-            Assert.True(home.IsLoading);
             await host.UntilAsync(() => !home.IsLoading && !ReferenceEquals(shown, home.HomeItems), "refreshed");
+            Assert.Equal(new[] { true, false }, loading);
             Assert.Equal(Rows(shown), Rows(home.HomeItems));
 
             first = (HomeItemModel)home.HomeItems[1];

@@ -158,10 +158,13 @@ namespace pridelix.Tests
             Type(vm, 1, 1, "V"); Type(vm, 2, 1, "E"); Type(vm, 3, 1, "T"); Type(vm, 4, 1, "A");
             Assert.Equal(CrosswordStatus.Wrong, Word(vm, "1", WordOrientation.Vertical).Status);
 
-            // Backspace on the filled last cell clears it; on the then empty cell it goes back and clears the one before.
+            // Backspace on the filled last cell clears it (the field deletes the letter, then tells what it held);
+            // on the then empty cell it goes back and clears the one before.
             var last = Cell(vm, 4, 1).EntryField;
             last.Text = string.Empty;
-            last.OnBackspace(new CrosswordEventArgs(string.Empty, null));
+            last.OnBackspace(new CrosswordEventArgs("A", string.Empty));
+            Assert.Equal(("VET.", 4), (Letters(Word(vm, "1", WordOrientation.Vertical)), vm.PreviousField.Word.Row));
+            last.OnBackspace(new CrosswordEventArgs(string.Empty, string.Empty));
             Assert.Equal("VE..", Letters(Word(vm, "1", WordOrientation.Vertical)));
             Assert.Equal((3, 1), (vm.PreviousField.Word.Row, vm.PreviousField.Word.Column));
 

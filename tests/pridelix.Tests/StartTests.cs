@@ -79,6 +79,12 @@ namespace pridelix.Tests
             var screens = Analytics.LoggedEvents.Skip(before).Where(e => e.Name == "screen_view")
                 .Select(e => e.Parameters["screen_name"].ToString()).ToList();
             Assert.Equal(new[] { "SettingsPage", "WebviewPage" }, screens);
+
+            // A view model's event reaches analytics with its action.
+            ((ViewModels.Base.BaseViewModel)host.ShownViewModel).LogEvent("Click", "share_button");
+            var logged = Analytics.LoggedEvents.Last();
+            Assert.Equal("share_button", logged.Name);
+            Assert.Equal("Click", logged.Parameters["action"].ToString());
         }
 
         [Fact]

@@ -21,8 +21,9 @@ namespace pridelix.iOS.Controls
 
         public override void DeleteBackward()
         {
+            var oldValue = this.Text;
             base.DeleteBackward();
-            OnDeleteBackwardPressed(this.Text, null);
+            OnDeleteBackwardPressed(oldValue, this.Text);
         }
         //This is a delegate - C#'s answer to function pointers. It allows a method to be passed as a parameter  
         public delegate void DeleteBackwardEventHandler(object sender, CrosswordEventArgs e);

@@ -155,10 +155,11 @@ namespace pridelix.Services.Crosswords
             return words;
         }
 
+        // Right/Left (also Across/Horizontal) run along a row; anything else runs down a column.
         static bool IsHorizontal(HintModel hint) =>
-            hint.WordOrientation == WordOrientation.Right || hint.WordOrientation == WordOrientation.Left
-            || (hint.Orientation ?? string.Empty).StartsWith("A", StringComparison.OrdinalIgnoreCase)
-            || (hint.Orientation ?? string.Empty).StartsWith("H", StringComparison.OrdinalIgnoreCase);
+            !string.IsNullOrEmpty(hint.Orientation)
+            && (hint.WordOrientation == WordOrientation.Right || hint.WordOrientation == WordOrientation.Left
+                || hint.Orientation.StartsWith("A", StringComparison.OrdinalIgnoreCase) || hint.Orientation.StartsWith("H", StringComparison.OrdinalIgnoreCase));
 
         public async Task<CrosswordIndexModel> GetElementFromIndex(int id)
         {

@@ -169,16 +169,17 @@ namespace pridelix.ViewModels.Dashboard
                 // the quick links hold the two dropdown lists of top races (Senate, Governor)
                 var quickLinks = await PollsService.FetchQuickLinksAsync();
                 var senateItems = quickLinks.QuickLinksList1;
-                TopSentateRaces.Clear();
-                TopSentateRaces.AddRange(senateItems);
+                TopSentateRaces = new ObservableRangeCollection<PollDropdownModel>(senateItems);
 
                 var governorItems = quickLinks.QuickLinksList2;
-                TopGovernorRaces.Clear();
-                TopGovernorRaces.AddRange(governorItems);
+                TopGovernorRaces = new ObservableRangeCollection<PollDropdownModel>(governorItems);
 
                 QuickLinksTitle1 = quickLinks.QuickLinks[0].QuickLinksTitle;
                 QuickLinksTitle2 = quickLinks.QuickLinks[1].QuickLinksTitle;
                 BuildPollsList();
+                OnPropertyChanged(nameof(TopSentateRaces));
+                OnPropertyChanged(nameof(TopGovernorRaces));
+                OnPropertyChanged(nameof(Polls));
                 IsLoading = false;
             }
             catch (Exception)
@@ -192,14 +193,16 @@ namespace pridelix.ViewModels.Dashboard
         }
 
         // A header per under-title, then its polls: a poll's type names the id of its under-title.
+        // Each load builds whole new lists, so loads that overlap never mix their rows.
         private void BuildPollsList()
         {
-            Polls.Clear();
+            var polls = new ObservableRangeCollection<BasePollModel>();
             foreach (var underTitle in UnderTitlesOptions)
             {
-                Polls.Add(new PollStaticHeaderModel { Title = underTitle.DisplayName });
-                Polls.AddRange(PollsList.Where(x => x.Type == underTitle.Id).ToList());
+                polls.Add(new PollStaticHeaderModel { Title = underTitle.DisplayName });
+                polls.AddRange(PollsList.Where(x => x.Type == underTitle.Id).ToList());
             }
+            Polls = polls;
         }
 
         public PollsViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
