@@ -82,5 +82,25 @@ namespace UIKit
         public virtual void FailedToRegisterForRemoteNotifications(UIApplication application, NSError error)
         {
         }
+
+        public virtual UIInterfaceOrientationMask GetSupportedInterfaceOrientations(UIApplication application, UIWindow forWindow)
+        {
+            return UIInterfaceOrientationMask.AllButUpsideDown;
+        }
+    }
+
+    [Flags]
+    public enum UIInterfaceOrientationMask : ulong
+    {
+        Portrait = 2,
+        LandscapeLeft = 16,
+        LandscapeRight = 8,
+        PortraitUpsideDown = 4,
+        Landscape = LandscapeLeft | LandscapeRight,
+        AllButUpsideDown = Portrait | Landscape
+    }
+
+    public class UIWindow : UIView
+    {
     }
 }

@@ -47,6 +47,15 @@ namespace pridelix.Tests
             return (WebviewViewModel)host.ShownViewModel;
         }
 
+        // The tab's RefreshView (IsRefreshing bound to IsLoading) starts a second load when a load sets IsLoading:
+        // waits until both are over.
+        static async Task Settled(AppHost host, Func<bool> condition, string what)
+        {
+            await host.UntilAsync(condition, what);
+            await Task.Delay(500);
+            await host.UntilAsync(condition, what);
+        }
+
         static void EditJson(string file, Action<JsonNode> edit)
         {
             var node = JsonNode.Parse(File.ReadAllText(file));
@@ -80,7 +89,9 @@ namespace pridelix.Tests
             };
             home.RefreshPageCommand.Execute(null);
             await host.UntilAsync(() => !home.IsLoading && !ReferenceEquals(shown, home.HomeItems), "refreshed");
-            Assert.Equal(new[] { true, false }, loading);
+            // The tab's RefreshView, bound to IsLoading, runs the refresh command too when IsLoading turns true.
+            Assert.True(loading.First());
+            Assert.False(loading.Last());
             Assert.Equal(Rows(shown), Rows(home.HomeItems));
 
             first = (HomeItemModel)home.HomeItems[1];
@@ -217,7 +228,7 @@ namespace pridelix.Tests
                 }
             }));
             var videos = Dashboard(host).VideosViewModel;
-            await host.UntilAsync(() => videos.Videos != null && !videos.IsLoading, "videos");
+            await Settled(host, () => videos.Videos != null && !videos.IsLoading, "videos");
 
             Assert.Equal(10, videos.Videos.Count);
             Assert.Equal(new[] { "Weekly Roundup: May 20", "Panel: Senate Outlook" }, videos.Videos.Take(2).Select(v => v.Title));

@@ -259,6 +259,8 @@ namespace pridelix.Tests
 
             Assert.Equal(new[] { "AZ polls", "CANDIDATES" }, details.UnderTitleSmallLinks.Select(l => l.Title));
             Assert.Null(details.UnderTitleSmallLinks[1].Link);
+            details.GoToSmallTitleCommand.Execute(details.UnderTitleSmallLinks[1]);
+            Assert.Same(details, host.ShownViewModel);
 
             details.GoToSmallTitleCommand.Execute(details.UnderTitleSmallLinks[0]);
             await ShownWebview(host, "https://www.pollsite.example/polls/az?a=1&b=2");

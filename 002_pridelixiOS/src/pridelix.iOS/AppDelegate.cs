@@ -48,6 +48,12 @@ namespace pridelix.iOS
             return base.FinishedLaunching(app, options);
         }
 
+        // A LandscapePage (its renderer sets AllowRotation) may turn; every other page stays portrait.
+        public override UIInterfaceOrientationMask GetSupportedInterfaceOrientations(UIApplication application, UIWindow forWindow)
+        {
+            return AllowRotation ? UIInterfaceOrientationMask.AllButUpsideDown : UIInterfaceOrientationMask.Portrait;
+        }
+
         //Register Types
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {

@@ -1,7 +1,9 @@
+using pridelix.Controls;
 using pridelix.iOS.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(BorderlessEntry), typeof(BorderlessEntryRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class BorderlessEntryRenderer : EntryRenderer

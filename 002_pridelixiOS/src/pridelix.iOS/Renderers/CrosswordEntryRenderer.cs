@@ -8,6 +8,7 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(CrosswordEntry), typeof(CrosswordEntryRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class CrosswordEntryRenderer : EntryRenderer, IUITextFieldDelegate

@@ -1,6 +1,8 @@
 using CoreGraphics;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(Frame), typeof(pridelix.iOS.Renderers.DALDEFENFrameRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class DALDEFENFrameRenderer : FrameRenderer

@@ -7,8 +7,10 @@ using pridelix.Renderers;
 using System;
 using System.Threading.Tasks;
 using WebKit;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(DALDEFENWebView), typeof(pridelix.iOS.Renderers.DALDEFENWebViewRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class DALDEFENWebViewRenderer : WkWebViewRenderer

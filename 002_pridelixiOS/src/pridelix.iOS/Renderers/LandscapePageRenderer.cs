@@ -1,7 +1,9 @@
 using pridelix.Views;
 using UIKit;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(LandscapePage), typeof(pridelix.iOS.Renderers.LandscapePageRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class LandscapePageRenderer : PageRenderer

@@ -3,6 +3,7 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(pridelix.Views.Navigation.NavigationPage), typeof(pridelix.iOS.Renderers.DALDEFENNavigationRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class DALDEFENNavigationRenderer : NavigationRenderer, IUIGestureRecognizerDelegate

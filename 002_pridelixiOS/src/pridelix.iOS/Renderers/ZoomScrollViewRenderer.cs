@@ -1,10 +1,12 @@
 using CoreGraphics;
+using pridelix.Controls;
 using pridelix.iOS.Renderers;
 using System;
 using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(ZoomScrollView), typeof(ZoomScrollViewRenderer))]
 namespace pridelix.iOS.Renderers
 {
     public class ZoomScrollViewRenderer : ScrollViewRenderer

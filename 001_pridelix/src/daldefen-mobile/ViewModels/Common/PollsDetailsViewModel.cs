@@ -40,7 +40,8 @@ namespace pridelix.ViewModels.Common
         {
             PollsService = service;
             SecureStorageService = secureStorageService;
-            GoToSmallTitleCommand = new AsyncCommand<UnderTitleModel>(link => OpenInWebViewAsync(link.Link, link.Title));
+            // an under-title piece without a link (plain text) opens nothing
+            GoToSmallTitleCommand = new AsyncCommand<UnderTitleModel>(link => string.IsNullOrEmpty(link?.Link) ? Task.CompletedTask : OpenInWebViewAsync(link.Link, link.Title));
             GoToWebViewCommand = new AsyncCommand<RaceModel>(race => OpenInWebViewAsync(race.CompleteUrl, race.Name));
             LoadMorePollsCommand = new Command(InvokeLoadMorePollsAction);
 
