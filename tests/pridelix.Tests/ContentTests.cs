@@ -259,6 +259,9 @@ namespace pridelix.Tests
             Assert.Equal("Weekly Roundup: May 20", remote.Title);
             Assert.Equal(stream.JwStreamUrl, remote.Url);
             Assert.Equal(stream.Description, remote.DescriptionSource.Html);
+            remote.ShowOptionsCommand.Execute(null);
+            ((RemoteVideoPage)host.ShownPage).FindByName<Button>("CloseButton").SendClicked();
+            Assert.False(remote.IsOptionsVisible);
 
             // Its related video (an embed code) opens in EmbedcodePage.
             var related = Assert.Single(remote.RelatedVideos);
@@ -303,6 +306,11 @@ namespace pridelix.Tests
             dashboard.MenuItemSelectedCommand.Execute(row);
             await ShownWebview(host, "https://www.pridelix.example/economy/");
             Assert.False(dashboard.IsMenuOpen);
+
+            // A race row's link is a path of the site.
+            await host.Navigation.GoBackAsync();
+            dashboard.MenuItemSelectedCommand.Execute(dashboard.MenuLeftItems[0].ListRows[0]);
+            await ShownWebview(host, host.BaseUrl + "/epolls/2024/senate/az/arizona_senate_hale_vs_moreno-7383.html");
         }
 
         [Fact]

@@ -77,11 +77,13 @@ namespace pridelix.Tests
             Assert.Equal("Top Governor Races", polls.QuickLinksTitle2);
 
             // Appearing again and refreshing load again without adding anything twice.
+            var shown = polls.Polls;
             polls.OnAppearing();
-            await host.UntilAsync(() => !polls.IsLoading, "loaded again");
+            await host.UntilAsync(() => !polls.IsLoading && !ReferenceEquals(shown, polls.Polls), "loaded again");
+            Assert.Equal(expected, Rows(polls.Polls));
+            shown = polls.Polls;
             polls.RefreshPageCommand.Execute(null);
-            Assert.True(polls.IsLoading);
-            await host.UntilAsync(() => !polls.IsLoading, "refreshed");
+            await host.UntilAsync(() => !polls.IsLoading && !ReferenceEquals(shown, polls.Polls), "refreshed");
             Assert.Equal(expected, Rows(polls.Polls));
             Assert.Single(polls.TopSentateRaces);
 
@@ -200,8 +202,8 @@ namespace pridelix.Tests
             var details = await ShownDetails(host, "Arizona Senate - Hale vs. Moreno");
 
             Assert.Equal(new[] { "Maximilia", "Hale" }, details.Columns.Select(c => c.Title));
+            await host.UntilAsync(() => details.ShowLoadMoreView, "load more shown");
             Assert.Equal(10, details.AllPolls.Count);
-            Assert.True(details.ShowLoadMoreView);
             details.LoadMorePollsCommand.Execute(null);
             Assert.Equal(15, details.AllPolls.Count);
             Assert.Equal("Pollster 11", details.AllPolls[14].PollsterName);

@@ -73,10 +73,11 @@ namespace pridelix.ViewModels.Dashboard
 
         void GoToNewsletter() => OpenInWebview(SitePage(NewsletterPath));
 
+        // A row's link may be a path of the site (the race pages): it opens under the site's address.
         void MenuItemSelected(ListRowModel row)
         {
             if (row != null)
-                OpenInWebview(row.LabelUrl);
+                OpenInWebview(Uri.IsWellFormedUriString(row.LabelUrl, UriKind.Absolute) ? row.LabelUrl : SitePage(row.LabelUrl?.TrimStart('/')));
         }
 
         void MenuHeaderSelected(ListModel list)
