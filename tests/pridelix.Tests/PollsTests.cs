@@ -38,7 +38,9 @@ namespace pridelix.Tests
 
         static async Task<PollsDetailsViewModel> ShownDetails(AppHost host, string pollName)
         {
-            await host.UntilAsync(() => host.ShownPage is PollsDetailsPage && ((PollsDetailsViewModel)host.ShownViewModel).PollName == pollName, "details of " + pollName);
+            // the under-title links are filled last (the sample races all have them)
+            await host.UntilAsync(() => host.ShownPage is PollsDetailsPage && ((PollsDetailsViewModel)host.ShownViewModel).PollName == pollName
+                && ((PollsDetailsViewModel)host.ShownViewModel).UnderTitleMobileLinks != null, "details of " + pollName);
             return (PollsDetailsViewModel)host.ShownViewModel;
         }
 
