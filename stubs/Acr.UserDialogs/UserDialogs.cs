@@ -98,6 +98,6 @@ namespace Acr.UserDialogs
 
     public static class UserDialogs
     {
-        public static IUserDialogs Instance { get; set; } = new UserDialogsImpl();
+        public static IUserDialogs Instance { get; } = new UserDialogsImpl();
     }
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
@@ -16,33 +15,27 @@ namespace ApiServer
 {
     public static class Server
     {
-        public const string LoginPath = "/miviren_users_v2/app/api.php";
-        public const string SyncWithWebPath = "/miviren_users_v2/apple_to_daldefen.php";
-        public const string MailSendPath = "/v3/mail/send";
+        const string LoginPath = "/miviren_users_v2/app/api.php";
+        const string SyncWithWebPath = "/miviren_users_v2/apple_to_daldefen.php";
+        const string MailSendPath = "/v3/mail/send";
 
         static int mailCount;
 
-        // stubs/ApiServer/data: next to this source file, else found upwards from the running binary.
+        // stubs/ApiServer/data, found upwards from the running binary (the server's own or the tests'; their output holds
+        // only a partial copy: the Web SDK copies the .json files).
         public static string DefaultDataDir { get; } = FindDataDir();
 
-        static string FindDataDir([CallerFilePath] string sourceFile = "")
+        static string FindDataDir()
         {
-            var here = Path.Combine(Path.GetDirectoryName(sourceFile) ?? "", "data");
-            if (Directory.Exists(here))
-            {
-                return here;
-            }
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                foreach (var candidate in new[] { Path.Combine(dir.FullName, "data"), Path.Combine(dir.FullName, "stubs", "ApiServer", "data") })
+                var candidate = Path.Combine(dir.FullName, "stubs", "ApiServer", "data");
+                if (Directory.Exists(candidate))
                 {
-                    if (File.Exists(Path.Combine(candidate, "users.json")))
-                    {
-                        return candidate;
-                    }
+                    return candidate;
                 }
             }
-            return Path.GetFullPath(Path.Combine("stubs", "ApiServer", "data"));
+            throw new DirectoryNotFoundException("No stubs/ApiServer/data above " + AppContext.BaseDirectory);
         }
 
         // Starts the server over dataDir on url (port 0: a free port); returns it with the address it listens on.
@@ -56,11 +49,6 @@ namespace ApiServer
 
             app.MapPost(LoginPath, async context =>
             {
-                if (!string.Equals(context.Request.Query["method"], "login", StringComparison.OrdinalIgnoreCase))
-                {
-                    context.Response.StatusCode = StatusCodes.Status404NotFound;
-                    return;
-                }
                 var ok = await CheckCredentialsAsync(context.Request, root);
                 await context.Response.WriteAsJsonAsync(new
                 {
@@ -96,7 +84,7 @@ namespace ApiServer
                     context.Response.StatusCode = StatusCodes.Status404NotFound;
                     return;
                 }
-                context.Response.ContentType = ContentType(Path.GetExtension(file));
+                context.Response.ContentType = "application/json; charset=utf-8"; // .json, the .js feeds and the extensionless puzzles
                 await context.Response.SendFileAsync(file);
             });
 
@@ -104,16 +92,7 @@ namespace ApiServer
             return (app, app.Urls.First());
         }
 
-        static string ContentType(string extension) => extension.ToLowerInvariant() switch
-        {
-            ".html" or ".htm" => "text/html; charset=utf-8",
-            ".txt" => "text/plain; charset=utf-8",
-            ".png" => "image/png",
-            ".jpg" or ".jpeg" => "image/jpeg",
-            _ => "application/json; charset=utf-8" // .json, the .js feeds and the extensionless puzzle files
-        };
-
-        // True when the body's email (or username) and password match a user in users.json.
+        // True when the body's email and password match a user in users.json.
         static async Task<bool> CheckCredentialsAsync(HttpRequest request, string root)
         {
             Dictionary<string, JsonElement> body;
@@ -126,7 +105,7 @@ namespace ApiServer
                 return false;
             }
             string Field(string name) => body?.FirstOrDefault(p => string.Equals(p.Key, name, StringComparison.OrdinalIgnoreCase)).Value is { ValueKind: JsonValueKind.String } v ? v.GetString() : null;
-            var email = Field("email") ?? Field("username");
+            var email = Field("email");
             var password = Field("password");
             var users = JsonSerializer.Deserialize<List<User>>(File.ReadAllText(Path.Combine(root, "users.json")));
             return email != null && users.Any(u => string.Equals(u.email, email, StringComparison.OrdinalIgnoreCase) && u.password == password);

@@ -31,7 +31,7 @@ namespace DryIoc
     // A later registration of the same service type and key replaces the earlier one (as Prism's DryIoc rules ask).
     // Unregistered concrete classes are resolved as transients. Constructor: among those whose parameters are all resolvable,
     // the one with the most registered parameters, then the fewest parameters needing an unregistered class.
-    public class Container : IDisposable
+    public class Container
     {
         private sealed class Registration
         {
@@ -47,32 +47,24 @@ namespace DryIoc
 
         public void Register(Type serviceType, Type implementationType, IReuse reuse = null, object serviceKey = null)
         {
-            if (serviceType == null) throw new ArgumentNullException(nameof(serviceType));
-            if (implementationType == null) throw new ArgumentNullException(nameof(implementationType));
-            if (implementationType.IsAbstract || implementationType.IsInterface)
-                throw new ContainerException($"Unable to register abstract type {implementationType} as implementation of {serviceType}.");
-            if (!serviceType.IsAssignableFrom(implementationType))
-                throw new ContainerException($"{implementationType} is not assignable to {serviceType}.");
             lock (_lock)
                 _registrations[(serviceType, serviceKey)] = new Registration { ImplementationType = implementationType, IsSingleton = reuse == Reuse.Singleton };
         }
 
-        public void RegisterInstance(Type serviceType, object instance, object serviceKey = null)
+        public void RegisterInstance(Type serviceType, object instance)
         {
-            if (serviceType == null) throw new ArgumentNullException(nameof(serviceType));
             lock (_lock)
-                _registrations[(serviceType, serviceKey)] = new Registration { ImplementationType = instance?.GetType(), IsSingleton = true, Instance = instance, HasInstance = true };
+                _registrations[(serviceType, null)] = new Registration { Instance = instance, HasInstance = true };
         }
 
-        public bool IsRegistered(Type serviceType, object serviceKey = null)
+        private bool IsRegistered(Type serviceType)
         {
             lock (_lock)
-                return _registrations.ContainsKey((serviceType, serviceKey));
+                return _registrations.ContainsKey((serviceType, null));
         }
 
         public object Resolve(Type serviceType, object serviceKey = null)
         {
-            if (serviceType == null) throw new ArgumentNullException(nameof(serviceType));
             Registration registration;
             lock (_lock)
                 _registrations.TryGetValue((serviceType, serviceKey), out registration);
@@ -97,12 +89,6 @@ namespace DryIoc
                 }
                 return registration.Instance;
             }
-        }
-
-        public void Dispose()
-        {
-            lock (_lock)
-                _registrations.Clear();
         }
 
         private static bool IsConstructible(Type type) =>

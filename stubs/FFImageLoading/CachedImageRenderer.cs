@@ -1,10 +1,10 @@
-// Stand-in for FFImageLoading (Xamarin.FFImageLoading.Forms package): the renderer's Init, which only records that it ran.
+// Stand-in for FFImageLoading (Xamarin.FFImageLoading.Forms package): the renderer's Init; nothing is drawn, so it has nothing to set up.
 namespace FFImageLoading.Forms.Platform
 {
     public class CachedImageRenderer
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init() => IsInitialized = true;
+        public static void Init()
+        {
+        }
     }
 }

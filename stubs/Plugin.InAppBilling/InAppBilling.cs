@@ -8,14 +8,12 @@ namespace Plugin.InAppBilling
 {
     public enum ItemType
     {
-        InAppPurchase,
         Subscription
     }
 
     public enum PurchaseState
     {
-        Purchased,
-        Canceled
+        Purchased
     }
 
     public enum PurchaseError
@@ -52,7 +50,7 @@ namespace Plugin.InAppBilling
     }
 
     // Nobody buys on their own: PurchaseAsync throws UserCancelled unless a test queued a result with
-    // EnqueuePurchaseResult, and GetPurchasesAsync lists only what AddPurchase or a queued Purchased result added.
+    // EnqueuePurchaseResult, and GetPurchasesAsync lists only the queued results that were Purchased.
     public class InAppBillingImplementation : IInAppBilling
     {
         readonly object _lock = new object();
@@ -60,17 +58,9 @@ namespace Plugin.InAppBilling
         readonly List<InAppBillingPurchase> _purchases = new List<InAppBillingPurchase>();
 
         public bool InTestingMode { get; set; }
-        public bool IsConnected { get; private set; }
 
         // Product ids passed to PurchaseAsync, in order.
         public List<string> PurchaseRequests { get; } = new List<string>();
-
-        // Owned purchases, as GetPurchasesAsync returns them (any item type).
-        public void AddPurchase(InAppBillingPurchase purchase)
-        {
-            lock (_lock)
-                _purchases.Add(purchase);
-        }
 
         // The next PurchaseAsync returns this purchase; a Purchased one is also added to the owned purchases.
         public void EnqueuePurchaseResult(InAppBillingPurchase purchase)
@@ -87,22 +77,13 @@ namespace Plugin.InAppBilling
                 _purchases.Clear();
                 _purchaseResults.Clear();
                 PurchaseRequests.Clear();
-                IsConnected = false;
                 InTestingMode = false;
             }
         }
 
-        public Task<bool> ConnectAsync()
-        {
-            IsConnected = true;
-            return Task.FromResult(true);
-        }
+        public Task<bool> ConnectAsync() => Task.FromResult(true);
 
-        public Task DisconnectAsync()
-        {
-            IsConnected = false;
-            return Task.CompletedTask;
-        }
+        public Task DisconnectAsync() => Task.CompletedTask;
 
         public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string obfuscatedAccountId = null)
         {

@@ -17,13 +17,10 @@ namespace Prism.Ioc
         IContainerRegistry RegisterSingleton(Type from, Type to);
         IContainerRegistry Register(Type from, Type to);
         IContainerRegistry Register(Type from, Type to, string name);
-        bool IsRegistered(Type type);
-        bool IsRegistered(Type type, string name);
     }
 
     public interface IContainerExtension : IContainerProvider, IContainerRegistry
     {
-        void FinalizeExtension();
     }
 
     public static class IContainerProviderExtensions
@@ -42,9 +39,6 @@ namespace Prism.Ioc
         public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry containerRegistry) where TTo : TFrom =>
             containerRegistry.Register(typeof(TFrom), typeof(TTo));
 
-        public static IContainerRegistry Register<T>(this IContainerRegistry containerRegistry) =>
-            containerRegistry.Register(typeof(T), typeof(T));
-
         // The page is registered by name (default: the view type's Name); its view model is found by convention.
         public static void RegisterForNavigation<TView>(this IContainerRegistry containerRegistry, string name = null) where TView : Page =>
             containerRegistry.Register(typeof(object), typeof(TView), string.IsNullOrWhiteSpace(name) ? typeof(TView).Name : name);
@@ -53,15 +47,6 @@ namespace Prism.Ioc
         {
             ViewModelLocationProvider.Register(typeof(TView), typeof(TViewModel));
             containerRegistry.RegisterForNavigation<TView>(name);
-        }
-
-        public static void RegisterDialog<TView>(this IContainerRegistry containerRegistry, string name = null) where TView : View =>
-            containerRegistry.Register(typeof(object), typeof(TView), string.IsNullOrWhiteSpace(name) ? typeof(TView).Name : name);
-
-        public static void RegisterDialog<TView, TViewModel>(this IContainerRegistry containerRegistry, string name = null) where TView : View where TViewModel : class
-        {
-            ViewModelLocationProvider.Register(typeof(TView), typeof(TViewModel));
-            containerRegistry.RegisterDialog<TView>(name);
         }
     }
 }
@@ -73,55 +58,40 @@ namespace Prism.DryIoc
 
     public class DryIocContainerExtension : IContainerExtension
     {
-        public DryIocContainerExtension() : this(new Container())
+        private readonly Container _container = new Container();
+
+        public DryIocContainerExtension()
         {
+            _container.RegisterInstance(typeof(IContainerProvider), this);
         }
 
-        public DryIocContainerExtension(Container container)
-        {
-            Instance = container;
-            Instance.RegisterInstance(typeof(IContainerExtension), this);
-            Instance.RegisterInstance(typeof(IContainerProvider), this);
-            Instance.RegisterInstance(typeof(IContainerRegistry), this);
-        }
+        public object Resolve(Type type) => _container.Resolve(type);
 
-        public Container Instance { get; }
-
-        public void FinalizeExtension()
-        {
-        }
-
-        public object Resolve(Type type) => Instance.Resolve(type);
-
-        public object Resolve(Type type, string name) => Instance.Resolve(type, name);
+        public object Resolve(Type type, string name) => _container.Resolve(type, name);
 
         public IContainerRegistry RegisterInstance(Type type, object instance)
         {
-            Instance.RegisterInstance(type, instance);
+            _container.RegisterInstance(type, instance);
             return this;
         }
 
         public IContainerRegistry RegisterSingleton(Type from, Type to)
         {
-            Instance.Register(from, to, Reuse.Singleton);
+            _container.Register(from, to, Reuse.Singleton);
             return this;
         }
 
         public IContainerRegistry Register(Type from, Type to)
         {
-            Instance.Register(from, to, Reuse.Transient);
+            _container.Register(from, to, Reuse.Transient);
             return this;
         }
 
         public IContainerRegistry Register(Type from, Type to, string name)
         {
-            Instance.Register(from, to, Reuse.Transient, name);
+            _container.Register(from, to, Reuse.Transient, name);
             return this;
         }
-
-        public bool IsRegistered(Type type) => Instance.IsRegistered(type);
-
-        public bool IsRegistered(Type type, string name) => Instance.IsRegistered(type, name);
     }
 
     public abstract class PrismApplication : PrismApplicationBase

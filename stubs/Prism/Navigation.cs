@@ -66,44 +66,34 @@ namespace Prism.Navigation
         Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters);
     }
 
-    public static class INavigationServiceExtensions
-    {
-        public static Task<INavigationResult> NavigateAsync(this INavigationService navigationService, string name, INavigationParameters parameters = null, bool? useModalNavigation = null, bool animated = true) =>
-            navigationService is PageNavigationService pages
-                ? pages.NavigateAsync(name, parameters, useModalNavigation, animated)
-                : navigationService.NavigateAsync(name, parameters);
-    }
-
     // One navigation service for the whole app (Prism gives each page its own; here relative navigation always starts
     // from the shown page). The shown page is the top of ModalStack, else Application.MainPage, taking a
     // NavigationPage's CurrentPage in either case.
     public class PageNavigationService : INavigationService
     {
-        private readonly IContainerExtension _container;
+        private readonly IContainerProvider _container;
         private readonly Application _application;
 
-        public PageNavigationService(IContainerExtension container, Application application)
+        public PageNavigationService(IContainerProvider container, Application application)
         {
             _container = container;
             _application = application;
         }
 
         // Xamarin.Forms' modal stack (Application.Current.MainPage.Navigation.ModalStack), bottom first.
-        public IReadOnlyList<Page> ModalStack => _application.MainPage?.Navigation.ModalStack ?? new List<Page>().AsReadOnly();
+        private IReadOnlyList<Page> ModalStack => _application.MainPage?.Navigation.ModalStack ?? new List<Page>().AsReadOnly();
 
         public Page ShownPage => Leaf(TopPage);
 
         private Page TopPage => ModalStack.Count > 0 ? ModalStack[ModalStack.Count - 1] : _application.MainPage;
 
-        public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, null, null, true);
+        public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, null);
 
-        public Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters) => NavigateAsync(name, parameters, null, true);
-
-        public async Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters, bool? useModalNavigation, bool animated)
+        public async Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters)
         {
             try
             {
-                await NavigateInternal(name, parameters ?? new NavigationParameters(), useModalNavigation);
+                await NavigateInternal(name, parameters ?? new NavigationParameters());
                 return new NavigationResult { Success = true };
             }
             catch (Exception ex)
@@ -133,13 +123,13 @@ namespace Prism.Navigation
             }
         }
 
-        private async Task NavigateInternal(string uri, INavigationParameters parameters, bool? useModalNavigation)
+        private async Task NavigateInternal(string uri, INavigationParameters parameters)
         {
             if (string.IsNullOrWhiteSpace(uri))
                 throw new ArgumentNullException(nameof(uri), "The navigation URI is empty.");
             var path = uri.Trim();
             var schemeEnd = path.IndexOf("://", StringComparison.Ordinal);
-            if (schemeEnd >= 0 && schemeEnd < path.IndexOfAny(new[] { '/', '?' }))
+            if (schemeEnd >= 0 && schemeEnd < path.IndexOf('/'))
                 path = path.Substring(schemeEnd + 3);
             var absolute = path.StartsWith("/", StringComparison.Ordinal);
             var segments = new Queue<string>(path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
@@ -154,22 +144,11 @@ namespace Prism.Navigation
             }
 
             // Create and initialize every page first: a failure leaves the stacks untouched.
-            var pages = new List<(Page Page, INavigationParameters Parameters)>();
-            foreach (var segment in segments)
-            {
-                var query = segment.IndexOf('?');
-                var name = query < 0 ? segment : segment.Substring(0, query);
-                var segmentParameters = new NavigationParameters(query < 0 ? null : segment.Substring(query));
-                foreach (var entry in parameters)
-                    segmentParameters.Add(entry.Key, entry.Value);
-                pages.Add((CreatePage(name), segmentParameters));
-            }
-            foreach (var (page, pageParameters) in pages)
-                await InitializePage(page, pageParameters);
+            var pages = segments.Select(CreatePage).ToList();
+            foreach (var page in pages)
+                await InitializePage(page, parameters);
 
             var from = ShownPage;
-            if (useModalNavigation == false && !absolute && backs == 0 && !(pages[0].Page is NavigationPage) && TopPage != null && DeepestNavigationPage(TopPage) == null)
-                throw new NavigationException("PushAsync is not supported globally, please use a NavigationPage.");
             if (backs > ModalStack.Sum(m => 1 + NavigationStackCount(m)) + NavigationStackCount(_application.MainPage))
                 throw new NavigationException($"Cannot go back {backs} page(s) from the shown page.");
             InvokeNavigatedFrom(from, parameters);
@@ -181,23 +160,23 @@ namespace Prism.Navigation
                 {
                     while (ModalStack.Count > 0)
                         await _application.MainPage.Navigation.PopModalAsync(false);
-                    _application.MainPage = pages[i].Page;
+                    _application.MainPage = pages[i];
                 }
                 else
                 {
-                    await Attach(pages[i].Page, useModalNavigation);
+                    await Attach(pages[i]);
                 }
             }
             UpdateShown(from);
             if (pages.Count == 0)
                 InvokeNavigatedTo(ShownPage, parameters);
-            foreach (var (page, pageParameters) in pages)
-                InvokeNavigatedTo(page, pageParameters);
+            foreach (var page in pages)
+                InvokeNavigatedTo(page, parameters);
         }
 
         // Puts a page on top: as MainPage when there is none, else onto the NavigationPage that holds the top page, else
         // modally. A NavigationPage whose stack is still empty takes the page as its root.
-        private async Task Attach(Page page, bool? useModalNavigation)
+        private async Task Attach(Page page)
         {
             if (TopPage == null)
             {
@@ -205,10 +184,8 @@ namespace Prism.Navigation
                 return;
             }
             var navigationPage = DeepestNavigationPage(TopPage);
-            if (page is NavigationPage || useModalNavigation == true || navigationPage == null)
+            if (page is NavigationPage || navigationPage == null)
             {
-                if (useModalNavigation == false && !(page is NavigationPage) && navigationPage == null)
-                    throw new NavigationException("PushAsync is not supported globally, please use a NavigationPage.");
                 await _application.MainPage.Navigation.PushModalAsync(page, false);
                 return;
             }
@@ -240,22 +217,6 @@ namespace Prism.Navigation
                 throw new NavigationException("A dialog cannot be shown before the application has a MainPage.");
             _application.MainPage.Navigation.PushModalAsync(page, false).GetAwaiter().GetResult();
             UpdateShown(from);
-        }
-
-        internal bool RemoveModal(Page page)
-        {
-            var from = ShownPage;
-            if (!ModalStack.Contains(page))
-                return false;
-            var navigation = _application.MainPage.Navigation;
-            var above = new Stack<Page>();
-            Page popped;
-            while ((popped = navigation.PopModalAsync(false).GetAwaiter().GetResult()) != page)
-                above.Push(popped);
-            while (above.Count > 0)
-                navigation.PushModalAsync(above.Pop(), false).GetAwaiter().GetResult();
-            UpdateShown(from);
-            return true;
         }
 
         private static int NavigationStackCount(Page page)
@@ -293,8 +254,6 @@ namespace Prism.Navigation
 
         private Page CreatePage(string name)
         {
-            if (!_container.IsRegistered(typeof(object), name))
-                throw new NavigationException($"No Page has been registered with the name '{name}'.");
             object view;
             try
             {

@@ -1,4 +1,4 @@
-// Stand-in for Prism (Prism.Core/Prism.Forms packages): navigation and dialog parameters, with query-string parsing.
+// Stand-in for Prism (Prism.Core/Prism.Forms packages): navigation and dialog parameters.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,8 +11,6 @@ namespace Prism.Common
     {
         void Add(string key, object value);
         bool ContainsKey(string key);
-        int Count { get; }
-        IEnumerable<string> Keys { get; }
         T GetValue<T>(string key);
         bool TryGetValue<T>(string key, out T value);
         object this[string key] { get; }
@@ -23,31 +21,7 @@ namespace Prism.Common
     {
         private readonly List<KeyValuePair<string, object>> _entries = new List<KeyValuePair<string, object>>();
 
-        protected ParametersBase()
-        {
-        }
-
-        protected ParametersBase(string query)
-        {
-            if (string.IsNullOrWhiteSpace(query))
-                return;
-            var start = query.IndexOf('?');
-            if (start >= 0)
-                query = query.Substring(start + 1);
-            foreach (var pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                var eq = pair.IndexOf('=');
-                var key = Uri.UnescapeDataString((eq < 0 ? pair : pair.Substring(0, eq)).Replace('+', ' '));
-                var value = eq < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
-                Add(key, value);
-            }
-        }
-
         public object this[string key] => _entries.FirstOrDefault(e => string.Equals(e.Key, key, StringComparison.Ordinal)).Value;
-
-        public int Count => _entries.Count;
-
-        public IEnumerable<string> Keys => _entries.Select(e => e.Key).ToList();
 
         public void Add(string key, object value) => _entries.Add(new KeyValuePair<string, object>(key, value));
 
@@ -73,34 +47,19 @@ namespace Prism.Common
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public override string ToString() =>
-            _entries.Count == 0 ? string.Empty
-                : "?" + string.Join("&", _entries.Select(e => Uri.EscapeDataString(e.Key) + "=" + Uri.EscapeDataString(Convert.ToString(e.Value, CultureInfo.InvariantCulture) ?? string.Empty)));
-
         private static bool TryConvert(object value, Type type, out object result)
         {
-            result = null;
+            result = value;
             if (value == null)
                 return !type.IsValueType || Nullable.GetUnderlyingType(type) != null;
             if (type.IsInstanceOfType(value))
-            {
-                result = value;
                 return true;
-            }
-            var target = Nullable.GetUnderlyingType(type) ?? type;
             try
             {
-                if (target.IsEnum)
-                    result = value is string s ? Enum.Parse(target, s, true) : Enum.ToObject(target, value);
-                else if (target == typeof(Guid) && value is string g)
-                    result = Guid.Parse(g);
-                else if (value is IConvertible)
-                    result = Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
-                else
-                    return false;
+                result = Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
                 return true;
             }
-            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
             {
                 return false;
             }
@@ -116,13 +75,6 @@ namespace Prism.Navigation
 
     public class NavigationParameters : Prism.Common.ParametersBase, INavigationParameters
     {
-        public NavigationParameters()
-        {
-        }
-
-        public NavigationParameters(string query) : base(query)
-        {
-        }
     }
 }
 
@@ -130,16 +82,5 @@ namespace Prism.Services.Dialogs
 {
     public interface IDialogParameters : Prism.Common.IParameters
     {
-    }
-
-    public class DialogParameters : Prism.Common.ParametersBase, IDialogParameters
-    {
-        public DialogParameters()
-        {
-        }
-
-        public DialogParameters(string query) : base(query)
-        {
-        }
     }
 }

@@ -16,19 +16,13 @@ namespace Prism
     {
         private IContainerExtension _containerExtension;
 
-        protected PrismApplicationBase() : this(null)
-        {
-        }
-
         // As the real one: container, Prism's services, the platform's and the app's registrations, then OnInitialized().
         protected PrismApplicationBase(IPlatformInitializer platformInitializer)
         {
-            PlatformInitializer = platformInitializer;
             _containerExtension = CreateContainerExtension();
             RegisterRequiredTypes(_containerExtension);
-            PlatformInitializer?.RegisterTypes(_containerExtension);
+            platformInitializer?.RegisterTypes(_containerExtension);
             RegisterTypes(_containerExtension);
-            _containerExtension.FinalizeExtension();
             NavigationService = _containerExtension.Resolve<INavigationService>();
             OnInitialized();
         }
@@ -36,8 +30,6 @@ namespace Prism
         public IContainerProvider Container => _containerExtension;
 
         protected INavigationService NavigationService { get; set; }
-
-        protected IPlatformInitializer PlatformInitializer { get; }
 
         protected abstract IContainerExtension CreateContainerExtension();
 

@@ -8,9 +8,10 @@ namespace Rg.Plugins.Popup
 {
     public static class Popup
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init() => IsInitialized = true;
+        // Nothing is drawn, so there is nothing to set up.
+        public static void Init()
+        {
+        }
     }
 }
 
@@ -68,7 +69,7 @@ namespace Rg.Plugins.Popup.Services
             lock (_stack)
             {
                 if (_stack.Count == 0)
-                    throw new System.IndexOutOfRangeException("No Page in PopupStack");
+                    return Task.FromException(new System.IndexOutOfRangeException("No Page in PopupStack"));
                 page = _stack[_stack.Count - 1];
                 _stack.RemoveAt(_stack.Count - 1);
             }

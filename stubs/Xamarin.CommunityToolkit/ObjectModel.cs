@@ -4,27 +4,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
 namespace Xamarin.CommunityToolkit.ObjectModel
 {
-    public abstract class ObservableObject : INotifyPropertyChanged
+    // The app's models derive from it and use none of its members.
+    public abstract class ObservableObject
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "")
-        {
-            if (EqualityComparer<T>.Default.Equals(backingStore, value))
-                return false;
-            backingStore = value;
-            OnPropertyChanged(propertyName);
-            return true;
-        }
-
-        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "") =>
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
     public class ObservableRangeCollection<T> : ObservableCollection<T>
@@ -58,25 +45,7 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         }
     }
 
-    // Execute starts ExecuteAsync and does not wait for it (an exception stays in the returned Task).
-    public class AsyncCommand : ICommand
-    {
-        readonly Func<Task> _execute;
-
-        public AsyncCommand(Func<Task> execute)
-        {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-        }
-
-        public event EventHandler CanExecuteChanged { add { } remove { } }
-
-        public bool CanExecute(object parameter) => true;
-
-        public Task ExecuteAsync() => _execute();
-
-        void ICommand.Execute(object parameter) => _ = ExecuteAsync();
-    }
-
+    // Execute starts the task and does not wait for it (an exception stays in the task).
     public class AsyncCommand<T> : ICommand
     {
         readonly Func<T, Task> _execute;
@@ -90,16 +59,6 @@ namespace Xamarin.CommunityToolkit.ObjectModel
 
         public bool CanExecute(object parameter) => true;
 
-        public Task ExecuteAsync(T parameter) => _execute(parameter);
-
-        void ICommand.Execute(object parameter) => _ = ExecuteAsync(parameter is T value ? value : default);
-    }
-}
-
-namespace Xamarin.CommunityToolkit.UI.Views.Options
-{
-    // The app names this type only through MessageOptions.Default, which the real package does not have.
-    public class MessageOptions
-    {
+        void ICommand.Execute(object parameter) => _ = _execute(parameter is T value ? value : default);
     }
 }

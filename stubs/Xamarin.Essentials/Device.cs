@@ -7,10 +7,7 @@ namespace Xamarin.Essentials
 {
     public enum NetworkAccess
     {
-        Unknown = 0,
         None = 1,
-        Local = 2,
-        ConstrainedInternet = 3,
         Internet = 4
     }
 
@@ -20,32 +17,29 @@ namespace Xamarin.Essentials
         public static NetworkAccess NetworkAccess { get; set; } = NetworkAccess.Internet;
     }
 
-    public static class Browser
+    // Browser, Launcher and Share record each request, in order; nothing is opened.
+    internal static class RequestLog
     {
-        // Every uri passed to OpenAsync, in order.
-        public static List<string> Opened { get; } = new List<string>();
-
-        public static Task OpenAsync(string uri)
+        public static Task Record<T>(List<T> list, T request)
         {
-            lock (Opened)
-                Opened.Add(uri);
+            lock (list)
+                list.Add(request);
             return Task.CompletedTask;
         }
     }
 
-    public static class Launcher
+    public static class Browser
     {
-        // Every uri passed to OpenAsync, in order (a Uri is recorded by its OriginalString).
         public static List<string> Opened { get; } = new List<string>();
 
-        public static Task OpenAsync(string uri)
-        {
-            lock (Opened)
-                Opened.Add(uri);
-            return Task.CompletedTask;
-        }
+        public static Task OpenAsync(string uri) => RequestLog.Record(Opened, uri);
+    }
 
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri?.OriginalString);
+    public static class Launcher
+    {
+        public static List<string> Opened { get; } = new List<string>();
+
+        public static Task OpenAsync(string uri) => RequestLog.Record(Opened, uri);
     }
 
     public class ShareTextRequest
@@ -66,22 +60,14 @@ namespace Xamarin.Essentials
 
     public static class Share
     {
-        // Every request passed to RequestAsync, in order.
         public static List<ShareTextRequest> Requests { get; } = new List<ShareTextRequest>();
 
-        public static Task RequestAsync(ShareTextRequest request)
-        {
-            lock (Requests)
-                Requests.Add(request);
-            return Task.CompletedTask;
-        }
+        public static Task RequestAsync(ShareTextRequest request) => RequestLog.Record(Requests, request);
     }
 
     public static class Clipboard
     {
         static string _text;
-
-        public static bool HasText => !string.IsNullOrEmpty(_text);
 
         public static Task SetTextAsync(string text)
         {
@@ -92,59 +78,18 @@ namespace Xamarin.Essentials
         public static Task<string> GetTextAsync() => Task.FromResult(_text);
     }
 
-    // There is no UI thread: every call runs the work at once on the calling thread.
+    // There is no UI thread: the work runs at once on the calling thread, as Xamarin.Forms' Device does it.
     public static class MainThread
     {
-        public static void BeginInvokeOnMainThread(Action action) => action();
+        public static Task InvokeOnMainThreadAsync(Action action) => Xamarin.Forms.Device.InvokeOnMainThreadAsync(action);
 
-        public static Task InvokeOnMainThreadAsync(Action action)
-        {
-            try
-            {
-                action();
-                return Task.CompletedTask;
-            }
-            catch (Exception ex)
-            {
-                return Task.FromException(ex);
-            }
-        }
-
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
-        {
-            try
-            {
-                return Task.FromResult(func());
-            }
-            catch (Exception ex)
-            {
-                return Task.FromException<T>(ex);
-            }
-        }
-
-        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
-
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => funcTask();
+        public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func) => Xamarin.Forms.Device.InvokeOnMainThreadAsync(func);
     }
 
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
+    public enum DeviceIdiom
     {
-        readonly string _idiom;
-
-        DeviceIdiom(string idiom)
-        {
-            _idiom = idiom;
-        }
-
-        public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
-        public static DeviceIdiom Tablet { get; } = new DeviceIdiom("Tablet");
-
-        public bool Equals(DeviceIdiom other) => _idiom == other._idiom;
-        public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);
-        public override int GetHashCode() => _idiom?.GetHashCode() ?? 0;
-        public override string ToString() => _idiom ?? string.Empty;
-        public static bool operator ==(DeviceIdiom left, DeviceIdiom right) => left.Equals(right);
-        public static bool operator !=(DeviceIdiom left, DeviceIdiom right) => !left.Equals(right);
+        Phone,
+        Tablet
     }
 
     public static class DeviceInfo
@@ -154,7 +99,6 @@ namespace Xamarin.Essentials
 
     public enum DisplayOrientation
     {
-        Unknown = 0,
         Portrait = 1,
         Landscape = 2
     }

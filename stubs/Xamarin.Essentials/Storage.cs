@@ -24,7 +24,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    // A string-valued key store written through to FileSystem.AppDataDirectory/<fileName>.
+    // A string-valued key store written through to FileSystem.AppDataDirectory/<fileName>; setting null removes the key.
     // Read from the file on first use and again whenever AppDataDirectory names another folder.
     internal sealed class JsonStore
     {
@@ -70,16 +70,6 @@ namespace Xamarin.Essentials
                 Save();
             }
         }
-
-        public bool Remove(string key)
-        {
-            lock (_lock)
-            {
-                var removed = Values().Remove(key);
-                Save();
-                return removed;
-            }
-        }
     }
 
     public static class Preferences
@@ -97,7 +87,7 @@ namespace Xamarin.Essentials
         public static int Get(string key, int defaultValue) => Store.Get(key) is string s ? int.Parse(s, Inv) : defaultValue;
         public static DateTime Get(string key, DateTime defaultValue) => Store.Get(key) is string s ? DateTime.FromBinary(long.Parse(s, Inv)) : defaultValue;
 
-        public static void Remove(string key) => Store.Remove(key);
+        public static void Remove(string key) => Store.Set(key, null);
     }
 
     public static class SecureStorage
@@ -129,8 +119,6 @@ namespace Xamarin.Essentials.Interfaces
 
     public interface ISecureStorage
     {
-        Task<string> GetAsync(string key);
-        Task SetAsync(string key, string value);
     }
 }
 
@@ -138,7 +126,8 @@ namespace Xamarin.Essentials.Implementation
 {
     using Xamarin.Essentials.Interfaces;
 
-    // The implementations shipped with Xamarin.Essentials.Interfaces: they forward to the static classes.
+    // The implementations shipped with Xamarin.Essentials.Interfaces: they forward to the static classes (the app calls
+    // no ISecureStorage member).
     public class PreferencesImplementation : IPreferences
     {
         public void Set(string key, string value) => Preferences.Set(key, value);
@@ -150,7 +139,5 @@ namespace Xamarin.Essentials.Implementation
 
     public class SecureStorageImplementation : ISecureStorage
     {
-        public Task<string> GetAsync(string key) => SecureStorage.GetAsync(key);
-        public Task SetAsync(string key, string value) => SecureStorage.SetAsync(key, value);
     }
 }

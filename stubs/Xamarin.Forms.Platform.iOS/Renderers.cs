@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.iOS (Xamarin.Forms package): renderer bases on their real UIKit chains; nothing is drawn, SetElement drives OnElementChanged.
+// Stand-in for Xamarin.Forms.Platform.iOS (Xamarin.Forms package): renderer bases on their real UIKit chains; nothing is rendered, so no renderer is given an element.
 using System;
 using UIKit;
 using WebKit;
@@ -7,33 +7,16 @@ namespace Xamarin.Forms.Platform.iOS
 {
     public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
     {
-        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
-        {
-            OldElement = oldElement;
-            NewElement = newElement;
-        }
-
-        public TElement OldElement { get; }
         public TElement NewElement { get; }
     }
 
     public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
     {
-        public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement)
-        {
-        }
     }
 
     public class VisualElementRenderer<TElement> : UIView where TElement : VisualElement
     {
-        public TElement Element { get; private set; }
-
-        public void SetElement(VisualElement element)
-        {
-            var oldElement = Element;
-            Element = (TElement)element;
-            OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, Element));
-        }
+        public TElement Element { get; }
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
         {
@@ -58,45 +41,17 @@ namespace Xamarin.Forms.Platform.iOS
 
     public class EntryRenderer : ViewRenderer<Entry, UITextField>
     {
-        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
-        {
-            base.OnElementChanged(e);
-            if (e.NewElement == null)
-                return;
-            if (Control == null)
-                SetNativeControl(new UITextField());
-            Control.Text = e.NewElement.Text;
-            Control.Placeholder = e.NewElement.Placeholder;
-        }
     }
 
     public class FrameRenderer : VisualElementRenderer<Frame>
     {
-        protected override void OnElementChanged(ElementChangedEventArgs<Frame> e)
-        {
-            base.OnElementChanged(e);
-            if (e.NewElement != null)
-                SetupLayer();
-        }
-
-        // The default look: no shadow.
         public virtual void SetupLayer()
         {
-            Layer.ShadowOpacity = 0;
         }
     }
 
     public class WkWebViewRenderer : WKWebView
     {
-        public VisualElement Element { get; private set; }
-
-        public void SetElement(VisualElement element)
-        {
-            var oldElement = Element;
-            Element = element;
-            OnElementChanged(new VisualElementChangedEventArgs(oldElement, element));
-        }
-
         protected virtual void OnElementChanged(VisualElementChangedEventArgs e)
         {
         }
@@ -104,14 +59,7 @@ namespace Xamarin.Forms.Platform.iOS
 
     public class ScrollViewRenderer : UIScrollView
     {
-        public VisualElement Element { get; private set; }
-
-        public void SetElement(VisualElement element)
-        {
-            var oldElement = Element;
-            Element = element;
-            OnElementChanged(new VisualElementChangedEventArgs(oldElement, element));
-        }
+        public VisualElement Element { get; }
 
         protected virtual void OnElementChanged(VisualElementChangedEventArgs e)
         {
@@ -120,18 +68,7 @@ namespace Xamarin.Forms.Platform.iOS
 
     public class PageRenderer : UIViewController
     {
-        public VisualElement Element { get; private set; }
-
-        public void SetElement(VisualElement element)
-        {
-            var oldElement = Element;
-            Element = element;
-            OnElementChanged(new VisualElementChangedEventArgs(oldElement, element));
-        }
-
-        protected virtual void OnElementChanged(VisualElementChangedEventArgs e)
-        {
-        }
+        public VisualElement Element { get; }
     }
 
     public class NavigationRenderer : UINavigationController

@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Forms (Xamarin.Forms package): bindable objects, bindable properties and bindings.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -14,18 +13,13 @@ namespace Xamarin.Forms
     {
         Default,
         TwoWay,
-        OneWay,
-        OneWayToSource,
-        OneTime
+        OneWay
     }
 
     public sealed class BindableProperty
     {
         public delegate bool ValidateValueDelegate(BindableObject bindable, object value);
         public delegate void BindingPropertyChangedDelegate(BindableObject bindable, object oldValue, object newValue);
-        public delegate void BindingPropertyChangingDelegate(BindableObject bindable, object oldValue, object newValue);
-        public delegate object CoerceValueDelegate(BindableObject bindable, object value);
-        public delegate object CreateDefaultValueDelegate(BindableObject bindable);
 
         public string PropertyName { get; private set; }
         public Type ReturnType { get; private set; }
@@ -34,14 +28,10 @@ namespace Xamarin.Forms
         public BindingMode DefaultBindingMode { get; private set; }
         internal ValidateValueDelegate ValidateValue;
         internal BindingPropertyChangedDelegate PropertyChanged;
-        internal BindingPropertyChangingDelegate PropertyChanging;
-        internal CoerceValueDelegate CoerceValue;
-        internal CreateDefaultValueDelegate DefaultValueCreator;
 
         public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
             BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-            BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
-            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
+            BindingPropertyChangedDelegate propertyChanged = null)
         {
             if (defaultValue == null && returnType.IsValueType && Nullable.GetUnderlyingType(returnType) == null)
             {
@@ -55,25 +45,15 @@ namespace Xamarin.Forms
                 DefaultValue = defaultValue,
                 DefaultBindingMode = defaultBindingMode == BindingMode.Default ? BindingMode.OneWay : defaultBindingMode,
                 ValidateValue = validateValue,
-                PropertyChanged = propertyChanged,
-                PropertyChanging = propertyChanging,
-                CoerceValue = coerceValue,
-                DefaultValueCreator = defaultValueCreator
+                PropertyChanged = propertyChanged
             };
         }
 
         public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
             BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-            BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
-            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
+            BindingPropertyChangedDelegate propertyChanged = null)
         {
-            return Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue,
-                propertyChanged, propertyChanging, coerceValue, defaultValueCreator);
-        }
-
-        public override string ToString()
-        {
-            return DeclaringType?.Name + "." + PropertyName;
+            return Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged);
         }
     }
 
@@ -88,8 +68,6 @@ namespace Xamarin.Forms
         bool contextSetExplicitly;
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public event PropertyChangingEventHandler PropertyChanging;
-        public event EventHandler BindingContextChanged;
 
         public object BindingContext
         {
@@ -104,25 +82,10 @@ namespace Xamarin.Forms
                 throw new ArgumentNullException(nameof(property));
             }
             object value;
-            if (values.TryGetValue(property, out value))
-            {
-                return value;
-            }
-            if (property.DefaultValueCreator != null)
-            {
-                value = property.DefaultValueCreator(this);
-                values[property] = value;
-                return value;
-            }
-            return property.DefaultValue;
+            return values.TryGetValue(property, out value) ? value : property.DefaultValue;
         }
 
-        public bool IsSet(BindableProperty property)
-        {
-            return values.ContainsKey(property);
-        }
-
-        /// <summary>Sets a value as code does: a OneWay/OneTime binding on the property is dropped, a TwoWay one writes back.</summary>
+        /// <summary>Sets a value as code does: a OneWay binding on the property is dropped, a TwoWay one writes back.</summary>
         public void SetValue(BindableProperty property, object value)
         {
             BindingExpression expression;
@@ -157,23 +120,11 @@ namespace Xamarin.Forms
             {
                 throw new ArgumentException("Value is an invalid value for " + property.PropertyName, nameof(value));
             }
-            if (property.CoerceValue != null)
-            {
-                value = property.CoerceValue(this, value);
-            }
             var oldValue = GetValue(property);
-            var isSet = values.ContainsKey(property);
-            if (isSet && Equals(oldValue, value))
+            if (Equals(oldValue, value))
             {
                 return;
             }
-            if (!isSet && Equals(oldValue, value) && property.DefaultValueCreator == null)
-            {
-                values[property] = value;
-                return;
-            }
-            property.PropertyChanging?.Invoke(this, oldValue, value);
-            OnPropertyChanging(property.PropertyName);
             values[property] = value;
             OnPropertyChanged(property.PropertyName);
             BindingExpression expression;
@@ -182,22 +133,6 @@ namespace Xamarin.Forms
                 expression.WriteBack(value);
             }
             property.PropertyChanged?.Invoke(this, oldValue, value);
-        }
-
-        public void ClearValue(BindableProperty property)
-        {
-            if (!values.ContainsKey(property))
-            {
-                return;
-            }
-            var oldValue = values[property];
-            values.Remove(property);
-            var newValue = GetValue(property);
-            if (!Equals(oldValue, newValue))
-            {
-                property.PropertyChanged?.Invoke(this, oldValue, newValue);
-                OnPropertyChanged(property.PropertyName);
-            }
         }
 
         public void SetBinding(BindableProperty targetProperty, BindingBase binding)
@@ -258,26 +193,11 @@ namespace Xamarin.Forms
 
         protected virtual void OnBindingContextChanged()
         {
-            BindingContextChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
-        }
-    }
-
-    public static class BindableObjectExtensions
-    {
-        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path,
-            BindingMode mode = BindingMode.Default, IValueConverter converter = null, string stringFormat = null)
-        {
-            self.SetBinding(targetProperty, new Binding(path, mode, converter, null, stringFormat));
         }
     }
 
@@ -291,31 +211,13 @@ namespace Xamarin.Forms
     {
         public BindingMode Mode { get; set; }
         public string StringFormat { get; set; }
-        public object TargetNullValue { get; set; }
-        public object FallbackValue { get; set; }
     }
 
     /// <summary>Reads Path from Source (else the target's BindingContext), follows INotifyPropertyChanged along the path, TwoWay writes back.</summary>
     public sealed class Binding : BindingBase
     {
-        public Binding()
-        {
-        }
-
-        public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null,
-            object converterParameter = null, string stringFormat = null, object source = null)
-        {
-            Path = path;
-            Mode = mode;
-            Converter = converter;
-            ConverterParameter = converterParameter;
-            StringFormat = stringFormat;
-            Source = source;
-        }
-
         public string Path { get; set; }
         public IValueConverter Converter { get; set; }
-        public object ConverterParameter { get; set; }
         public object Source { get; set; }
     }
 
@@ -340,17 +242,12 @@ namespace Xamarin.Forms
             parts = path == "." || path.Length == 0 ? new string[0] : path.Split('.').Select(p => p.Trim()).ToArray();
         }
 
-        public bool WritesBack => mode == BindingMode.TwoWay || mode == BindingMode.OneWayToSource;
+        public bool WritesBack => mode == BindingMode.TwoWay;
 
         public void Apply(object context)
         {
             Unlisten();
             source = binding.Source ?? context;
-            if (mode == BindingMode.OneWayToSource)
-            {
-                WriteBack(target.GetValue(property));
-                return;
-            }
             Update();
         }
 
@@ -371,7 +268,7 @@ namespace Xamarin.Forms
 
         void OnSourceChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (string.IsNullOrEmpty(e.PropertyName) || parts.Any(p => PartName(p) == e.PropertyName) || e.PropertyName == "Item[]")
+            if (string.IsNullOrEmpty(e.PropertyName) || parts.Contains(e.PropertyName))
             {
                 Unlisten();
                 Update();
@@ -384,17 +281,13 @@ namespace Xamarin.Forms
             var ok = Resolve(parts.Length, true, out value);
             if (!ok)
             {
-                value = binding.FallbackValue ?? property.DefaultValue;
+                value = property.DefaultValue;
             }
             else
             {
                 if (binding.Converter != null)
                 {
-                    value = binding.Converter.Convert(value, property.ReturnType, binding.ConverterParameter, CultureInfo.CurrentUICulture);
-                }
-                if (value == null && binding.TargetNullValue != null)
-                {
-                    value = binding.TargetNullValue;
+                    value = binding.Converter.Convert(value, property.ReturnType, null, CultureInfo.CurrentUICulture);
                 }
                 if (binding.StringFormat != null && value != null)
                 {
@@ -431,14 +324,14 @@ namespace Xamarin.Forms
             {
                 return;
             }
-            var member = owner.GetType().GetProperties().FirstOrDefault(p => p.Name == PartName(parts[parts.Length - 1]) && p.CanWrite && p.GetIndexParameters().Length == 0);
-            if (member == null)
+            var member = Member(owner, parts[parts.Length - 1]);
+            if (member == null || !member.CanWrite)
             {
                 return;
             }
             if (binding.Converter != null)
             {
-                value = binding.Converter.ConvertBack(value, member.PropertyType, binding.ConverterParameter, CultureInfo.CurrentUICulture);
+                value = binding.Converter.ConvertBack(value, member.PropertyType, null, CultureInfo.CurrentUICulture);
             }
             if (!ValueConversion.TryConvertTo(ref value, member.PropertyType))
             {
@@ -455,10 +348,9 @@ namespace Xamarin.Forms
             }
         }
 
-        static string PartName(string part)
+        static PropertyInfo Member(object owner, string name)
         {
-            var bracket = part.IndexOf('[');
-            return bracket < 0 ? part : part.Substring(0, bracket);
+            return owner.GetType().GetProperties().FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
         }
 
         bool Resolve(int count, bool listen, out object value)
@@ -470,40 +362,17 @@ namespace Xamarin.Forms
                 {
                     return false;
                 }
-                if (listen && value is INotifyPropertyChanged notifier && mode != BindingMode.OneTime)
+                if (listen && value is INotifyPropertyChanged notifier)
                 {
                     notifier.PropertyChanged += OnSourceChanged;
                     listened.Add(notifier);
                 }
-                var part = parts[i];
-                var name = PartName(part);
-                if (name.Length > 0)
+                var info = Member(value, parts[i]);
+                if (info == null)
                 {
-                    var info = value.GetType().GetProperties().FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
-                    if (info == null)
-                    {
-                        return false;
-                    }
-                    value = info.GetValue(value);
+                    return false;
                 }
-                if (part.Length > name.Length && value != null)
-                {
-                    var key = part.Substring(name.Length + 1).TrimEnd(']');
-                    int index;
-                    if (value is IList list && int.TryParse(key, out index))
-                    {
-                        value = index < list.Count ? list[index] : null;
-                    }
-                    else if (value is IDictionary dictionary)
-                    {
-                        value = dictionary.Contains(key) ? dictionary[key] : null;
-                    }
-                    else
-                    {
-                        var indexer = value.GetType().GetProperty("Item");
-                        value = indexer?.GetValue(value, new object[] { ValueConversion.ConvertTo(key, indexer.GetIndexParameters()[0].ParameterType) });
-                    }
-                }
+                value = info.GetValue(value);
             }
             return true;
         }
@@ -572,19 +441,6 @@ namespace Xamarin.Forms
             {
                 return Enum.Parse(type, text.Replace('|', ','), true);
             }
-            if (type == typeof(double))
-            {
-                double number;
-                if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-                {
-                    return number;
-                }
-                NamedSize size;
-                if (Enum.TryParse(text, true, out size))
-                {
-                    return Device.GetNamedSize(size, typeof(Label));
-                }
-            }
             if (type == typeof(Color))
             {
                 return text.StartsWith("#") ? Color.FromHex(text) : StaticNamed(text, type);
@@ -616,22 +472,6 @@ namespace Xamarin.Forms
                 }
                 return columns;
             }
-            if (type == typeof(ImageSource))
-            {
-                return (ImageSource)text;
-            }
-            if (type == typeof(WebViewSource))
-            {
-                return (WebViewSource)text;
-            }
-            if (type == typeof(Uri))
-            {
-                return new Uri(text, UriKind.RelativeOrAbsolute);
-            }
-            if (type == typeof(Type))
-            {
-                return Type.GetType(text);
-            }
             var named = StaticNamed(text, type);
             if (named != null)
             {
@@ -640,11 +480,6 @@ namespace Xamarin.Forms
             if (typeof(IConvertible).IsAssignableFrom(type))
             {
                 return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-            }
-            var converter = TypeDescriptor.GetConverter(type);
-            if (converter != null && converter.CanConvertFrom(typeof(string)))
-            {
-                return converter.ConvertFromInvariantString(text);
             }
             throw new InvalidOperationException("Cannot convert \"" + text + "\" to " + type.FullName);
         }

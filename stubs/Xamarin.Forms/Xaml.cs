@@ -40,7 +40,6 @@ namespace Xamarin.Forms.Xaml
 {
     public enum XamlCompilationOptions
     {
-        Skip = 1,
         Compile = 2
     }
 
@@ -78,7 +77,6 @@ namespace Xamarin.Forms.Xaml
         const string FormsNs = "http://xamarin.com/schemas/2014/forms";
         const string XNs = "http://schemas.microsoft.com/winfx/2009/xaml";
         static readonly ConcurrentDictionary<Assembly, Dictionary<string, XElement>> Documents = new ConcurrentDictionary<Assembly, Dictionary<string, XElement>>();
-        static readonly object Skip = new object();
 
         readonly object root;
         readonly Assembly assembly;
@@ -312,13 +310,9 @@ namespace Xamarin.Forms.Xaml
             return type.GetField(name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null) as BindableProperty;
         }
 
-        /// <summary>Sets property (a bindable property, a CLR property, an attached property of ownerType, or an event) on target.</summary>
+        /// <summary>Sets property (a bindable property, also an attached one of ownerType, a CLR property, or an event) on target.</summary>
         void SetValue(object target, Type ownerType, string property, object value, IXmlLineInfo line)
         {
-            if (value == Skip)
-            {
-                return;
-            }
             var bindable = FindBindableProperty(ownerType, property);
             if (bindable != null && target is BindableObject bindableObject)
             {
@@ -330,16 +324,6 @@ namespace Xamarin.Forms.Xaml
                 {
                     bindableObject.SetValue(bindable, ValueConversion.ConvertTo(value, bindable.ReturnType));
                 }
-                return;
-            }
-            if (!ownerType.IsInstanceOfType(target))
-            {
-                var setter = ownerType.GetMethod("Set" + property, BindingFlags.Public | BindingFlags.Static);
-                if (setter == null)
-                {
-                    throw new XamlParseException("No attached property " + ownerType.Name + "." + property, line);
-                }
-                setter.Invoke(null, new[] { target, ValueConversion.ConvertTo(value, setter.GetParameters()[1].ParameterType) });
                 return;
             }
             var info = FindProperty(target.GetType(), property);
@@ -368,10 +352,6 @@ namespace Xamarin.Forms.Xaml
 
         object Evaluate(string text, XElement node)
         {
-            if (text.StartsWith("{}"))
-            {
-                return text.Substring(2);
-            }
             return text.StartsWith("{") ? ProvideMarkup(text.Trim(), node) : text;
         }
 
@@ -401,43 +381,24 @@ namespace Xamarin.Forms.Xaml
             switch (name)
             {
                 case "Binding":
-                    var binding = new Binding((string)Arg("Path"));
-                    binding.Mode = named.ContainsKey("Mode") ? (BindingMode)Enum.Parse(typeof(BindingMode), (string)named["Mode"], true) : BindingMode.Default;
-                    binding.Converter = named.TryGetValue("Converter", out var converter) ? (IValueConverter)converter : null;
-                    binding.ConverterParameter = named.TryGetValue("ConverterParameter", out var parameter) ? parameter : null;
-                    binding.StringFormat = named.TryGetValue("StringFormat", out var format) ? (string)format : null;
-                    binding.Source = named.TryGetValue("Source", out var source) ? source : null;
-                    binding.FallbackValue = named.TryGetValue("FallbackValue", out var fallback) ? fallback : null;
-                    binding.TargetNullValue = named.TryGetValue("TargetNullValue", out var nullValue) ? nullValue : null;
-                    return binding;
+                    return new Binding
+                    {
+                        Path = (string)Arg("Path"),
+                        Mode = named.ContainsKey("Mode") ? (BindingMode)Enum.Parse(typeof(BindingMode), (string)named["Mode"], true) : BindingMode.Default,
+                        Converter = named.TryGetValue("Converter", out var converter) ? (IValueConverter)converter : null,
+                        StringFormat = named.TryGetValue("StringFormat", out var format) ? (string)format : null,
+                        Source = named.TryGetValue("Source", out var source) ? source : null
+                    };
                 case "StaticResource":
-                case "DynamicResource":
                     var key = (string)Arg("Key");
                     object resource;
                     if (TryFindResource(key, out resource))
                     {
                         return resource;
                     }
-                    if (name == "DynamicResource")
-                    {
-                        return Skip;
-                    }
                     throw new XamlParseException("StaticResource not found for key " + key, node);
-                case "x:Null":
-                    return null;
-                case "x:Type":
-                    return ResolveQualifiedType((string)Arg("TypeName"), node);
                 case "x:Reference":
                     return FindName((string)Arg("Name")) ?? throw new XamlParseException("Can not find the object referenced by `" + Arg("Name") + "`", node);
-                case "x:Static":
-                    var member = (string)Arg("Member");
-                    var dot = member.LastIndexOf('.');
-                    var type = ResolveQualifiedType(member.Substring(0, dot), node);
-                    var memberName = member.Substring(dot + 1);
-                    const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
-                    var field = type.GetField(memberName, flags);
-                    return field != null ? field.GetValue(null) : type.GetProperty(memberName, flags)?.GetValue(null)
-                        ?? throw new XamlParseException("x:Static: no static member " + member, node);
                 default:
                     throw new XamlParseException("Markup extension " + name + " is not supported", node);
             }
@@ -501,6 +462,7 @@ namespace Xamarin.Forms.Xaml
             return null;
         }
 
+        /// <summary>The resources of the elements being built (innermost first), then the application's.</summary>
         bool TryFindResource(string key, out object value)
         {
             for (var i = ancestors.Count - 1; i >= 0; i--)
@@ -511,67 +473,29 @@ namespace Xamarin.Forms.Xaml
                     return true;
                 }
             }
-            for (var e = root as Element; e != null; e = e.Parent)
-            {
-                if (e is VisualElement visual && visual.HasResources && visual.Resources.TryGetValue(key, out value))
-                {
-                    return true;
-                }
-            }
             value = null;
             return Application.Current != null && Application.Current.Resources.TryGetValue(key, out value);
         }
 
-        Type ResolveQualifiedType(string qualified, XElement node)
-        {
-            var colon = qualified.IndexOf(':');
-            var ns = colon < 0 ? node.GetDefaultNamespace() : node.GetNamespaceOfPrefix(qualified.Substring(0, colon));
-            return ResolveType(XName.Get(qualified.Substring(colon + 1), ns?.NamespaceName ?? FormsNs), node);
-        }
-
+        /// <summary>Forms types by the Forms xmlns; clr-namespace types from its assembly=, this assembly, the loaded ones and those this one references.</summary>
         Type ResolveType(XName name, IXmlLineInfo line)
         {
             var ns = name.NamespaceName;
             var local = name.LocalName;
-            if (ns == XNs)
+            if (ns == FormsNs || ns.Length == 0)
             {
-                var system = Type.GetType("System." + local);
-                if (system != null)
-                {
-                    return system;
-                }
+                return typeof(Element).Assembly.GetType("Xamarin.Forms." + local) ?? throw new XamlParseException("Type " + local + " not found in xmlns " + ns, line);
             }
-            var candidates = new List<string>();
-            IEnumerable<Assembly> assemblies = AppDomain.CurrentDomain.GetAssemblies();
-            if (ns == FormsNs || ns == XNs || ns.Length == 0)
-            {
-                candidates.Add("Xamarin.Forms." + local);
-                candidates.Add("Xamarin.Forms.Xaml." + local);
-                assemblies = new[] { typeof(Element).Assembly };
-            }
-            else if (ns.StartsWith("clr-namespace:") || ns.StartsWith("using:"))
+            if (ns.StartsWith("clr-namespace:"))
             {
                 var parts = ns.Substring(ns.IndexOf(':') + 1).Split(';');
-                candidates.Add(parts[0] + "." + local);
                 var assemblyPart = parts.Skip(1).FirstOrDefault(p => p.StartsWith("assembly="));
-                Assembly named = null;
-                if (assemblyPart != null)
+                var named = assemblyPart == null ? null : LoadOrNull(new AssemblyName(assemblyPart.Substring("assembly=".Length)));
+                var assemblies = new[] { named ?? assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies())
+                    .Concat(assembly.GetReferencedAssemblies().Select(LoadOrNull).Where(a => a != null));
+                foreach (var a in assemblies)
                 {
-                    try
-                    {
-                        named = Assembly.Load(new AssemblyName(assemblyPart.Substring("assembly=".Length)));
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
-                assemblies = new[] { named ?? assembly }.Concat(assemblies).Concat(assembly.GetReferencedAssemblies().Select(LoadOrNull).Where(a => a != null));
-            }
-            foreach (var a in assemblies)
-            {
-                foreach (var candidate in candidates)
-                {
-                    var type = a.GetType(candidate);
+                    var type = a.GetType(parts[0] + "." + local);
                     if (type != null)
                     {
                         return type;

@@ -56,7 +56,6 @@ namespace CoreGraphics
         }
 
         public double[] Components { get; }
-        public double Alpha => Components[3];
     }
 }
 

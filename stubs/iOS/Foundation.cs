@@ -66,9 +66,6 @@ namespace Foundation
         }
 
         public static explicit operator double(NSNumber source) => source.value;
-        public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        public override bool Equals(object obj) => obj is NSNumber other && other.value == value;
-        public override int GetHashCode() => value.GetHashCode();
     }
 
     public class NSData : NSObject

@@ -95,7 +95,6 @@ namespace UIKit
         Portrait = 2,
         LandscapeLeft = 16,
         LandscapeRight = 8,
-        PortraitUpsideDown = 4,
         Landscape = LandscapeLeft | LandscapeRight,
         AllButUpsideDown = Portrait | Landscape
     }

@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.iOS (UIKit framework): views, text field, scroll view, navigation bar, colours and fonts keep their values; nothing is drawn.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using CoreAnimation;
 using CoreGraphics;
 using Foundation;
@@ -28,18 +27,6 @@ namespace UIKit
         public static UIColor Black => new UIColor(0, 0, 0, 1);
 
         public CGColor CGColor => new CGColor(red, green, blue, alpha);
-
-        public void GetRGBA(out double red, out double green, out double blue, out double alpha)
-        {
-            red = this.red;
-            green = this.green;
-            blue = this.blue;
-            alpha = this.alpha;
-        }
-
-        public override bool Equals(object obj) =>
-            obj is UIColor o && o.red == red && o.green == green && o.blue == blue && o.alpha == alpha;
-        public override int GetHashCode() => (red, green, blue, alpha).GetHashCode();
     }
 
     public class UIFont : NSObject
@@ -114,10 +101,6 @@ namespace UIKit
 
     public class UITextField : UIView
     {
-        public UITextField()
-        {
-        }
-
         public string Text { get; set; } = string.Empty;
         public string Placeholder { get; set; }
         public UIFont Font { get; set; }
@@ -127,35 +110,13 @@ namespace UIKit
         public UIKeyboardType KeyboardType { get; set; }
         public NSString TextContentType { get; set; }
 
+#pragma warning disable CS0067 // no field gains or loses focus here
         public event EventHandler Started;
         public event EventHandler EditingStarted;
         public event EventHandler Ended;
         public event EventHandler EditingEnded;
+#pragma warning restore CS0067
         public event EventHandler EditingChanged;
-
-        public bool IsFirstResponder { get; private set; }
-
-        // Focus as a tap would give it: raises Started and EditingStarted.
-        public bool BecomeFirstResponder()
-        {
-            if (IsFirstResponder)
-                return true;
-            IsFirstResponder = true;
-            Started?.Invoke(this, EventArgs.Empty);
-            EditingStarted?.Invoke(this, EventArgs.Empty);
-            return true;
-        }
-
-        // Focus lost: raises Ended and EditingEnded.
-        public bool ResignFirstResponder()
-        {
-            if (!IsFirstResponder)
-                return true;
-            IsFirstResponder = false;
-            Ended?.Invoke(this, EventArgs.Empty);
-            EditingEnded?.Invoke(this, EventArgs.Empty);
-            return true;
-        }
 
         // Deletes the character before the caret (kept at the end of the text).
         public virtual void DeleteBackward()

@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.iOS (WebKit framework): WKWebView without a page or script engine, its navigation delegate, the website data store.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Foundation;
 using UIKit;
 

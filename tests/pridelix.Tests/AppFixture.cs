@@ -1,12 +1,15 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using Foundation;
 using Microsoft.AspNetCore.Builder;
 using pridelix.iOS;
+using pridelix.Services.Essentials;
 using Prism.Ioc;
 using Prism.Navigation;
 using UIKit;
+using Xamarin.Essentials.Implementation;
 using Xamarin.Forms;
 using Xunit;
 
@@ -24,7 +27,7 @@ namespace pridelix.Tests
         readonly WebApplication _server;
         readonly string _root;
 
-        AppHost(Action<string> prepareData)
+        AppHost(Action<string> prepareData, bool firstStart)
         {
             _root = Directory.CreateTempSubdirectory("pridelix-tests-").FullName;
             DataDir = Path.Combine(_root, "data");
@@ -38,13 +41,18 @@ namespace pridelix.Tests
             Environment.SetEnvironmentVariable("sendGridHost", BaseUrl);
             Environment.SetEnvironmentVariable("PRIDELIX_APPDATA", AppDataDir);
 
+            // Unless the test asks for the very first start (the welcome dialog's), an earlier start stored the installation date.
+            var storage = new SecureStorageService(new PreferencesImplementation(), new SecureStorageImplementation());
+            if (!firstStart && string.IsNullOrEmpty(storage.InstallationDate))
+                storage.SaveInstallationDate(DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
+
             Delegate = new AppDelegate();
             Delegate.FinishedLaunching(UIApplication.SharedApplication, new NSDictionary());
             App = (App)Xamarin.Forms.Application.Current;
         }
 
         // prepareData: edits the copy of the data (its folder is passed) before the server and the app start.
-        public static AppHost Start(Action<string> prepareData = null) => new AppHost(prepareData);
+        public static AppHost Start(Action<string> prepareData = null, bool firstStart = false) => new AppHost(prepareData, firstStart);
 
         // The server's copy of the data (outbox/ holds the mails sent) and the app's storage folder (Preferences, SQLite).
         public string DataDir { get; }

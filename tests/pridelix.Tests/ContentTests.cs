@@ -47,15 +47,6 @@ namespace pridelix.Tests
             return (WebviewViewModel)host.ShownViewModel;
         }
 
-        // The tab's RefreshView (IsRefreshing bound to IsLoading) starts a second load when a load sets IsLoading:
-        // waits until both are over.
-        static async Task Settled(AppHost host, Func<bool> condition, string what)
-        {
-            await host.UntilAsync(condition, what);
-            await Task.Delay(500);
-            await host.UntilAsync(condition, what);
-        }
-
         static void EditJson(string file, Action<JsonNode> edit)
         {
             var node = JsonNode.Parse(File.ReadAllText(file));
@@ -228,7 +219,7 @@ namespace pridelix.Tests
                 }
             }));
             var videos = Dashboard(host).VideosViewModel;
-            await Settled(host, () => videos.Videos != null && !videos.IsLoading, "videos");
+            await host.UntilAsync(() => videos.Videos != null && !videos.IsLoading, "videos");
 
             Assert.Equal(10, videos.Videos.Count);
             Assert.Equal(new[] { "Weekly Roundup: May 20", "Panel: Senate Outlook" }, videos.Videos.Take(2).Select(v => v.Title));
@@ -342,19 +333,17 @@ namespace pridelix.Tests
             Assert.Equal(1, dashboard.SelectedIndex);
         }
 
-        [Theory]
-        [InlineData(700, 700 / 3.0)]
-        [InlineData(600, 300)]
-        [InlineData(399, 399)]
-        [InlineData(400, 200)]
-        public void MenuColumns_FollowThePhoneWidthRule(double width, double columnWidth)
+        [Fact]
+        public void MenuColumns_FollowThePhoneWidthRule()
         {
             using var host = AppHost.Start();
             var dashboard = Dashboard(host);
 
-            dashboard.PageWidth = width;
-
-            Assert.Equal(columnWidth, dashboard.MenuColumsWidth, 6);
+            foreach (var (width, columnWidth) in new[] { (700, 700 / 3.0), (600, 300), (399, 399), (400, 200) })
+            {
+                dashboard.PageWidth = width;
+                Assert.Equal(columnWidth, dashboard.MenuColumsWidth, 6);
+            }
         }
 
         [Fact]

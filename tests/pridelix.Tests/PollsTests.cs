@@ -228,9 +228,9 @@ namespace pridelix.Tests
 
             polls.SelectedSecondQuickLinkCommand.Execute(null);
             var details = await ShownDetails(host, "Ohio Governor - Brandt vs. Castillo");
-            await Task.Delay(300);
+            await host.UntilAsync(() => details.Races != null, "race history decided");
 
-            Assert.Null(details.Races);
+            Assert.Empty(details.Races);
             Assert.Equal(3, details.AllPolls.Count);
             Assert.Same(details, host.ShownViewModel);
         }

@@ -1,8 +1,11 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Foundation;
+using pridelix.Dialogs.RateApp;
+using pridelix.Dialogs.Welcome;
 using pridelix.Interfaces.Essentials;
 using pridelix.IoC;
 using pridelix.ViewModels.Dashboard;
@@ -42,6 +45,7 @@ namespace pridelix.Tests
             // A new install is in its free trial: the dashboard is unlocked and counts the days left.
             await host.UntilAsync(() => dashboard.IsSubscriptionValid && dashboard.ShowTrialBanner, "trial state");
             Assert.Equal("10", dashboard.PendingFreeTrialDays);
+            Assert.Equal("Free trial: 10 days left", dashboard.TrialBannerText);
         }
 
         [Fact]
@@ -57,7 +61,8 @@ namespace pridelix.Tests
             dashboard.RefreshValidateSubcriptionAction();
 
             await host.UntilAsync(() => !dashboard.IsSubscriptionValid, "trial expired");
-            Assert.False(dashboard.ShowTrialBanner);
+            Assert.True(dashboard.ShowTrialBanner);
+            Assert.Equal("Your free trial has expired", dashboard.TrialBannerText);
             Assert.Equal(0.5, dashboard.ItemOpacity);
 
             // A paid subscription unlocks it again, without the trial banner.
@@ -65,6 +70,32 @@ namespace pridelix.Tests
             dashboard.RefreshValidateSubcriptionAction();
             await host.UntilAsync(() => dashboard.IsSubscriptionValid, "subscription valid");
             Assert.False(dashboard.ShowTrialBanner);
+        }
+
+        [Fact]
+        public async Task StartPrompts_WelcomeOnTheFirstStartOnly_RateDialogAtTheFifthVisit()
+        {
+            string preferences;
+            using (var host = AppHost.Start(firstStart: true))
+            {
+                var storage = host.Resolve<ISecureStorageService>();
+                await host.UntilAsync(() => host.ShownPage is WelcomeDialog && storage.InstallationDate != null, "welcome on the first start");
+                preferences = File.ReadAllText(Path.Combine(host.AppDataDir, "preferences.json"));
+            }
+
+            // Each later start reads the storage the one before left: no welcome; the fifth visit offers the rate dialog.
+            for (var visit = 2; visit <= 5; visit++)
+            {
+                var kept = preferences;
+                using var host = AppHost.Start(data => File.WriteAllText(Path.Combine(data, "..", "appdata", "preferences.json"), kept));
+                var storage = host.Resolve<ISecureStorageService>();
+                await host.UntilAsync(() => storage.TotalOfVisits == visit, $"visit {visit} counted");
+                if (visit < 5)
+                    Assert.IsType<DashboardPage>(host.ShownPage);
+                else
+                    await host.UntilAsync(() => host.ShownPage is RateAppDialog, "rate dialog");
+                preferences = File.ReadAllText(Path.Combine(host.AppDataDir, "preferences.json"));
+            }
         }
 
         [Fact]

@@ -2,6 +2,8 @@ using pridelix.Interfaces.Services.LocalCache;
 using pridelix.Models.Crosswords;
 using pridelix.Util.Constants;
 using SQLite;
+using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 
@@ -14,6 +16,8 @@ namespace pridelix.Services.LocalCache
         private string _path;
 
         private Task _tablesCreated;
+
+        private readonly SemaphoreSlim _order = new SemaphoreSlim(1, 1);
 
         public Database()
         {
@@ -37,22 +41,26 @@ namespace pridelix.Services.LocalCache
         }
 
         // Inserts the item, or replaces the row with its primary key.
-        public async Task<int> SaveItemAsync<T>(T item) where T : new()
-        {
-            await _tablesCreated;
-            return await _database.InsertOrReplaceAsync(item);
-        }
+        public Task<int> SaveItemAsync<T>(T item) where T : new() => InOrder(() => _database.InsertOrReplaceAsync(item));
 
-        public async Task<int> DeleteItemAsync<T>(T item) where T : new()
-        {
-            await _tablesCreated;
-            return await _database.DeleteAsync(item);
-        }
+        public Task<int> DeleteItemAsync<T>(T item) where T : new() => InOrder(() => _database.DeleteAsync(item));
 
-        public async Task<T> GetItemAsync<T>(object id) where T : new()
+        public Task<T> GetItemAsync<T>(object id) where T : new() => InOrder(() => _database.FindAsync<T>(id));
+
+        // One operation at a time, in the order they were asked for: a read asked for after a save reads what it saved
+        // (the crosswords landing reads the progress that the crossword page saves as it is left).
+        async Task<TResult> InOrder<TResult>(Func<Task<TResult>> operation)
         {
-            await _tablesCreated;
-            return await _database.FindAsync<T>(id);
+            await _order.WaitAsync();
+            try
+            {
+                await _tablesCreated;
+                return await operation();
+            }
+            finally
+            {
+                _order.Release();
+            }
         }
     }
 }

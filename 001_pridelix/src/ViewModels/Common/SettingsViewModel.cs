@@ -8,7 +8,6 @@ using pridelix.Interfaces.Essentials;
 using pridelix.Models.Common;
 using pridelix.ViewModels.Base;
 using Prism.Navigation;
-using pridelix.Helpers.Settings;
 using System;
 using pridelix.Views;
 using Acr.UserDialogs;
@@ -188,7 +187,7 @@ namespace pridelix.ViewModels.Common
             {
                 if (response.Ok)
                 {
-                    if ((String.Compare(response.Value, ConfigurationSettings.DemoCode) == 0))
+                    if ((String.Compare(response.Value, "DEMO_PASSWORD_PLACEHOLDER") == 0))
                     {
                         var confirmConfig = new ConfirmConfig();
                         confirmConfig.Title = Localization.Resources.AlertConfirmTitle;

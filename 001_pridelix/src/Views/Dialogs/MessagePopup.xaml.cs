@@ -4,7 +4,7 @@ using Rg.Plugins.Popup.Services;
 
 namespace pridelix.Views.Dialogs
 {
-    // A message with an icon (e.g. "error").
+    // A message with an icon and a close button.
     public partial class MessagePopup : PopupPage
     {
         public MessagePopup()
@@ -12,7 +12,11 @@ namespace pridelix.Views.Dialogs
             InitializeComponent();
         }
 
-        public string ImageIcon { get; set; }
+        // The icon's image name (e.g. "error").
+        public string ImageIcon
+        {
+            set => IconImage.Source = value;
+        }
 
         public string MessageText
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using Prism.Navigation;
 using Xamarin.Forms;
 
 namespace pridelix.Extensions
@@ -24,6 +26,12 @@ namespace pridelix.Extensions
 
         public static string FirstCharToUpper(this string text) =>
             string.IsNullOrEmpty(text) ? text ?? string.Empty : text.Substring(0, 1).ToUpperInvariant() + text.Substring(1);
+    }
+
+    public static class NavigationExtensions
+    {
+        // Closes the dialog shown on top (dialogs are navigated to like pages).
+        public static Task<INavigationResult> GoBackPopupAsync(this INavigationService navigationService) => navigationService.GoBackAsync();
     }
 
     public static class KeyboardExtensions

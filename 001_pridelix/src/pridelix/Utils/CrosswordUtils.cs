@@ -26,12 +26,8 @@ namespace pridelix.Utils
 
     public static class Logger
     {
-        public static readonly List<string> Errors = new List<string>();
-
         public static Task LogErrorAsync(string message)
         {
-            lock (Errors)
-                Errors.Add(message);
             Debug.WriteLine($"[crosswords] {message}");
             return Task.CompletedTask;
         }

@@ -2,14 +2,15 @@ using System;
 using pridelix.IoC;
 using System.Globalization;
 using System.Threading.Tasks;
+using CommunityToolkit.Mvvm.ComponentModel;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using pridelix.Helpers.Settings;
 using pridelix.Interfaces.Essentials;
 using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Authentication;
 using pridelix.Interfaces.Services.Menu;
+using pridelix.Interfaces.Services.Settings;
 using pridelix.Models.Common;
 using pridelix.ViewModels.Base;
 using pridelix.ViewModels.Common;
@@ -24,12 +25,18 @@ namespace pridelix.ViewModels.Dashboard
         static DashboardViewModel()
         {
             PaidSubscriptionStatusiOSSubActive = "iOS Sub Active";
-            PaidSubscriptionStatusiOSSubExpired = "iOS Sub Expired";
         }
+
+        readonly ISubscriptionService _subscriptionService;
+        readonly bool _firstStart;
+
+        // The trial banner (shown without a subscription): the days left, or that the trial has ended.
+        [ObservableProperty]
+        string _trialBannerText;
 
         public DashboardViewModel(INavigationService navigationService, IPageDialogService pageDialogService, IDialogService dialogService,
             IFirebaseAnalyticsService analyticsService, ISecureStorageService secureStorageService, IDeviceInfoService deviceInfoService,
-            IMenuService menuService, IAuthenticationService authenticationService,
+            IMenuService menuService, IAuthenticationService authenticationService, ISubscriptionService subscriptionService,
             HomeViewModel homeViewModel, LatestNewsViewModel latestNewsViewModel, PopularViewModel popularViewModel,
             PollsViewModel pollsViewModel, VideosViewModel videosViewModel, ElectionsViewModel electionsViewModel,
             CrosswordsLandingPageViewModel crosswordsViewModel)
@@ -39,6 +46,9 @@ namespace pridelix.ViewModels.Dashboard
             DeviceInfoService = deviceInfoService;
             MenuService = menuService;
             _authenticationService = authenticationService;
+            _subscriptionService = subscriptionService;
+            // The first start is the one before any installation date was stored (the trial's check stores it).
+            _firstStart = string.IsNullOrEmpty(secureStorageService.InstallationDate);
 
             HomeViewModel = homeViewModel;
             LatestNewsViewModel = latestNewsViewModel;
@@ -83,19 +93,10 @@ namespace pridelix.ViewModels.Dashboard
             OnPropertyChanged(nameof(IsSwipeEnabled));
         }
 
-        // The free trial's days left, counted from the first start (saved then, round-trip "o" format).
-        int TrialDaysLeft()
-        {
-            if (string.IsNullOrEmpty(SecureStorageService.InstallationDate))
-                SecureStorageService.SaveInstallationDate(DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
-            var installed = DateTime.Parse(SecureStorageService.InstallationDate, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-            return ConfigurationSettings.AppTrialDays - (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
-        }
-
         // Paid subscription, else the free trial (ConfigurationSettings.AppTrialDays).
         async Task ValidateSubscriptionSynchronouslyAsync()
         {
-            var trialDaysLeft = TrialDaysLeft();
+            var trialDaysLeft = _subscriptionService.TrialDaysLeft();
             var hasSubscription = SecureStorageService.HasValidSubscription;
             var trialActive = trialDaysLeft > 0;
             var sessionStatus = hasSubscription || trialActive ? AppSessionStatusFull : AppSessionStatusLimited;
@@ -107,8 +108,9 @@ namespace pridelix.ViewModels.Dashboard
             await MainThread.InvokeOnMainThreadAsync(() =>
             {
                 IsSubscriptionValid = hasSubscription || trialActive;
-                ShowTrialBanner = !hasSubscription && trialActive;
+                ShowTrialBanner = !hasSubscription;
                 PendingFreeTrialDays = Math.Max(trialDaysLeft, 0).ToString(CultureInfo.InvariantCulture);
+                TrialBannerText = trialActive ? $"Free trial: {PendingFreeTrialDays} days left" : "Your free trial has expired";
             });
             LogSessionEvent(sessionStatus, paidStatus);
         }
@@ -130,10 +132,10 @@ namespace pridelix.ViewModels.Dashboard
             return (await NavigationService.NavigateAsync(NavigationRoutes.RateAppDialog)).Success;
         }
 
-        // Once the free trial has ended without a subscription, the welcome offer (subscribe from the settings) is shown once a session.
+        // The welcome dialog (with its way to the settings) is shown on the first start only.
         async Task<bool> ShouldShowWelcomeOfferDialog()
         {
-            if (IsWelcomeDialogShowed || SecureStorageService.HasValidSubscription || TrialDaysLeft() > 0)
+            if (IsWelcomeDialogShowed || !_firstStart)
                 return false;
             IsWelcomeDialogShowed = true;
             return (await NavigationService.NavigateAsync(NavigationRoutes.WelcomeDialog)).Success;

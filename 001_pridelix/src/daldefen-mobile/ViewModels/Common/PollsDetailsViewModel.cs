@@ -268,14 +268,15 @@ namespace pridelix.ViewModels.Common
                 { NavigationParameterKeys.PageTitle, title }
             });
 
-        // The race history, for a race listed in the published ids only (the others have no history day).
+        // The race history, fetched for a race listed in the published ids only (the others have no history day: none).
         async void BuildTitleHeaders(CompletePoolDetailsModel result)
         {
             try
             {
                 var racesWithHistory = await PollsService.FetchRaceWithHistoryAsync();
-                if (racesWithHistory.RaceIds.Contains(_pollId))
-                    Races = (await PollsService.FetchHistoryDayAsync(_pollId.ToString())).Races;
+                Races = racesWithHistory.RaceIds.Contains(_pollId)
+                    ? (await PollsService.FetchHistoryDayAsync(_pollId.ToString())).Races
+                    : new List<RaceModel>();
             }
             catch (Exception ex)
             {

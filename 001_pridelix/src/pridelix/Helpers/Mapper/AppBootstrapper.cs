@@ -36,12 +36,8 @@ namespace pridelix.Helpers.Mapper
                 cfg.CreateMap<pridelix.DTOs.Crosswords.HintDto, pridelix.Models.Crosswords.HintModel>();
                 cfg.CreateMap<pridelix.DTOs.Crosswords.CrosswordDto, pridelix.Models.Crosswords.CrosswordModel>();
                 // Content: home, latest news, popular, videos, menu.
-                cfg.CreateMap<pridelix.DTOs.Home.HomeItemDTO, pridelix.Models.Home.HomeItemModel>();
-                cfg.CreateMap<pridelix.DTOs.Base.BaseDTO<pridelix.DTOs.Home.HomeItemDTO>, System.Collections.Generic.List<pridelix.Models.Home.HomeItemModel>>()
-                    .ConvertUsing((src, dest, context) => context.Mapper.Map<System.Collections.Generic.List<pridelix.Models.Home.HomeItemModel>>(src.Rss.Item));
-                cfg.CreateMap<pridelix.DTOs.LatestNews.LatestNewDTO, pridelix.Models.LatestNews.LatestNewModel>();
-                cfg.CreateMap<pridelix.DTOs.Base.BaseDTO<pridelix.DTOs.LatestNews.LatestNewDTO>, System.Collections.Generic.List<pridelix.Models.LatestNews.LatestNewModel>>()
-                    .ConvertUsing((src, dest, context) => context.Mapper.Map<System.Collections.Generic.List<pridelix.Models.LatestNews.LatestNewModel>>(src.Rss.Item));
+                CreateFeedMap<pridelix.DTOs.Home.HomeItemDTO, pridelix.Models.Home.HomeItemModel>(cfg);
+                CreateFeedMap<pridelix.DTOs.LatestNews.LatestNewDTO, pridelix.Models.LatestNews.LatestNewModel>(cfg);
                 cfg.CreateMap<pridelix.DTOs.Popular.PopularDTO, pridelix.Models.Popular.PopularModel>();
                 cfg.CreateMap<pridelix.DTOs.Popular.PopularListDto, pridelix.Models.Popular.PopularListModel>();
                 cfg.CreateMap<pridelix.DTOs.Popular.RootPopularDto, pridelix.Models.Popular.RootPopularModel>();
@@ -53,6 +49,14 @@ namespace pridelix.Helpers.Mapper
                 cfg.CreateMap<pridelix.DTOs.Common.ListDto, pridelix.Models.Common.ListModel>();
                 cfg.CreateMap<pridelix.DTOs.Common.ListRowDto, pridelix.Models.Common.ListRowModel>();
             }).CreateMapper();
+        }
+
+        // An item's map, and its feed's (the RSS items of a BaseDTO) to the list of the items' models.
+        static void CreateFeedMap<TItemDto, TItemModel>(IMapperConfigurationExpression cfg)
+        {
+            cfg.CreateMap<TItemDto, TItemModel>();
+            cfg.CreateMap<pridelix.DTOs.Base.BaseDTO<TItemDto>, System.Collections.Generic.List<TItemModel>>()
+                .ConvertUsing((src, dest, context) => context.Mapper.Map<System.Collections.Generic.List<TItemModel>>(src.Rss.Item));
         }
     }
 }

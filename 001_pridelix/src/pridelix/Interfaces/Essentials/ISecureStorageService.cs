@@ -3,8 +3,7 @@ using System;
 namespace pridelix.Interfaces.Essentials
 {
     // The app's stored settings and account state (implemented by SecureStorageService).
-    // partial: an area that adds a member to SecureStorageService declares it in its own part.
-    public partial interface ISecureStorageService
+    public interface ISecureStorageService
     {
         int FontSizeType { get; set; }
         string SubscriptionId { set; }
@@ -24,6 +23,9 @@ namespace pridelix.Interfaces.Essentials
         string DALDEFENPassword { set; }
         int TotalOfVisits { get; set; }
         DateTime ShowRateDialogDate { get; set; }
+
+        // True after a web-account login, false after logout (SecureStorage key PaidSubscriptionLogin).
+        bool IsLoggedIn { get; set; }
 
         string InstallationDate { get; }
 

@@ -180,8 +180,8 @@ namespace pridelix.Models.Videos
         {
             get
             {
-                if ((_embedCode ?? string.Empty).Contains("youtube.com") || (_embedCode ?? string.Empty).Contains("youtu.be")
-                    || (_link ?? string.Empty).Contains("youtube.com") || (_link ?? string.Empty).Contains("youtu.be"))
+                static bool IsYoutube(string text) => text != null && (text.Contains("youtube.com") || text.Contains("youtu.be"));
+                if (IsYoutube(_embedCode) || IsYoutube(_link))
                 {
                     return NavigationRoutes.YoutubePage;
                 }

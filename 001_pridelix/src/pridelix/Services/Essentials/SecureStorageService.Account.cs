@@ -9,5 +9,8 @@ namespace pridelix.Services.Essentials
             get => ValidateUserCredentials().GetAwaiter().GetResult();
             set => Xamarin.Essentials.SecureStorage.SetAsync(PaidSubscriptionLogin, value.ToString()).ConfigureAwait(false);
         }
+
+        // The date SaveInstallationDate stored (null before the first save).
+        public string InstallationDate => Xamarin.Essentials.Preferences.Get(FirstInstallEverDateTime, null);
     }
 }

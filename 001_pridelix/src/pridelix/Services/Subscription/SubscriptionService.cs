@@ -17,14 +17,16 @@ namespace pridelix.Services.Subscription
             _secureStorageService = secureStorageService;
         }
 
-        public Task<bool> ValidateExpiredTrial()
+        // The installation date is saved on the first call (round-trip "o" format).
+        public int TrialDaysLeft()
         {
             if (string.IsNullOrEmpty(_secureStorageService.InstallationDate))
                 _secureStorageService.SaveInstallationDate(DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
             var installed = DateTime.Parse(_secureStorageService.InstallationDate, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-            var daysUsed = (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
-            return Task.FromResult(daysUsed >= ConfigurationSettings.AppTrialDays);
+            return ConfigurationSettings.AppTrialDays - (int)(DateTime.UtcNow - installed.ToUniversalTime()).TotalDays;
         }
+
+        public Task<bool> ValidateExpiredTrial() => Task.FromResult(TrialDaysLeft() <= 0);
 
         // The person has seen the trial-expired notice.
         public void SetExpirationStatus()

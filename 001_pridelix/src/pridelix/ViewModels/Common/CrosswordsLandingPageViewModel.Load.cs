@@ -10,6 +10,7 @@ using pridelix.Interfaces.Platform;
 using pridelix.Interfaces.Services.Crosswords;
 using pridelix.Interfaces.Services.LocalCache;
 using pridelix.Models.Crosswords;
+using pridelix.Services.Crosswords;
 
 namespace pridelix.ViewModels.Common
 {
@@ -37,7 +38,7 @@ namespace pridelix.ViewModels.Common
             foreach (var crossword in crosswords)
             {
                 var cache = await _databaseService.GetItemAsync<CrosswordCacheModel>(crossword.Id.ToString());
-                crossword.Status = await _crosswordsService.GetIndexStatus(crossword);
+                crossword.Status = CrosswordsService.StatusOf(cache);
                 crossword.NumberOfWords = cache?.TotalWords > 0 ? cache.TotalWords : crossword.WordCount;
                 crossword.NumberOfCorrectWords = cache?.TotalCorrectWords ?? 0;
                 crossword.NumberOfWordsFormated = $"{crossword.NumberOfCorrectWords}/{crossword.NumberOfWords}";

@@ -538,14 +538,16 @@ namespace pridelix.ViewModels.Common
                 StarTimer();
         }
 
-        // Leaving the page (or covering it with a dialog) stops the clock and keeps the progress.
+        // Leaving the page (or covering it with a dialog) stops the clock and keeps the progress. The save is asked for
+        // before anything awaits, so the page shown next (the landing) reads the progress saved.
         public override async void OnDisappearing()
         {
             base.OnDisappearing();
+            var saved = SaveCrosswordIntoCahce();
             await StopClock();
             try
             {
-                await SaveCrosswordIntoCahce();
+                await saved;
             }
             catch (Exception ex)
             {

@@ -22,6 +22,7 @@ namespace pridelix.ViewModels.Dashboard {
         private List<HomeItemModel> _items;
         private List<BaseModel> _homeItems;
         private bool _isLoading;
+        private bool _refreshing;
         ICommand _goToArticleDetailsCommand;
         ICommand _goToCommonLineCommand;
         ICommand _refreshPageCommand;
@@ -95,6 +96,10 @@ namespace pridelix.ViewModels.Dashboard {
         }
 
         private async void InvokedRefreshPageCommand() {
+            // One load at a time: the RefreshView (IsRefreshing bound to IsLoading) asks for another as this one starts.
+            if( _refreshing )
+                return;
+            _refreshing = true;
             IsLoading = true;
             try {
             var homeItems = await HomeService.FetchHomeItemsAsync();
@@ -102,6 +107,7 @@ namespace pridelix.ViewModels.Dashboard {
             } catch( Exception ex ) {
                 LogException( ex );
             }
+            _refreshing = false;
             IsLoading = false;
         }
 

@@ -19,6 +19,7 @@ namespace pridelix.ViewModels.Dashboard {
     public class LatestNewsViewModel : BaseViewModel {
         readonly ILatestNewsService LatestNewsService;
         private bool _isLoading;
+        private bool _refreshing;
         private List<LatestNewModel> _latestNews;
         private List<BaseModel> _latestNewsGruoped;
         ICommand _refreshPageCommand;
@@ -89,6 +90,10 @@ namespace pridelix.ViewModels.Dashboard {
         }
 
         private async void InvokedRefreshPageCommand() {
+            // One load at a time: the RefreshView (IsRefreshing bound to IsLoading) asks for another as this one starts.
+            if( _refreshing )
+                return;
+            _refreshing = true;
             IsLoading = true;
             try {
             var latestNewsList = await LatestNewsService.FetchLatestNewsAsync();
@@ -96,6 +101,7 @@ namespace pridelix.ViewModels.Dashboard {
             } catch( Exception ex ) {
                 LogException( ex );
             }
+            _refreshing = false;
             IsLoading = false;
         }
 

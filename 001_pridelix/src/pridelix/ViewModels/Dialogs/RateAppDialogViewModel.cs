@@ -32,7 +32,7 @@ namespace pridelix.ViewModels.Dialogs
             }
 
             // Display the review dialog
-            await Plugin.StoreReview.CrossStoreReview.Current.RequestReview(false);
+            await Plugin.StoreReview.CrossStoreReview.Current.RequestReview(true);
         }
         
         [RelayCommand]

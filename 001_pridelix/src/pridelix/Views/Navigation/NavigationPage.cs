@@ -5,12 +5,5 @@ namespace pridelix.Views.Navigation
     // The app's navigation page (the root of the dashboard and the pages pushed from it).
     public class NavigationPage : Xamarin.Forms.NavigationPage
     {
-        public NavigationPage()
-        {
-        }
-
-        public NavigationPage(Page root) : base(root)
-        {
-        }
     }
 }

@@ -143,6 +143,7 @@ namespace pridelix.ViewModels.Dashboard
         }
 
         bool _isLoading;
+        bool _loading;
         ObservableRangeCollection<BasePollModel> _polls;
         List<PollModel> _pollsList;
         List<PollUnderTitleModel> _underTitlesOptions;
@@ -160,6 +161,10 @@ namespace pridelix.ViewModels.Dashboard
         public override async void OnAppearing()
         {
             base.OnAppearing();
+            // One load at a time: the RefreshView (IsRefreshing bound to IsLoading) asks for another as this one starts.
+            if (_loading)
+                return;
+            _loading = true;
             try
             {
                 IsLoading = true;
@@ -180,10 +185,12 @@ namespace pridelix.ViewModels.Dashboard
                 OnPropertyChanged(nameof(TopSentateRaces));
                 OnPropertyChanged(nameof(TopGovernorRaces));
                 OnPropertyChanged(nameof(Polls));
+                _loading = false;
                 IsLoading = false;
             }
             catch (Exception)
             {
+                _loading = false;
                 IsLoading = false;
             }
             finally

@@ -62,6 +62,7 @@ namespace pridelix.ViewModels.Dashboard
         List<PopularModel> _popularList;
         List<BaseModel> _popularListGruoped;
         bool _isLoading;
+        bool _loading;
         #endregion
 
         #region Constructor
@@ -69,14 +70,20 @@ namespace pridelix.ViewModels.Dashboard
         public override async void OnAppearing()
         {
             base.OnAppearing();
+            // One load at a time: the RefreshView (IsRefreshing bound to IsLoading) asks for another as this one starts.
+            if (_loading)
+                return;
+            _loading = true;
             IsLoading = true;
             try
             {
                 var famousApi = await PopularService.FetchPopularAsync();
                 BuildPopularList(famousApi);
+                _loading = false;
             }
             catch (Exception)
             {
+                _loading = false;
             }
             finally { IsLoading = false; }
         }

@@ -22,16 +22,22 @@ namespace pridelix.ViewModels.Dashboard
         public override async void OnAppearing()
         {
             base.OnAppearing();
+            // One load at a time: the RefreshView (IsRefreshing bound to IsLoading) asks for another as this one starts.
+            if (_loading)
+                return;
+            _loading = true;
             IsLoading = true;
             try
             {
                 _allVideos = await VideosService.FetchVideosAsync();
                 _videosCounter = 0;
                 Videos = new ObservableRangeCollection<VideoModel>(_allVideos.Take(PAGINATED_ITEMS_COUNT));
+                _loading = false;
                 IsLoading = false;
             }
             catch (Exception)
             {
+                _loading = false;
                 IsLoading = false;
             }
 
@@ -71,6 +77,7 @@ namespace pridelix.ViewModels.Dashboard
             set { _videos = value; OnPropertyChanged(); }
         }
 
+        bool _loading;
         bool _isLoading;
         public bool IsLoading
         {

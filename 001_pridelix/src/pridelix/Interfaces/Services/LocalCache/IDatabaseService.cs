@@ -11,7 +11,5 @@ namespace pridelix.Interfaces.Services.LocalCache
 
         // The row with this primary key, or null.
         Task<T> GetItemAsync<T>(object id) where T : new();
-
-        void DeteleDatabase();
     }
 }

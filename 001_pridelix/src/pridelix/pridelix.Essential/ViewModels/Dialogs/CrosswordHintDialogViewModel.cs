@@ -37,6 +37,6 @@ public partial class CrosswordHintDialogViewModel : BaseViewModel
 
 	private async void InvokedCloseDialogCommand()
 	{
-    	await this.NavigationService.GoBackAsync();
+    	await this.NavigationService.GoBackPopupAsync();
 	}
 }
