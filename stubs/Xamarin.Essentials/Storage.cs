@@ -51,7 +51,12 @@ namespace Xamarin.Essentials
             return _values;
         }
 
-        void Save() => File.WriteAllText(_path, JsonSerializer.Serialize(_values));
+        // Written whole to a side file, then moved over the store: a reader never sees it half written.
+        void Save()
+        {
+            File.WriteAllText(_path + ".tmp", JsonSerializer.Serialize(_values));
+            File.Move(_path + ".tmp", _path, true);
+        }
 
         public string Get(string key)
         {

@@ -482,8 +482,4 @@ namespace Xamarin.Forms
 
         public IReadOnlyList<object> CurrentSelection { get; }
     }
-
-    public class ListView : ItemsView
-    {
-    }
 }

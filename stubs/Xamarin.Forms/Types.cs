@@ -241,6 +241,9 @@ namespace Xamarin.Forms
     public class HtmlWebViewSource : WebViewSource
     {
         public string Html { get; set; }
+
+        // The address that the HTML's relative addresses resolve under.
+        public string BaseUrl { get; set; }
     }
 
     public abstract class ImageSource : Element

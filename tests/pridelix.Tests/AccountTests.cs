@@ -141,14 +141,14 @@ namespace pridelix.Tests
             var login = (LoginDialogViewModel)host.ShownViewModel;
             var storage = host.Resolve<ISecureStorageService>();
 
+            // An empty field is refused by the site as a wrong password is.
             login.LoginAsyncCommand.Execute(null);
-            Assert.Empty(Dialogs.Alerts);
-
+            await host.UntilAsync(() => Dialogs.Alerts.Any(), "empty field refused");
             login.Email = UserEmail;
             login.Password = "wrong";
             login.LoginAsyncCommand.Execute(null);
-            await host.UntilAsync(() => Dialogs.Alerts.Any(), "failure message");
-            Assert.Equal("Invalid email or password.", Dialogs.Alerts.Single().Message);
+            await host.UntilAsync(() => Dialogs.Alerts.Count == 2, "failure message");
+            Assert.All(Dialogs.Alerts, alert => Assert.Equal("Invalid email or password.", alert.Message));
             Assert.False(storage.IsLoggedIn);
             Assert.IsType<LoginDialog>(host.ShownPage);
 
@@ -159,6 +159,15 @@ namespace pridelix.Tests
 
             subscription = await OpenAsync<SubscriptionPageViewModel>(host, NavigationRoutes.SubscriptionPage);
             await host.UntilAsync(() => subscription.LoggedMessage == UserEmail && subscription.ShowLogoutButton, "logged-in user shown");
+
+            // Each login shows a new dashboard; the start still counts as one visit.
+            _ = subscription.LoginCommand.ExecuteAsync(null);
+            await host.UntilAsync(() => host.ShownPage is LoginDialog, "login dialog again");
+            login = (LoginDialogViewModel)host.ShownViewModel;
+            (login.Email, login.Password) = (UserEmail, UserPassword);
+            login.LoginAsyncCommand.Execute(null);
+            await host.UntilAsync(() => host.ShownPage is Views.Common.LatestNews.MainLatestNews.Dashboard.DashboardPage, "dashboard again");
+            Assert.Equal(1, storage.TotalOfVisits);
         }
 
         [Fact]
@@ -219,13 +228,11 @@ namespace pridelix.Tests
             var sync = await OpenAsync<SyncWithWebDialogViewModel>(host, NavigationRoutes.SyncWithWebDialog,
                 new NavigationParameters { { SyncWithWebDialogViewModel.TransactionIdParam, "T-2002" } });
 
-            await sync.SyncWithWebCommand.ExecuteAsync(null);
-            Assert.Empty(Dialogs.Alerts);
-
             sync.Email = UserEmail;
+            await sync.SyncWithWebCommand.ExecuteAsync(null);
             sync.Password = "wrong";
             await sync.SyncWithWebCommand.ExecuteAsync(null);
-            Assert.Equal("Invalid email or password.", Dialogs.Alerts.Single().Message);
+            Assert.Equal(new[] { "Invalid email or password.", "Invalid email or password." }, Dialogs.Alerts.Select(alert => alert.Message));
             Assert.IsType<SyncWithWebDialog>(host.ShownPage);
 
             sync.Password = UserPassword;

@@ -17,6 +17,8 @@ using pridelix.ViewModels.Webview;
 using pridelix.Views.Common.TravelProData.Youtube;
 using pridelix.Views.Pages.Videos;
 using pridelix.Views.Pages.Webview;
+using pridelix.Views.Templates;
+using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
 using Prism.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -90,7 +92,7 @@ namespace pridelix.Tests
             Assert.Equal(first.Link, Browser.Opened.Last());
 
             home.GoToArticleDetailsCommand.Execute(first);
-            await ShownWebview(host, first.Link);
+            Assert.Equal(first.Title, (await ShownWebview(host, first.Link)).ArticleTitle);
 
             await host.Navigation.GoBackAsync();
             home.GoToCommonLineCommand.Execute("https://www.pridelix.example/politics/");
@@ -156,7 +158,7 @@ namespace pridelix.Tests
             latest.SaveArticleCommand.Execute(item);
             Assert.Equal(item.Link, Browser.Opened.Last());
             latest.GoToArticleDetailsCommand.Execute(item);
-            await ShownWebview(host, item.Link);
+            Assert.Equal(item.Title, (await ShownWebview(host, item.Link)).ArticleTitle);
         }
 
         [Fact]
@@ -179,7 +181,7 @@ namespace pridelix.Tests
 
             var post = popular.PopularListGruoped.OfType<PopularModel>().Last();
             popular.GoToArticleDetailsCommand.Execute(post);
-            await ShownWebview(host, post.Link);
+            Assert.Equal(post.Title, (await ShownWebview(host, post.Link)).ArticleTitle);
         }
 
         [Fact]
@@ -295,13 +297,21 @@ namespace pridelix.Tests
             var row = news.ListRows.Last();
             Assert.Equal("Economy", row.RowName);
             dashboard.MenuItemSelectedCommand.Execute(row);
-            await ShownWebview(host, "https://www.pridelix.example/economy/");
+            Assert.Equal("Economy", (await ShownWebview(host, "https://www.pridelix.example/economy/")).ArticleTitle);
             Assert.False(dashboard.IsMenuOpen);
 
             // A race row's link is a path of the site.
             await host.Navigation.GoBackAsync();
             dashboard.MenuItemSelectedCommand.Execute(dashboard.MenuLeftItems[0].ListRows[0]);
             await ShownWebview(host, host.BaseUrl + "/epolls/2024/senate/az/arizona_senate_hale_vs_moreno-7383.html");
+
+            // The menu's Search opens the site's search page.
+            await host.Navigation.GoBackAsync();
+            dashboard.ShowFlyoutMenuCommand.Execute(null);
+            var search = ((DashboardPage)host.ShownPage).FindByName<FlyoutView>("FlyoutMenu").Children.OfType<Label>().Single(l => l.Text == "Search");
+            search.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(search);
+            Assert.Equal("Search", (await ShownWebview(host, host.BaseUrl + "/search")).ArticleTitle);
+            Assert.False(dashboard.IsMenuOpen);
         }
 
         [Fact]
@@ -397,6 +407,14 @@ namespace pridelix.Tests
             Assert.Equal(3, elections.Elections.Count);
             Assert.Contains("senate_2024_map", elections.Elections[0]);
             Assert.Contains("house_2024_map", elections.Elections[2]);
+
+            // The tab shows each widget as a web view of its HTML, its relative addresses under the site's address.
+            var tab = (CollectionView)Dashboard(host).MainTabview.Items[5].Content;
+            Assert.Same(elections.Elections, tab.ItemsSource);
+            var widget = (WebView)tab.ItemTemplate.CreateContent();
+            widget.BindingContext = elections.Elections[0];
+            var source = Assert.IsType<HtmlWebViewSource>(widget.Source);
+            Assert.Equal((elections.Elections[0], host.BaseUrl), (source.Html, source.BaseUrl));
 
             var shown = elections.Elections;
             elections.RefreshPageCommand.Execute(null);

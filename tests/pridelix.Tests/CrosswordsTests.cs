@@ -15,6 +15,8 @@ using pridelix.ViewModels.Common;
 using pridelix.ViewModels.Dashboard;
 using pridelix.ViewModels.Dialogs;
 using pridelix.Views.Pages.Common;
+using pridelix.Views.Templates;
+using Xamarin.Forms;
 using Xunit;
 
 namespace pridelix.Tests
@@ -38,11 +40,15 @@ namespace pridelix.Tests
             return landing;
         }
 
-        // Opens a crossword from the landing page as a tap does and waits for its grid.
+        // The list of the dashboard's Crosswords tab.
+        static CollectionView TabList(AppHost host) =>
+            ((CrosswordsViewTemplate)((DashboardViewModel)host.ShownViewModel).MainTabview.Items.Last().Content).FindByName<CollectionView>("CrosswordsList");
+
+        // Opens a crossword as a tap on its row in the dashboard's Crosswords tab does, and waits for its grid.
         static async Task<CrosswordsPageViewModel> Open(AppHost host, int id)
         {
             var landing = await Landing(host);
-            await landing.GoToCrossWordPageCommand.ExecuteAsync(landing.Crosswords.Single(c => c.Id == id));
+            TabList(host).SelectedItem = landing.Crosswords.Single(c => c.Id == id);
             await host.UntilAsync(() => host.ShownPage is CrosswordsPage page && page.BindingContext is CrosswordsPageViewModel vm
                 && vm.CrosswordGrid?.All(f => f.EntryField != null) == true, "crossword grid shown");
             return (CrosswordsPageViewModel)host.ShownViewModel;
@@ -84,6 +90,7 @@ namespace pridelix.Tests
             });
 
             var landing = await Landing(host);
+            Assert.Same(landing.Crosswords, TabList(host).ItemsSource);
             var played = landing.Crosswords.Single(c => c.Id == 101);
             var fresh = landing.Crosswords.Single(c => c.Id == 102);
             Assert.Equal(("Daily Crossword #101", "2024-05-20", 4), (played.Name, played.DatePublic, played.WordCount));
@@ -125,6 +132,7 @@ namespace pridelix.Tests
         {
             using var host = AppHost.Start();
             var vm = await Open(host, 101);
+            await ChangeSettings(vm, autoCheck: false, clock: true);
 
             Assert.Equal(15, vm.CrosswordGrid.Count);
             Assert.All(vm.CrosswordGrid, f => Assert.Equal(string.Empty, f.Word.Text));
@@ -132,11 +140,22 @@ namespace pridelix.Tests
             Assert.Equal(4, vm.TotalOfWords);
             Assert.Equal(4, vm.Hints.Count);
 
+            // A letter typed over another (the iOS field then holds both): the cell keeps the one typed last.
+            Type(vm, 1, 1, "V");
+            Type(vm, 1, 1, "Vv");
+            Assert.Equal(("V", "V"), (Cell(vm, 1, 1).Word.Text, Cell(vm, 1, 1).EntryField.Text));
+            await host.UntilAsync(() => vm.CrosswordTime >= TimeSpan.FromSeconds(1), "clock running");
             foreach (var answer in Answers101)
                 Type(vm, answer.Key.Item1, answer.Key.Item2, answer.Value.ToLowerInvariant());
-            await vm.CheckCrossWordCommand.ExecuteAsync(true);
 
             await host.UntilAsync(() => vm.IsCompleteAndCorrect && vm.ShowCompleteDialog, "completion dialog");
+            // Once solved the clock stays stopped, whatever is typed after.
+            var solvedIn = vm.CrosswordTime;
+            Type(vm, 5, 2, "WW");
+            await Task.Delay(2200);
+            Assert.Equal(solvedIn, vm.CrosswordTime);
+
+            await vm.CheckCrossWordCommand.ExecuteAsync(true);
             Assert.All(vm.WordList, w => Assert.Equal(CrosswordStatus.Solved, w.Status));
             Assert.Equal("VOTER", Letters(Word(vm, "1", WordOrientation.Horizontal)));
 
@@ -185,6 +204,9 @@ namespace pridelix.Tests
 
             await vm.CheckCrossWordCommand.ExecuteAsync(true);
 
+            // Each filled cell shows whether its letter is right; an empty one stays white.
+            Assert.Equal((Color.FromHex("#e1f7e7"), Color.FromHex("#f7e1e1"), Color.White),
+                (Cell(vm, 1, 1).EntryView.BackgroundColor, Cell(vm, 1, 5).EntryView.BackgroundColor, Cell(vm, 2, 1).EntryView.BackgroundColor));
             Assert.Equal(CrosswordStatus.Wrong, Word(vm, "1", WordOrientation.Horizontal).Status);
             Assert.Equal(CrosswordStatus.InProgress, Word(vm, "1", WordOrientation.Vertical).Status);
             Assert.False(vm.IsCompleteAndCorrect);

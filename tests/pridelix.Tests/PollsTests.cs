@@ -145,6 +145,11 @@ namespace pridelix.Tests
                 root => root["quick_links_list_1"].AsArray().Add(new JsonObject { ["id"] = "", ["title"] = "Senate map", ["url"] = "https://www.pollsite.example/maps/senate" })));
             var polls = await LoadedPolls(host);
 
+            // The tab's top-race list opens it as the dialog does.
+            polls.SelectedFirstQuickLinkCommand.Execute(polls.TopSentateRaces.Single(l => l.Title == "Senate map"));
+            await ShownWebview(host, "https://www.pollsite.example/maps/senate");
+            await host.Navigation.GoBackAsync();
+
             polls.ShowQuicklinksDialogCommand.Execute("1");
             await host.UntilAsync(() => host.ShownPage is QuickLinksDialog, "quick links dialog");
             var dialog = (QuickLinksViewModel)host.ShownViewModel;

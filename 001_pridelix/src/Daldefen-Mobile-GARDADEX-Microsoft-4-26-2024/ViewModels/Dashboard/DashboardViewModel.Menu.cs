@@ -67,38 +67,34 @@ namespace pridelix.ViewModels.Dashboard
             await NavigationService.NavigateAsync(NavigationRoutes.SubscriptionPage);
         }
 
-        void GoToPrivacyPolicyPage() => OpenInWebview(SitePage(PrivacyPolicyPath));
+        void GoToPrivacyPolicyPage() => OpenInWebview(SitePage(PrivacyPolicyPath), "Privacy Policy");
 
-        void GoToTermsOfUsePage() => OpenInWebview(SitePage(TermsOfUsePath));
+        void GoToTermsOfUsePage() => OpenInWebview(SitePage(TermsOfUsePath), "Terms of Use");
 
-        void GoToNewsletter() => OpenInWebview(SitePage(NewsletterPath));
+        void GoToNewsletter() => OpenInWebview(SitePage(NewsletterPath), "Newsletter");
 
         // A row's link may be a path of the site (the race pages): it opens under the site's address.
         void MenuItemSelected(ListRowModel row)
         {
             if (row != null)
-                OpenInWebview(Uri.IsWellFormedUriString(row.LabelUrl, UriKind.Absolute) ? row.LabelUrl : SitePage(row.LabelUrl?.TrimStart('/')));
+                OpenInWebview(Uri.IsWellFormedUriString(row.LabelUrl, UriKind.Absolute) ? row.LabelUrl : SitePage(row.LabelUrl?.TrimStart('/')), row.RowName);
         }
 
         void MenuHeaderSelected(ListModel list)
         {
             if (list != null && !list.IsGeneralCategory)
-                OpenInWebview(list.RootUrl);
+                OpenInWebview(list.RootUrl, list.ListName);
         }
 
-        // The flyout's search link: hides the menu and goes to the route.
-        public async void GoToPage(string route)
-        {
-            IsMenuOpen = false;
-            await NavigationService.NavigateAsync(route);
-        }
+        // The flyout's search link ("//search"): the site's page of that path, in the web view.
+        public void GoToPage(string route) => OpenInWebview(SitePage(route.TrimStart('/')), "Search");
 
         static string SitePage(string path) => $"{pridelix.Util.Constants.Constants.BASE_WEB_URL?.TrimEnd('/')}/{path}";
 
-        async void OpenInWebview(string url)
+        async void OpenInWebview(string url, string title)
         {
             IsMenuOpen = false;
-            await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, new NavigationParameters { { "Url", url } });
+            await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, new NavigationParameters { { "Url", url }, { "Title", title } });
         }
     }
 }

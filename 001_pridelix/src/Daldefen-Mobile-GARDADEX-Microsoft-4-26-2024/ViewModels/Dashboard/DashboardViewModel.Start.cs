@@ -116,14 +116,15 @@ namespace pridelix.ViewModels.Dashboard
         }
 
         const int RateDialogVisits = 5;
-        bool _visitCounted;
+        // The start (its Application) whose visit is counted: a login's new dashboard is not another visit.
+        static object _visitCountedFor;
 
         // Each start is a visit (counted on phones); at the RateDialogVisits-th the rate dialog is offered, once.
         async Task<bool> ShowInitialRateDialog()
         {
-            if (_visitCounted || App.AppIsTabletFormFactor)
+            if (_visitCountedFor == Xamarin.Forms.Application.Current || App.AppIsTabletFormFactor)
                 return false;
-            _visitCounted = true;
+            _visitCountedFor = Xamarin.Forms.Application.Current;
             var visits = SecureStorageService.TotalOfVisits + 1;
             SecureStorageService.TotalOfVisits = visits;
             if (visits < RateDialogVisits || SecureStorageService.ShowRateDialogDate != DateTime.MinValue)

@@ -1,6 +1,5 @@
 using pridelix.Models.Common;
 using pridelix.Renderers;
-using pridelix.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -12,16 +11,6 @@ namespace pridelix.Views.Pages.Common
         public CrosswordsLandingPage()
         {
             InitializeComponent();
-        }
-
-        // Tapping a crossword opens it.
-        void Crosswords_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            if (e.CurrentSelection.Count > 0 && BindingContext is CrosswordsLandingPageViewModel viewModel)
-            {
-                viewModel.GoToCrossWordPageCommand.Execute(e.CurrentSelection[0]);
-                CrosswordsList.SelectedItem = null;
-            }
         }
     }
 }

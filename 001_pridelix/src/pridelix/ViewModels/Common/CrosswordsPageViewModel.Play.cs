@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,6 +10,7 @@ using CommunityToolkit.Mvvm.Input;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
+using pridelix.Converters;
 using pridelix.CustomEventArgs;
 using pridelix.Extensions;
 using pridelix.Interfaces.Essentials;
@@ -278,6 +280,8 @@ namespace pridelix.ViewModels.Common
             SetCurrentField(field);
             var text = (entry.Text ?? string.Empty).Trim();
             field.Word.Text = text.Length == 0 ? string.Empty : text.Substring(text.Length - 1).ToUpperInvariant();
+            // The entry too keeps that one letter (typing over a letter left both in it).
+            ShowLetter(field.Word);
             field.IsValidated = false;
         }
 
@@ -444,6 +448,14 @@ namespace pridelix.ViewModels.Common
         {
             if (field?.EntryView is not null)
                 SetBackgroundcColor(field.EntryView, fieldModel, letterAddedByUser, isWordSelected);
+        }
+
+        // After Check each filled cell shows whether its letter is right or wrong.
+        private void ShowCheckedLetters()
+        {
+            var converter = new CrosswordBackgroundConverter();
+            foreach (var field in _crosswordGrid.Where(f => f.EntryView is not null && f.IsFull))
+                field.EntryView.BackgroundColor = (Color)converter.Convert(field.IsCorrect, typeof(Color), null, CultureInfo.InvariantCulture);
         }
 
         // Outlines the cells of the word being played.

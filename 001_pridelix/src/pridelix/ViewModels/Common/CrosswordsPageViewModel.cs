@@ -2133,6 +2133,7 @@ namespace pridelix.ViewModels.Common
             }
 
             ValidateIsCrosswordGridIsCorrect();
+            ShowCheckedLetters();
 
             if (_wordList.Count == _numberOfCorrectWordsToSaveInCache?.Count)
             {
@@ -2251,7 +2252,7 @@ namespace pridelix.ViewModels.Common
         private void StarTimer()
         {
             if (!IsGridVisble || IsSettingsVisble || 
-                IsValidated || (CrosswordTypeImage.Equals("crunch", StringComparison.OrdinalIgnoreCase) && 
+                IsValidated || IsCompleteCrossword || (CrosswordTypeImage.Equals("crunch", StringComparison.OrdinalIgnoreCase) && 
                 _crosswordGrid.Any(x => x.Word.Type == Common.Enums.FieldFontAttributeType.Hint && x.Word.IsUsed == false)))
             {
                 return;

@@ -113,6 +113,7 @@ namespace pridelix.ViewModels.Dashboard {
 
         private async void InvokedGoToArticleDetailsCommand( object obj ) {
             var navigationParameters = new NavigationParameters { { "Url", ( (HomeItemModel)obj ).Link } };
+            navigationParameters.Add( "Title", ( (HomeItemModel)obj ).Title );
             await NavigationService.NavigateAsync( NavigationRoutes.WebviewPage, navigationParameters );
         }
 

@@ -107,6 +107,7 @@ namespace pridelix.ViewModels.Dashboard {
 
         private async void InvokedGoToArticleDetailsCommand( object obj ) {
             var navigationParameters = new NavigationParameters { { "Url", ( (LatestNewModel)obj ).Link } };
+            navigationParameters.Add( "Title", ( (LatestNewModel)obj ).Title );
             await NavigationService.NavigateAsync( NavigationRoutes.WebviewPage, navigationParameters );
         }
 

@@ -52,9 +52,6 @@ namespace pridelix.ViewModels.Dialogs
 
         private async Task LoginAsync(object parameter)
         {
-            if (string.IsNullOrEmpty(_email) || string.IsNullOrEmpty(_password))
-                return;
-
             var (success, message) = await _authenticationService.TryLoginAsync(_email, _password);
             if (success)
             {

@@ -10,6 +10,7 @@ using pridelix.IoC;
 using pridelix.ViewModels.Base;
 using Xamarin.CommunityToolkit.ObjectModel;
 using System;
+using System.Threading.Tasks;
 using pridelix.Models.Polls;
 
 namespace pridelix.ViewModels.Dialogs
@@ -32,22 +33,25 @@ namespace pridelix.ViewModels.Dialogs
             IFirebaseAnalyticsService analyticsService)
             : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
-            // a quick link with a race id opens the race's poll details, else its URL in the web view
             GoToQuickLinkDetailsCommand = new AsyncCommand<PollDropdownModel>(
                 async (quickLink) =>
                 {
-                    var hasRace = int.TryParse(quickLink.Id, out var raceId);
-                    var navParameters = new NavigationParameters
-                    {
-                        { hasRace ? NavigationParameterKeys.PollId : NavigationParameterKeys.Url, hasRace ? (object)raceId : quickLink.Url }
-                    };
-
-                    var nav = await NavigationService.NavigateAsync(hasRace ? NavigationRoutes.PollsDetailsPage : NavigationRoutes.WebviewPage,
-                        navParameters);
+                    var nav = await OpenQuickLinkAsync(NavigationService, quickLink);
 
                     if (!nav.Success)
                         LogException(nav.Exception);
                 });
+        }
+
+        // A quick link with a race id opens the race's poll details, else its URL in the web view (also the Polls tab's top races).
+        public static Task<INavigationResult> OpenQuickLinkAsync(INavigationService navigationService, PollDropdownModel quickLink)
+        {
+            var hasRace = int.TryParse(quickLink.Id, out var raceId);
+            var navParameters = new NavigationParameters
+            {
+                { hasRace ? NavigationParameterKeys.PollId : NavigationParameterKeys.Url, hasRace ? (object)raceId : quickLink.Url }
+            };
+            return navigationService.NavigateAsync(hasRace ? NavigationRoutes.PollsDetailsPage : NavigationRoutes.WebviewPage, navParameters);
         }
 
         #region ------------------ Overrides / Lifecycle -----------------

@@ -53,9 +53,6 @@ namespace pridelix.ViewModels.Dialogs
         [RelayCommand]
         private async Task SyncWithWeb()
         {
-            if (string.IsNullOrEmpty(Email) || string.IsNullOrEmpty(Password))
-                return;
-
             var (success, message) =
                 await _authenticationService.TryLoginByTransactionIdAsync(Email, Password, _transactionId);
 

@@ -12,6 +12,7 @@ using pridelix.Interfaces.Services.Polls;
 using pridelix.Models.Polls;
 using pridelix.IoC;
 using pridelix.ViewModels.Base;
+using pridelix.ViewModels.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -237,19 +238,14 @@ namespace pridelix.ViewModels.Dashboard
             });
 
             // the race picked in a dropdown list, else the list's first race
+            // as the quick links dialog does
             SelectedFirstQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
-                var param = new NavigationParameters {
-                    { NavigationParameterKeys.PollId, int.Parse((race ?? TopSentateRaces.First()).Id) }
-                };
-                var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
+                var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopSentateRaces.First());
             });
             SelectedSecondQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
-                var param = new NavigationParameters {
-                    { NavigationParameterKeys.PollId, int.Parse((race ?? TopGovernorRaces.First()).Id) }
-                };
-                var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
+                var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopGovernorRaces.First());
             });
         }
         #endregion

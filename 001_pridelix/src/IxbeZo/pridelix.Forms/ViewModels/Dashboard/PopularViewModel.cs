@@ -131,6 +131,7 @@ namespace pridelix.ViewModels.Dashboard
             {
                 var param = new NavigationParameters {
                     { "Url", ((PopularModel)obj).Link },
+                    { "Title", ((PopularModel)obj).Title },
                 };
                 var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
