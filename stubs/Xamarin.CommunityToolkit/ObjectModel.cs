@@ -60,5 +60,7 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         public bool CanExecute(object parameter) => true;
 
         void ICommand.Execute(object parameter) => _ = _execute(parameter is T value ? value : default);
+
+        public Task ExecuteAsync(T parameter) => _execute(parameter);
     }
 }

@@ -73,5 +73,6 @@ namespace Xamarin.Forms.Platform.iOS
 
     public class NavigationRenderer : UINavigationController
     {
+        public VisualElement Element { get; }
     }
 }

@@ -219,6 +219,8 @@ namespace Xamarin.Forms
         public string Path { get; set; }
         public IValueConverter Converter { get; set; }
         public object Source { get; set; }
+        // A converter's answer that leaves the target as it is.
+        public static readonly object DoNothing = new object();
     }
 
     sealed class BindingExpression
@@ -333,7 +335,7 @@ namespace Xamarin.Forms
             {
                 value = binding.Converter.ConvertBack(value, member.PropertyType, null, CultureInfo.CurrentUICulture);
             }
-            if (!ValueConversion.TryConvertTo(ref value, member.PropertyType))
+            if (value == Binding.DoNothing || !ValueConversion.TryConvertTo(ref value, member.PropertyType))
             {
                 return;
             }

@@ -112,9 +112,7 @@ namespace UIKit
 
 #pragma warning disable CS0067 // no field gains or loses focus here
         public event EventHandler Started;
-        public event EventHandler EditingStarted;
         public event EventHandler Ended;
-        public event EventHandler EditingEnded;
 #pragma warning restore CS0067
         public event EventHandler EditingChanged;
 

@@ -13,6 +13,7 @@ using pridelix.ViewModels.Dialogs;
 using pridelix.ViewModels.Webview;
 using pridelix.Views.Pages.Common;
 using pridelix.Views.Pages.Webview;
+using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -158,6 +159,19 @@ namespace pridelix.Tests
 
             dialog.GoToQuickLinkDetailsCommand.Execute(dialog.QuickLinks[1]);
             await ShownWebview(host, "https://www.pollsite.example/maps/senate");
+        }
+
+        [Fact]
+        public async Task QuickLinks_WithNoTopRaces_TheShortcutsOpenNothing()
+        {
+            using var host = AppHost.Start(data => EditJson(Path.Combine(data, "json", "mobile", "quick_links", "30.json"),
+                root => { root["quick_links_list_1"] = new JsonArray(); root["quick_links_list_2"] = new JsonArray(); }));
+            var polls = await LoadedPolls(host);
+            var shown = host.ShownPage;
+
+            await ((AsyncCommand<PollDropdownModel>)polls.SelectedFirstQuickLinkCommand).ExecuteAsync(null);
+            await ((AsyncCommand<PollDropdownModel>)polls.SelectedSecondQuickLinkCommand).ExecuteAsync(null);
+            Assert.Same(shown, host.ShownPage);
         }
 
         [Fact]

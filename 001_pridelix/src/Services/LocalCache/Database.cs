@@ -35,7 +35,7 @@ namespace pridelix.Services.LocalCache
 
         public void DeteleDatabase()
         {
-            var db = new SQLiteConnection(_path);
+            using var db = new SQLiteConnection(_path);
 
             db.DeleteAll<CrosswordCacheModel>();
         }

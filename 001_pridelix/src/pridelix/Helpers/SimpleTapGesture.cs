@@ -18,7 +18,7 @@ namespace pridelix.Helpers
         public static readonly BindableProperty CommandParameterProperty =
             BindableProperty.CreateAttached(
                 "CommandParameter",
-                typeof(ICommand),
+                typeof(object),
                 typeof(SimpleTapGesture),
                 null,
                 BindingMode.OneWay,
@@ -30,7 +30,7 @@ namespace pridelix.Helpers
             view.SetValue(CommandProperty, value);
         }
 
-        public static void SetCommandParameter(BindableObject view, ICommand value)
+        public static void SetCommandParameter(BindableObject view, object value)
         {
             view.SetValue(CommandParameterProperty, value);
         }

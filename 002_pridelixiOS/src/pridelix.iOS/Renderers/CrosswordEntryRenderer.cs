@@ -52,10 +52,8 @@ namespace pridelix.iOS.Renderers
                 };
 
                 newTextField.Started += TextField_EditingDidBegin;
-                newTextField.EditingStarted += TextField_EditingDidBegin;
 
                 newTextField.Ended += TextField_EditingEnd;
-                newTextField.EditingEnded += TextField_EditingEnd;
 
                 newTextField.OnDeleteBackward += TextField_OnDeleteBackward;
 
@@ -125,7 +123,7 @@ namespace pridelix.iOS.Renderers
             }              
         }
         
-        private void TextField_EditingEnd(object sender, EventArgs e)
+        private async void TextField_EditingEnd(object sender, EventArgs e)
         {      
             var view = ((sender as CrosswordTextField).Superview as UIView).Superview;
 
@@ -144,7 +142,7 @@ namespace pridelix.iOS.Renderers
                         {
                             var nextView = parent.Subviews[indexOfField + 1] as UIView;
                             var viewSubs = nextView.Subviews[0];
-                            Task.Delay(10);
+                            await Task.Delay(10);
                             Element.RaiseChldElementEvent(viewSubs, nextView);
                         }
                     }

@@ -14,8 +14,8 @@ namespace pridelix.iOS.Renderers
 
         public override void ViewWillAppear(bool animated)
         {
-            
-            if (this.ViewControllers.Length > 0 && this.ViewControllers[this.ViewControllers.Length -1] is Views.LocationPage)
+            base.ViewWillAppear(animated);
+            if ((Element as Xamarin.Forms.NavigationPage)?.CurrentPage is Views.LocationPage)
             {
                 base.NavigationBar.PrefersLargeTitles = false;
                 base.NavigationBar.ShadowImage = new UIImage();

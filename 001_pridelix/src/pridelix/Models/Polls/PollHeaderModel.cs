@@ -15,7 +15,7 @@ namespace pridelix.Models.Polls
         DateTime GetFormattedPollDate()
         {
             DateTime dateValue = DateTime.Now;
-            DateTime.TryParseExact(_date.Trim(), "MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateValue);
+            if (DateTime.TryParseExact(_date.Trim(), "MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed)) dateValue = parsed;
             dateValue = dateValue.AddYears(DateTime.Now.Year - dateValue.Year);
             if (dateValue > DateTime.Now)
             {

@@ -52,7 +52,7 @@ namespace pridelix.Models.Polls
         DateTime GetFormattedPollDate()
         {
             DateTime dateValue;
-            DateTime.TryParseExact(_date.Trim(), "MMM dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateValue);
+            DateTime.TryParseExact(_date.Trim(), "MMM d", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateValue);
             dateValue = dateValue.AddYears(DateTime.Now.Year - dateValue.Year);
             if (dateValue > DateTime.Now)
             {

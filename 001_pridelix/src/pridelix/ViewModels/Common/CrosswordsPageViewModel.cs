@@ -499,7 +499,8 @@ namespace pridelix.ViewModels.Common
                     }
                     _lettersToSaveInCache.Add(new CrosswordItemsModel { Row = _currentRow, Column = _currentColumn, Letter = entry.Text.GetFirstLetterWhenIsNotNullOrEmpty().ToLowerInvariant().FirstCharToUpper() });
 
-                    if (checkChanges && _isValidatingCrossword && crossedWord is not null && crossedWord.Count() > 0 && crossedWord.First().IsCorrect)
+                    if (checkChanges && _isValidatingCrossword && crossedWord is not null && crossedWord.Count() > 0 && crossedWord.First().IsCorrect
+                        && _numberOfCorrectWordsToSaveInCache?.Contains(Convert.ToInt32(entry.WordNumberAssociated)) != true)
                     {
                         (_numberOfCorrectWordsToSaveInCache ??= new List<int>()).Add(Convert.ToInt32(entry.WordNumberAssociated));
                     }
@@ -544,7 +545,7 @@ namespace pridelix.ViewModels.Common
 
         private async void Entry_Focused(object sender, FocusEventArgs e)
         {
-            ValidateWordAndFocusNextField(null, null);
+            ValidateWordAndFocusNextField(sender as Renderers.CrosswordEntry, null);
         }
 
         private async void ValidateWordAndFocusNextField(Renderers.CrosswordEntry entry, string newValue)
@@ -1474,7 +1475,7 @@ namespace pridelix.ViewModels.Common
                 }
                 else
                 {
-                    var current = getAllLetters.Where(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated == _editingWord.ToString()).ToList();
+                    var current = getAllLetters?.Where(x => x.Row == _currentRow && x.Column == _currentColumn && x.WordNumberAssociated == _editingWord.ToString()).ToList() ?? new List<CrosswordItemsModel>();
                     if (current.Any())
                     {
                         var orientations = from orient in current
@@ -1511,7 +1512,7 @@ namespace pridelix.ViewModels.Common
                     if (_wordOrientation == WordOrientation.None && editingOrientation == WordOrientation.None)
                     {
                         var currentField = _crosswordGrid.Where(x => x.Word.Row == _currentRow && x.Word.Column == _currentColumn && x.Word.HasWord).ToList();
-                        if (currentField.Count() < 2)
+                        if (currentField.Count() == 1)
                         {
                             _wordOrientation = currentField.FirstOrDefault().Word.Orientation;
                         }
@@ -1970,7 +1971,7 @@ namespace pridelix.ViewModels.Common
                         foundLetterToClean.Word.Text = string.Empty;
                     }
                 }
-                _lettersToSaveInCache.Clear();
+                _lettersToSaveInCache?.Clear();
                 _crosswordGrid.Apply(l =>
                 {
                     l.Word.Text = string.Empty;
@@ -2277,7 +2278,8 @@ namespace pridelix.ViewModels.Common
             }
         }
 
-        private async void TimerCallback(object o)
+        // The timer ticks on a pool thread: the clock and its save run on the main thread, as the play does.
+        private void TimerCallback(object o) => Device.BeginInvokeOnMainThread(async () =>
         {
             try
             {
@@ -2293,7 +2295,7 @@ namespace pridelix.ViewModels.Common
             {
                 await Logger.LogErrorAsync(ex.Message);
             }
-        }
+        });
 
         #endregion
 

@@ -55,7 +55,7 @@ namespace pridelix.ViewModels.Dashboard {
                 } catch( Exception ex ) {
                     LogException( ex );
                 } finally {
-                    IsLoading = false;
+                    Device.BeginInvokeOnMainThread( () => IsLoading = false );
                 }
             } );
         }

@@ -189,8 +189,9 @@ namespace pridelix.ViewModels.Dashboard
                 _loading = false;
                 IsLoading = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException(ex);
                 _loading = false;
                 IsLoading = false;
             }
@@ -241,10 +242,12 @@ namespace pridelix.ViewModels.Dashboard
             // as the quick links dialog does
             SelectedFirstQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
+                if (race is null && TopSentateRaces.Count == 0) return;
                 var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopSentateRaces.First());
             });
             SelectedSecondQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
+                if (race is null && TopGovernorRaces.Count == 0) return;
                 var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopGovernorRaces.First());
             });
         }

@@ -81,8 +81,9 @@ namespace pridelix.ViewModels.Dashboard
                 BuildPopularList(famousApi);
                 _loading = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException(ex);
                 _loading = false;
             }
             finally { IsLoading = false; }
@@ -108,8 +109,9 @@ namespace pridelix.ViewModels.Dashboard
                 }
                 PopularListGruoped = model;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException(ex);
             }
         }
 
@@ -136,8 +138,9 @@ namespace pridelix.ViewModels.Dashboard
                 var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException(ex);
             }
         }
 

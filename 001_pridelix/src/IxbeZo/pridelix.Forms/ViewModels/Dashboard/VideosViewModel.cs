@@ -35,8 +35,9 @@ namespace pridelix.ViewModels.Dashboard
                 _loading = false;
                 IsLoading = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException(ex);
                 _loading = false;
                 IsLoading = false;
             }
