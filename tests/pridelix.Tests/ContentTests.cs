@@ -14,7 +14,6 @@ using pridelix.Models.Videos;
 using pridelix.ViewModels.Dashboard;
 using pridelix.ViewModels.Videos;
 using pridelix.ViewModels.Webview;
-using pridelix.Views.Common.TravelProData.Youtube;
 using pridelix.Views.Pages.Videos;
 using pridelix.Views.Pages.Webview;
 using pridelix.Views.Templates;

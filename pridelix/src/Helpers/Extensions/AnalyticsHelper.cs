@@ -6,7 +6,7 @@ using pridelix.Dialogs.QuickLinksPopup;
 using pridelix.Dialogs.Subscription;
 using pridelix.Helpers.Settings;
 using pridelix.IoC;
-using pridelix.Views.Common.TravelProData.Youtube;
+using pridelix.Views.Pages.Videos;
 using pridelix.Views.Common.UserSettings.Login;
 using pridelix.Views.Common.UserSettings.NewSubscriptionView;
 using pridelix.Views.Navigation;

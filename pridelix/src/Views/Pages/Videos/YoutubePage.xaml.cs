@@ -1,6 +1,6 @@
 using System;
 
-namespace pridelix.Views.Common.TravelProData.Youtube
+namespace pridelix.Views.Pages.Videos
 {
     // The player page of a YouTube video (its view model: YouTubeViewModel).
     public partial class YoutubePage : pridelix.Views.Pages.Base.BasePage
