@@ -154,7 +154,7 @@ namespace pridelix.Tests
 
             login.Password = UserPassword;
             login.LoginAsyncCommand.Execute(null);
-            await host.UntilAsync(() => host.ShownPage is Views.Common.LatestNews.MainLatestNews.Dashboard.DashboardPage, "dashboard");
+            await host.UntilAsync(() => host.ShownPage is Views.Pages.Dashboard.DashboardPage, "dashboard");
             Assert.True(storage.IsLoggedIn);
 
             subscription = await OpenAsync<SubscriptionPageViewModel>(host, NavigationRoutes.SubscriptionPage);
@@ -166,7 +166,7 @@ namespace pridelix.Tests
             login = (LoginDialogViewModel)host.ShownViewModel;
             (login.Email, login.Password) = (UserEmail, UserPassword);
             login.LoginAsyncCommand.Execute(null);
-            await host.UntilAsync(() => host.ShownPage is Views.Common.LatestNews.MainLatestNews.Dashboard.DashboardPage, "dashboard again");
+            await host.UntilAsync(() => host.ShownPage is Views.Pages.Dashboard.DashboardPage, "dashboard again");
             Assert.Equal(1, storage.TotalOfVisits);
         }
 

@@ -17,7 +17,7 @@ using pridelix.ViewModels.Webview;
 using pridelix.Views.Pages.Videos;
 using pridelix.Views.Pages.Webview;
 using pridelix.Views.Templates;
-using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
+using pridelix.Views.Pages.Dashboard;
 using Prism.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -9,7 +9,7 @@ using pridelix.Dialogs.Welcome;
 using pridelix.Interfaces.Essentials;
 using pridelix.IoC;
 using pridelix.ViewModels.Dashboard;
-using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
+using pridelix.Views.Pages.Dashboard;
 using UIKit;
 using UserNotifications;
 using Xunit;

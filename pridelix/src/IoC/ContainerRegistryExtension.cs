@@ -38,7 +38,7 @@ using pridelix.Views.Pages.Videos;
 using pridelix.Interfaces.Services.LocalCache;
 using pridelix.Services.LocalCache;
 using pridelix.Views.Pages.Common;
-using pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard;
+using pridelix.Views.Pages.Dashboard;
 using pridelix.Views.Common.UserSettings.ContactUsPages;
 using pridelix.Views.Common.UserSettings.Login;
 using pridelix.Views.Common.UserSettings.NewSubscriptionView;

@@ -2,7 +2,7 @@ using pridelix.ViewModels.Dashboard;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace pridelix.Views.Common.LatestNews.MainLatestNews.Dashboard
+namespace pridelix.Views.Pages.Dashboard
 {
     // The first page: the tabs (each bound to its tab view model) and the flyout menu.
     [XamlCompilation(XamlCompilationOptions.Compile)]
