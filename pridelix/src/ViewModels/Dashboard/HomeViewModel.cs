@@ -82,17 +82,17 @@ namespace pridelix.ViewModels.Dashboard {
         }
 
         private void BuildHomeList( List<HomeItemModel> homeItems ) {
-            var buildMenuList = new List<BaseModel>();
-            var menuTitleList = homeItems.Select( x => x.Category ).Distinct().ToList();
-            foreach( var title in menuTitleList ) {
-                buildMenuList.Add( new GroupHeaderModel { Title = title } );
+            var groupedItems = new List<BaseModel>();
+            var categories = homeItems.Select( x => x.Category ).Distinct().ToList();
+            foreach( var title in categories ) {
+                groupedItems.Add( new GroupHeaderModel { Title = title } );
                 foreach( var homeItem in homeItems ) {
                     if( homeItem.Category == title ) {
-                        buildMenuList.Add( homeItem );
+                        groupedItems.Add( homeItem );
                     }
                 }
             }
-            HomeItems = buildMenuList;
+            HomeItems = groupedItems;
         }
 
         private async void InvokedRefreshPageCommand() {

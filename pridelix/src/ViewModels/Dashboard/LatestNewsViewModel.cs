@@ -75,18 +75,18 @@ namespace pridelix.ViewModels.Dashboard {
         }
 
         private void BuildLatestNewsList( List<LatestNewModel> latestNewsList ) {
-            var buildMenuList = new List<BaseModel>();
-            var dateList =
+            var groupedItems = new List<BaseModel>();
+            var categories =
                 latestNewsList.Select( x => x.Category ).Distinct().ToList();
-            foreach( var item in dateList ) {
-                buildMenuList.Add( new GroupHeaderModel { Title = item } );
+            foreach( var item in categories ) {
+                groupedItems.Add( new GroupHeaderModel { Title = item } );
                 foreach( var latestNew in latestNewsList ) {
                     if( latestNew.Category == item ) {
-                        buildMenuList.Add( latestNew );
+                        groupedItems.Add( latestNew );
                     }
                 }
             }
-            LatestNewsGruoped = buildMenuList;
+            LatestNewsGruoped = groupedItems;
         }
 
         private async void InvokedRefreshPageCommand() {
