@@ -77,8 +77,8 @@ namespace pridelix.ViewModels.Dashboard
             IsLoading = true;
             try
             {
-                var famousApi = await PopularService.FetchPopularAsync();
-                BuildPopularList(famousApi);
+                var popularSections = await PopularService.FetchPopularAsync();
+                BuildPopularList(popularSections);
                 _loading = false;
             }
             catch (Exception ex)

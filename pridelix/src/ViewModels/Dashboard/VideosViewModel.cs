@@ -129,8 +129,8 @@ namespace pridelix.ViewModels.Dashboard
             var param = new NavigationParameters {
                     { BaseVideoViewModel.VideoParameter, obj },
                 };
-            string galleryURL = ((VideoModel)obj).PlayerRoute;
-            var result = await NavigationService.NavigateAsync(galleryURL, param);
+            string playerRoute = ((VideoModel)obj).PlayerRoute;
+            var result = await NavigationService.NavigateAsync(playerRoute, param);
         }
 
         private async void InvokeLoadMoreVideosCommand()
