@@ -7,17 +7,17 @@ namespace pridelix.Models.Videos
     public class AuthorInfoModel
     {
         string _nickname;
-        string _avatar;
+        string _emailAddress;
         public string Nickname { set => _nickname = value; }
-        public string Email { set => _avatar = value; }
+        public string Email { set => _emailAddress = value; }
     }
 
     public class AuthorVideoModel
     {
         string _name;
-        string _image;
+        string _emailAddress;
         public string Name { set => _name = value; }
-        public string Email { set => _image = value; }
+        public string Email { set => _emailAddress = value; }
     }
 
     public class RelatedVideoModel
