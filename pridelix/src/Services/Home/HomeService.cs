@@ -27,9 +27,7 @@ namespace pridelix.Services.Home
         {
             var response = await HomeClient.GetHomeAsync();
 
-            var result = Mapper.Map<BaseDTO<HomeItemDTO>, List<HomeItemModel>>(response);
-
-            return result;
+            return Mapper.Map<BaseDTO<HomeItemDTO>, List<HomeItemModel>>(response);
         }
     }
 }

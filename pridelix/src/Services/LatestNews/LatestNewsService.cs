@@ -27,9 +27,7 @@ namespace pridelix.Services.LatestNews
         {
             var response = await LatestNewsClient.FetchLatestNews();
 
-            var latestNews = Mapper.Map<BaseDTO<LatestNewDTO>, List<LatestNewModel>>(response);
-
-            return latestNews;
+            return Mapper.Map<BaseDTO<LatestNewDTO>, List<LatestNewModel>>(response);
         }
     }
 }

@@ -26,9 +26,7 @@ namespace pridelix.Services.Menu
         {
             var response = await MenuClient.FetchMenu();
 
-            var menu = Mapper.Map<List<MenuDto>, List<MenuModel>>(response);
-
-            return menu;
+            return Mapper.Map<List<MenuDto>, List<MenuModel>>(response);
         }
     }
 }

@@ -24,9 +24,7 @@ namespace pridelix.Services.Popular
         {
             var response = await PopularClient.FetchPopular();
 
-            var popular = Mapper.Map<RootPopularDto, RootPopularModel>(response.FirstOrDefault());
-
-            return popular;
+            return Mapper.Map<RootPopularDto, RootPopularModel>(response.FirstOrDefault());
         }
 
         public List<PopularModel> LoadOffline(RootPopularModel rootPopularModel)

@@ -25,9 +25,7 @@ namespace pridelix.Services.Videos
         {
             var response = await VideosClient.GetVideoAsync();
 
-            var videos = Mapper.Map<List<VideoDTO>, List<VideoModel>>(response.Posts);
-
-            return videos;
+            return Mapper.Map<List<VideoDTO>, List<VideoModel>>(response.Posts);
         }
     }
 }
