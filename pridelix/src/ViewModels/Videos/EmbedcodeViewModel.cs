@@ -24,20 +24,16 @@ public class EmbedcodeViewModel : BaseVideoViewModel
 	{
 		base.BuildVideoView();
 
-		HtmlWebViewSource source = new()
+		_source = new()
 		{
 			Html = videoEntry.Embedcode,
 		};
-
-		_source = source;
 		OnPropertyChanged("Source");
 
-		HtmlWebViewSource descriptionSource = new()
+		_descriptionSource = new()
 		{
 			Html = videoEntry.Description,
 		};
-
-		_descriptionSource = descriptionSource;
 		OnPropertyChanged("DescriptionSource");
 	}
 

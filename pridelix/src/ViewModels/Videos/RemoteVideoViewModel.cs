@@ -20,12 +20,10 @@ public class RemoteVideoViewModel : BaseVideoViewModel
 	{
 		base.BuildVideoView();
 
-		HtmlWebViewSource descriptionSource = new()
+		_descriptionSource = new()
 		{
 			Html = videoEntry.Description,
 		};
-
-		_descriptionSource = descriptionSource;
 
 		OnPropertyChanged("DescriptionSource");
 	}
