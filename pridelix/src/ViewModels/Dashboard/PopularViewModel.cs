@@ -135,7 +135,7 @@ namespace pridelix.ViewModels.Dashboard
                     { "Url", ((PopularModel)obj).Link },
                     { "Title", ((PopularModel)obj).Title },
                 };
-                var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
+                await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
             }
             catch (Exception ex)

@@ -130,7 +130,7 @@ namespace pridelix.ViewModels.Dashboard
                     { BaseVideoViewModel.VideoParameter, obj },
                 };
             string playerRoute = ((VideoModel)obj).PlayerRoute;
-            var result = await NavigationService.NavigateAsync(playerRoute, param);
+            await NavigationService.NavigateAsync(playerRoute, param);
         }
 
         private async void InvokeLoadMoreVideosCommand()
