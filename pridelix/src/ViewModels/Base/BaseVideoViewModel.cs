@@ -41,7 +41,7 @@ namespace pridelix.ViewModels.Base
 
         public override void Initialize(INavigationParameters parameters)
         {
-            base.Initialize(parameters as NavigationParameters);
+            base.Initialize(parameters);
             if (parameters.ContainsKey(VideoParameter) && parameters[VideoParameter] is VideoModel video)
             {
                 Video = video;
