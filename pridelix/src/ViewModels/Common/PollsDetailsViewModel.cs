@@ -141,7 +141,7 @@ namespace pridelix.ViewModels.Common
                             { NavigationParameterKeys.PageTitle , _pollName }
                         };
 
-                    var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
+                    await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
                     return;
                 }

@@ -243,12 +243,12 @@ namespace pridelix.ViewModels.Dashboard
             SelectedFirstQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
                 if (race is null && TopSentateRaces.Count == 0) return;
-                var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopSentateRaces.First());
+                await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopSentateRaces.First());
             });
             SelectedSecondQuickLinkCommand = new AsyncCommand<PollDropdownModel>(async (race) =>
             {
                 if (race is null && TopGovernorRaces.Count == 0) return;
-                var result = await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopGovernorRaces.First());
+                await QuickLinksViewModel.OpenQuickLinkAsync(NavigationService, race ?? TopGovernorRaces.First());
             });
         }
         #endregion
@@ -260,7 +260,7 @@ namespace pridelix.ViewModels.Dashboard
                 { NavigationParameterKeys.PollId, int.Parse(obj.ToString()) }
             };
 
-            var result = await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
+            await NavigationService.NavigateAsync(NavigationRoutes.PollsDetailsPage, param);
         }
 
         private void InvokedSaveArticleCommand(PollModel obj)
