@@ -146,13 +146,11 @@ namespace pridelix.ViewModels.Common
                     return;
                 }
 
-                var pollService = await PollsService.FetchPollDetailDataAsync(_pollId.ToString(), default);
+                var result = await PollsService.FetchPollDetailDataAsync(_pollId.ToString(), default);
                 _daldefenAverage = "";
 
-                if (pollService != null)
+                if (result != null)
                 {
-
-                    var result = pollService;
 
                     if (result.Polls.Any())
                     {
