@@ -29,9 +29,7 @@ namespace pridelix.Services.Elections
                 throw new ElectionResultsException("Unable to retrieve election results. Payload response data was empty.");
             }
 
-            List<string> stateResults = new(electionsDto.Iframes);
-
-            return stateResults;
+            return new List<string>(electionsDto.Iframes);
         }
     }
 }

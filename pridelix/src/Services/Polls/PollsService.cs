@@ -26,54 +26,42 @@ namespace pridelix.Services.Polls
         {
             var response = await PollsClient.GetPollDetailAsync(poolId);
 
-            var results = Mapper.Map<PollDetailsResponse, CompletePoolDetailsModel>(response);
-
-            return results;
+            return Mapper.Map<PollDetailsResponse, CompletePoolDetailsModel>(response);
         }
 
         public async Task<ElectionModel> FetchElectionCoverageAsync()
         {
             var response = await PollsClient.GetPollQuestionsAsync();
 
-            var results = Mapper.Map<ElectionDTO, ElectionModel>(response.Election);
-
-            return results;
+            return Mapper.Map<ElectionDTO, ElectionModel>(response.Election);
         }
 
         public async Task<RootQuickLinksModel> FetchQuickLinksAsync()
         {
             var response = await PollsClient.FetchQuickLinksAsync();
 
-            var models = Mapper.Map<RootQuickLinksDto, RootQuickLinksModel>(response);
-
-            return models;
+            return Mapper.Map<RootQuickLinksDto, RootQuickLinksModel>(response);
         }
 
         public async Task<RaceWithHistoryDayModel> FetchRaceWithHistoryAsync()
         {
             var response = await PollsClient.FetchRaceWithHistoryAsync();
 
-            var model = Mapper.Map<RaceWithHistoryDayResponse, RaceWithHistoryDayModel>(response);
-
-            return model;
+            return Mapper.Map<RaceWithHistoryDayResponse, RaceWithHistoryDayModel>(response);
         }
 
         public async Task<HistoryDayModel> FetchHistoryDayAsync(string id)
         {
             var response = await PollsClient.FetchHistoryDayAsync(id);
 
-            var model = Mapper.Map<HistoryDayResponse, HistoryDayModel>(response);
-
-            return model;
+            return Mapper.Map<HistoryDayResponse, HistoryDayModel>(response);
         }
 
         public async Task<List<PollUnderTitleModel>> FetchPollUnderTitlesAsync()
         {
             var response = await PollsClient.FetchPollUnderTitlesAsync();
 
-            var models = Mapper.Map<List<PollUnderTitleDto>, List<PollUnderTitleModel>>(response);
-
-            return models;
+            return Mapper.Map<List<PollUnderTitleDto>, List<PollUnderTitleModel>>(response);
         }
     }
 }
