@@ -24,7 +24,7 @@ namespace pridelix.Models.Polls
         private string _dataOrder;
         private string _dataInRcpavg;
         private string _dataEndDate;
-        private string _dataConfindenceInter;
+        private string _dataConfidenceInterval;
         private string _dataSuperscript;
         private string _dataSuperscriptData;
         private string _dataPollsterTitle;
@@ -60,7 +60,7 @@ namespace pridelix.Models.Polls
         public string DataOrder { set => SetProperty(ref _dataOrder, value); }
         public string DataInRcpavg { set => SetProperty(ref _dataInRcpavg, value); }
         public string DataEndDate { set => SetProperty(ref _dataEndDate, value); }
-        public string DataConfidenceInterval { set => SetProperty(ref _dataConfindenceInter, value); }
+        public string DataConfidenceInterval { set => SetProperty(ref _dataConfidenceInterval, value); }
         public string DataSuperscript { set => SetProperty(ref _dataSuperscript, value); }
         public string DataSuperscriptData { set => SetProperty(ref _dataSuperscriptData, value); }
         public string DataPollsterTitle { set => SetProperty(ref _dataPollsterTitle, value); }
