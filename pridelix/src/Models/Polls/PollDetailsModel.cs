@@ -109,9 +109,9 @@ namespace pridelix.Models.Polls
                 if (_spread != null)
                 {
                     if (value == "Approved" && _isDALDEFENAverageData)
-                        res = "Approved " + (_spread.Value.ToString().StartsWith("T") ? "=" : " -") + _spread.Value;
+                        res = "Approved " + (_spread.Value.StartsWith("T") ? "=" : " -") + _spread.Value;
                     else if (value == "Disapprove" && _isDALDEFENAverageData)
-                        res = "Disapprove " + (_spread.DValue.ToString().StartsWith("T") ? "=" : "+") + _spread.DValue;
+                        res = "Disapprove " + (_spread.DValue.StartsWith("T") ? "=" : "+") + _spread.DValue;
                     else if (value == "Undecided" && _isDALDEFENAverageData)
                         res = "Undecided " + _spread.RaceValue;
                     else if (value == "Spread")
