@@ -141,18 +141,16 @@ namespace pridelix.ViewModels.Common
                             { NavigationParameterKeys.PageTitle , _pollName }
                         };
 
-                    var result = await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
+                    await NavigationService.NavigateAsync(NavigationRoutes.WebviewPage, param);
 
                     return;
                 }
 
-                var pollService = await PollsService.FetchPollDetailDataAsync(_pollId.ToString(), default);
+                var result = await PollsService.FetchPollDetailDataAsync(_pollId.ToString(), default);
                 _daldefenAverage = "";
 
-                if (pollService != null)
+                if (result != null)
                 {
-
-                    var result = pollService;
 
                     if (result.Polls.Any())
                     {
