@@ -112,20 +112,20 @@ namespace pridelix.iOS
 
             if (userInfo == null)
                 return;
-            var nKey = new NSString("aps");
-            var ainfo = userInfo[nKey] as NSDictionary;
-            if (ainfo == null)
+            var apsKey = new NSString("aps");
+            var apsDictionary = userInfo[apsKey] as NSDictionary;
+            if (apsDictionary == null)
                 return;
-            var nkey = new NSString("alert");
-            var pushd = ainfo[nkey] as NSDictionary;
-            if (pushd == null)
+            var alertKey = new NSString("alert");
+            var alertDictionary = apsDictionary[alertKey] as NSDictionary;
+            if (alertDictionary == null)
                 return;
-            var message = pushd["body"] as NSString;
-            var title = pushd["title"] as NSString;
+            var message = alertDictionary["body"] as NSString;
+            var title = alertDictionary["title"] as NSString;
             AlertHelper.NotificationTitle = title?.ToString();
             AlertHelper.NotificationBody = message?.ToString();
-            var nkal = new NSString("notifyType");
-            var notificationTypeString = ainfo[nkal] as NSString;
+            var notifyTypeKey = new NSString("notifyType");
+            var notificationTypeString = apsDictionary[notifyTypeKey] as NSString;
         }
         public override void FailedToRegisterForRemoteNotifications(UIApplication application, NSError error)
         {
