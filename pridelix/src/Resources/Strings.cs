@@ -12,7 +12,7 @@ namespace pridelix.Resources
         public const string ErrorTitle = "Not logged in";
         public const string UnknownIdentityError = "Not logged in";
         public const string PleaseWaitPurchaseLoading = "The App Store will now ask you to confirm the purchase.";
-        public const string RadiologyPodcast = "pridelix";
+        public const string AppTitle = "pridelix";
         public const string ButtonLoad = "Continue";
         public const string PurchaseAlreadyProcessed = "This purchase has already been processed.";
         public const string PurchaseFailed = "The purchase could not be completed.";

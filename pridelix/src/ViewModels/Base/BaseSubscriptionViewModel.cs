@@ -219,7 +219,7 @@ namespace pridelix.ViewModels.Base
                 return;
             }
 
-            var ok = await DialogService.ShowConfirmAsync(Strings.PleaseWaitPurchaseLoading, Strings.RadiologyPodcast, Strings.CloseButtonText, Strings.ButtonLoad);
+            var ok = await DialogService.ShowConfirmAsync(Strings.PleaseWaitPurchaseLoading, Strings.AppTitle, Strings.CloseButtonText, Strings.ButtonLoad);
 
             if (!ok)
                 return;
@@ -274,7 +274,7 @@ namespace pridelix.ViewModels.Base
             }
             catch (Exception ex)
             {
-                await DialogService.ShowAlertAsync(ex.Message, Strings.RadiologyPodcast, Strings.CloseButtonText);
+                await DialogService.ShowAlertAsync(ex.Message, Strings.AppTitle, Strings.CloseButtonText);
 
                 await ShowPopupAsync(new FailedPopup()
                 {
@@ -317,7 +317,7 @@ namespace pridelix.ViewModels.Base
         async Task ShowSuccessAlert(bool logout)
         {
             // subscription recently validated...
-            await DialogService.ShowAlertAsync(Strings.Subscribed_Date, Strings.RadiologyPodcast, Strings.AlertOK);
+            await DialogService.ShowAlertAsync(Strings.Subscribed_Date, Strings.AppTitle, Strings.AlertOK);
         }
 
         public virtual void GoBack()
