@@ -5,16 +5,13 @@ using System.Threading.Tasks;
 
 namespace pridelix.Interfaces.Api
 {
-    namespace pridelix.Interfaces.Api
+    [Headers("Content-Type: application/json", "Cache-Control: no-cache, no-store, must-revalidate")]
+    public interface IAuthenticationApi
     {
-        [Headers("Content-Type: application/json", "Cache-Control: no-cache, no-store, must-revalidate")]
-        public interface IAuthenticationApi
-        {
-            [Post("/miviren_users_v2/app/api.php?method=login")]
-            Task<LoginResponse?> LoginAsync([Body] LoginRequest request);
+        [Post("/miviren_users_v2/app/api.php?method=login")]
+        Task<LoginResponse?> LoginAsync([Body] LoginRequest request);
 
-            [Post("/miviren_users_v2/apple_to_daldefen.php")]
-            Task<Message?> SyncWithWebAsync([Body] SyncWithWebRequest request);
-        }
+        [Post("/miviren_users_v2/apple_to_daldefen.php")]
+        Task<Message?> SyncWithWebAsync([Body] SyncWithWebRequest request);
     }
 }

@@ -1,5 +1,4 @@
 using pridelix.Interfaces.Api;
-using pridelix.Interfaces.Api.pridelix.Interfaces.Api;
 using pridelix.Interfaces.Services.Clients;
 using Refit;
 using pridelix.DTOs.Common;
