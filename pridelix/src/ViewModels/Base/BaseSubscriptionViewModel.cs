@@ -161,7 +161,7 @@ namespace pridelix.ViewModels.Base
         public override void Initialize(INavigationParameters parameters)
         {
             parameters.Add(Parameters.StatusBarColor, Theme.OffWhiteApplicationBackgroundColor);
-            parameters.Add(Parameters.PageBackgroundColorKey, (Color)Application.Current.Resources["OffWhiteApplicationBackgroundColor"]);
+            parameters.Add(Parameters.PageBackgroundColorKey, (Color)Application.Current.Resources[Theme.OffWhiteApplicationBackgroundColor]);
 
             base.Initialize(parameters as NavigationParameters);
         }
