@@ -163,7 +163,7 @@ namespace pridelix.ViewModels.Base
             parameters.Add(Parameters.StatusBarColor, Theme.OffWhiteApplicationBackgroundColor);
             parameters.Add(Parameters.PageBackgroundColorKey, (Color)Application.Current.Resources[Theme.OffWhiteApplicationBackgroundColor]);
 
-            base.Initialize(parameters as NavigationParameters);
+            base.Initialize(parameters);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
