@@ -32,11 +32,11 @@ namespace pridelix.ViewModels.Dialogs
             IFirebaseAnalyticsService analyticsService)
             : base(navigationService, pageDialogService, dialogService, analyticsService)
         {
-            _updateAppCommand = new Command(InvokedUpdateAppCommandCommand);
+            _updateAppCommand = new Command(InvokedUpdateAppCommand);
             _closeDialogCommand = new Command(InvokedCloseDialogCommand);
         }
 
-        private async void InvokedUpdateAppCommandCommand()
+        private async void InvokedUpdateAppCommand()
         {
             await Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.evtara.pridelix&hl=en_US");
         }

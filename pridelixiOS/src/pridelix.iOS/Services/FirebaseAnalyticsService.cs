@@ -40,11 +40,11 @@ namespace pridelix.iOS.Services
 
         public void LogEvent(string eventName, IDictionary<string, string> eventParams)
         {
-            LogEventtWithBundle(eventName, Bundle(eventParams));
+            LogEventWithBundle(eventName, Bundle(eventParams));
 
         }
 
-        void LogEventtWithBundle(string eventName, NSDictionary<NSString, NSObject> bundle)
+        void LogEventWithBundle(string eventName, NSDictionary<NSString, NSObject> bundle)
         {
             Analytics.LogEvent(eventName, bundle);
 
@@ -59,7 +59,7 @@ namespace pridelix.iOS.Services
 
         void LogScreenView(string screenName, string screenClass)
         {
-            LogEventtWithBundle(EventNamesConstants.ScreenView.ToString(), Bundle(new Dictionary<string, string>
+            LogEventWithBundle(EventNamesConstants.ScreenView.ToString(), Bundle(new Dictionary<string, string>
             {
                 [ParameterNamesConstants.ScreenName.ToString()] = screenName,
                 [ParameterNamesConstants.ScreenClass.ToString()] = screenClass
