@@ -35,7 +35,7 @@ namespace pridelix.iOS.Renderers
             }
         }
 
-        private void DeleteCC()
+        private void DeleteCache()
         {
             WKWebsiteDataStore.DefaultDataStore.FetchDataRecordsOfTypes(WKWebsiteDataStore.AllWebsiteDataTypes, (records) =>
             {
