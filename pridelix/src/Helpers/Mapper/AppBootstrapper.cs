@@ -14,7 +14,7 @@ namespace pridelix.Helpers.Mapper
         {
             Mapper = new MapperConfiguration(cfg =>
             {
-                // DTO -> model maps: each area adds its CreateMap lines here.
+                // DTO -> model maps.
                 // Polls: latest polls, under-titles, quick links, a race's poll details, today in history.
                 cfg.CreateMap<ElectionDTO, ElectionModel>();
                 cfg.CreateMap<PollDTO, PollModel>();
