@@ -92,7 +92,7 @@ namespace UIKit
     public enum UITextAlignment { Left = 0, Center = 1, Right = 2 }
     public enum UITextBorderStyle { None = 0, Line = 1, Bezel = 2, RoundedRect = 3 }
     public enum UITextAutocorrectionType { Default = 0, No = 1, Yes = 2 }
-    public enum UIKeyboardType { Default = 0, AlphabeticUnicode = 1 }
+    public enum UIKeyboardType { Default = 0, ASCIICapable = 1 }
 
     public static class UITextContentType
     {

@@ -43,7 +43,7 @@ namespace pridelix.iOS.Renderers
                     BorderStyle = UITextBorderStyle.None,
                     TintColor = UIColor.Blue,
                     AutocorrectionType = UITextAutocorrectionType.No,
-                    KeyboardType = UIKeyboardType.AlphabeticUnicode,
+                    KeyboardType = UIKeyboardType.ASCIICapable,
                     TextContentType = UITextContentType.Name,
                     Placeholder = Control.Placeholder,
                     Font = Control.Font,
