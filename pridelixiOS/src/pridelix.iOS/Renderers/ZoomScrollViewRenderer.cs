@@ -19,8 +19,6 @@ namespace pridelix.iOS.Renderers
             {
                 // setup view controller and other UI stuff
                 MaximumZoomScale = 2.0f;
-
-                MaximumZoomScale = 2.0f;
                 MinimumZoomScale = 1.0f;
 
                 ViewForZoomingInScrollView = new UIScrollViewGetZoomView
