@@ -1238,33 +1238,33 @@ namespace pridelix.ViewModels.Common
                         var currentLetters = letters.FirstOrDefault(x => x.Any(x => x.Row == currentRow && x.Column == currentColumn || x.Column == currentColumn));
 
                         var currentLetter = from row in letters
-                                            from row1 in row
-                                            where (row1.Column == currentColumn && row1.Row == currentRow) ||
-                                            row1.Letter.Equals(frame.GetLetterNormalized(), StringComparison.OrdinalIgnoreCase)
-                                            select row1;
+                                            from letterItem in row
+                                            where (letterItem.Column == currentColumn && letterItem.Row == currentRow) ||
+                                            letterItem.Letter.Equals(frame.GetLetterNormalized(), StringComparison.OrdinalIgnoreCase)
+                                            select letterItem;
 
                         if (AutoCheckWord && currentLetters is not null && currentLetter.Any())
                         {
-                            var lettere = _wordOrientation == WordOrientation.Vertical ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
+                            var lettersInLine = _wordOrientation == WordOrientation.Vertical ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
                                                                                             currentLetter.Where(x => x.Row == currentRow).Distinct().OrderBy(x => x.Row);
 
-                            var cl = from cel in _crosswordGrid
-                                     from lee in lettere.Distinct().OrderBy(x => x.WordNumberAssociated)
-                                     where ((cel.Word.Row == lee.Row && cel.Word.Column == lee.Column && lee.Orientation == WordOrientation.Horizontal) ||
-                                     (cel.Word.Row == lee.Row && cel.Word.Column == lee.Column && lee.Orientation == WordOrientation.Vertical)) &&
-                                     cel.Word.Type == Common.Enums.FieldFontAttributeType.Letter
-                                     select cel;
+                            var cellsOfLine = from gridCell in _crosswordGrid
+                                     from lineLetter in lettersInLine.Distinct().OrderBy(x => x.WordNumberAssociated)
+                                     where ((gridCell.Word.Row == lineLetter.Row && gridCell.Word.Column == lineLetter.Column && lineLetter.Orientation == WordOrientation.Horizontal) ||
+                                     (gridCell.Word.Row == lineLetter.Row && gridCell.Word.Column == lineLetter.Column && lineLetter.Orientation == WordOrientation.Vertical)) &&
+                                     gridCell.Word.Type == Common.Enums.FieldFontAttributeType.Letter
+                                     select gridCell;
 
-                            var lettersToMach = cl.Where(x => x.Word.Text.GetFirstLetterWhenIsNotNullOrEmpty().Equals(x.Word.Letter.GetFirstLetterWhenIsNotNullOrEmpty(), StringComparison.OrdinalIgnoreCase));
+                            var lettersToMach = cellsOfLine.Where(x => x.Word.Text.GetFirstLetterWhenIsNotNullOrEmpty().Equals(x.Word.Letter.GetFirstLetterWhenIsNotNullOrEmpty(), StringComparison.OrdinalIgnoreCase));
 
                             bool lettersAreRight;
                             if (_wordList.First(x => (x.HorizontalWordNumber.Equals(fieldModel.Word.HorizontalWordNumber) || x.VerticalWordNumber.Equals(fieldModel.Word.VerticalWordNumber)) && x.Orientation == fieldModel.Word.Orientation).Equals(fieldModel.Word.Word))
                             {
-                                lettersAreRight = lettersToMach.Count() == cl.Count();
+                                lettersAreRight = lettersToMach.Count() == cellsOfLine.Count();
                             }
                             else
                             {
-                                lettersAreRight = lettersToMach.Count() == cl.Count(x => x.Word.HasWord);
+                                lettersAreRight = lettersToMach.Count() == cellsOfLine.Count(x => x.Word.HasWord);
                             }
 
                             frame.BackgroundColor = lettersAreRight ? Color.FromHex("#e1f7e7") : Color.White;
