@@ -827,17 +827,17 @@ namespace pridelix.ViewModels.Common
                                     isLastLetterOfWordFromCacheOfSecondaryWord = secondaryWordLetters.Last().WordLength;
                                     var wordLettersOrderedOfSeconadaryWord = secondaryWordLetters.OrderBy(x => x.WordNumberAssociated);
                                     var secondaryWordLetter = secondaryWordLetters.Last();
-                                    var getSecondaryWord = _crosswordGrid.Any(x => x.Word.Column == secondaryWordLetter.Column &&
+                                    var hasSecondaryWord = _crosswordGrid.Any(x => x.Word.Column == secondaryWordLetter.Column &&
                                                         x.Word.Row == secondaryWordLetter.Row &&
                                                         x.Word.HasWord &&
                                                         x.Word.WordNumberAssociated != secondaryWordLetter.WordNumberAssociated &&
                                                         x.Word.Orientation != secondaryWordLetter.Orientation);
                                    
-                                    int number2 = 0;
+                                    int secondaryWordNumber = 0;
                                     if (!string.IsNullOrEmpty(secondaryWordLetter.WordNumberAssociated))
-                                        number2 = Convert.ToInt32(secondaryWordLetter.WordNumberAssociated);
+                                        secondaryWordNumber = Convert.ToInt32(secondaryWordLetter.WordNumberAssociated);
 
-                                    if (number2 != 0 && getSecondaryWord && wordLettersOrderedOfSeconadaryWord.Last().WordPosition + 1 == isLastLetterOfWordFromCacheOfSecondaryWord)
+                                    if (secondaryWordNumber != 0 && hasSecondaryWord && wordLettersOrderedOfSeconadaryWord.Last().WordPosition + 1 == isLastLetterOfWordFromCacheOfSecondaryWord)
                                     {
                                     }
                                     else
@@ -1943,9 +1943,9 @@ namespace pridelix.ViewModels.Common
 
         private async void NavigateToTopic()
         {
-            var sampleCrosswordStatus = await _crosswordsService.GetIndexStatus(_crossWord.Index);
+            var crosswordStatus = await _crosswordsService.GetIndexStatus(_crossWord.Index);
 
-            if (sampleCrosswordStatus == CrosswordStatus.Solved)
+            if (crosswordStatus == CrosswordStatus.Solved)
                 await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
             else
                 await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
@@ -2050,10 +2050,10 @@ namespace pridelix.ViewModels.Common
                 {
                     await Logger.LogErrorAsync(hintOperation.Message);
                     //validate in local
-                    var localhotOperation = await _crosswordsService.GetCrosswordToValidate(_crossWord, wordList, crosswordGrid, true);
-                    if (!localhotOperation.IsSuccessful)
+                    var localOperation = await _crosswordsService.GetCrosswordToValidate(_crossWord, wordList, crosswordGrid, true);
+                    if (!localOperation.IsSuccessful)
                     {
-                        await Logger.LogErrorAsync(localhotOperation.Message);
+                        await Logger.LogErrorAsync(localOperation.Message);
                         ShowCompleteDialog = true;
                         _crossCacheModel.IsValidated = true;
                         await _databaseService.SaveItemAsync(_crossCacheModel);
