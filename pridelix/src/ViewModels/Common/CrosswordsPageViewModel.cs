@@ -769,10 +769,10 @@ namespace pridelix.ViewModels.Common
                                 if (wordLettersOrdered.Last().Orientation == WordOrientation.Horizontal && wordLettersOrdered.Last().WordPosition + 1 == isLastLetterOfWordFromCache)
                                 {
                                     isLastLetterOfWord = true;
-                                    var nextVerticalOperation = _crosswordGrid.Where(x => x.Word.Column == _currentColumn && x.Word.Type == Common.Enums.FieldFontAttributeType.VerticalWord);
-                                    if (nextVerticalOperation.Any())
+                                    var nextVerticalFields = _crosswordGrid.Where(x => x.Word.Column == _currentColumn && x.Word.Type == Common.Enums.FieldFontAttributeType.VerticalWord);
+                                    if (nextVerticalFields.Any())
                                     {
-                                        var nextVerticalWordNumber = nextVerticalOperation.FirstOrDefault(x => int.TryParse(x.Word.VerticalWordNumber, out _) && int.Parse(x.Word.VerticalWordNumber) < _editingWord);
+                                        var nextVerticalWordNumber = nextVerticalFields.FirstOrDefault(x => int.TryParse(x.Word.VerticalWordNumber, out _) && int.Parse(x.Word.VerticalWordNumber) < _editingWord);
 
                                         if (nextVerticalWordNumber is not null)
                                         {
