@@ -442,7 +442,7 @@ namespace pridelix.ViewModels.Common
 
         #endregion
 
-        #region Helpers the engine calls
+        #region Helpers
 
         private void SetBackgroundcColor(CrosswordFieldModel field, CrosswordFieldModel fieldModel, string letterAddedByUser, bool isWordSelected = false)
         {
