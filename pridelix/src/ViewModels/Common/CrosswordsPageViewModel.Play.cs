@@ -215,7 +215,7 @@ namespace pridelix.ViewModels.Common
         {
             if (!_entries.TryGetValue(cell, out var list))
                 return;
-            var was = _syncingEntries;
+            var wasSyncing = _syncingEntries;
             _syncingEntries = true;
             try
             {
@@ -224,13 +224,13 @@ namespace pridelix.ViewModels.Common
             }
             finally
             {
-                _syncingEntries = was;
+                _syncingEntries = wasSyncing;
             }
         }
 
         private void FocusEntry(CrosswordFieldModel field)
         {
-            var was = _syncingEntries;
+            var wasSyncing = _syncingEntries;
             _syncingEntries = true;
             try
             {
@@ -239,7 +239,7 @@ namespace pridelix.ViewModels.Common
             }
             finally
             {
-                _syncingEntries = was;
+                _syncingEntries = wasSyncing;
             }
         }
 
