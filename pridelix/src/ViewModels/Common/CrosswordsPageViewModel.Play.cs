@@ -491,8 +491,7 @@ namespace pridelix.ViewModels.Common
         private Task<IEnumerable<CrossWordList>> BuildCrosswordWordList(CrosswordModel crossWord, IEnumerable<CrosswordFieldModel> fields)
         {
             var cells = fields?.Select(f => f.Word).ToList() ?? new List<CrosswordItemsModel>();
-            IEnumerable<CrossWordList> words = crossWord?.WordList?.Where(w => w.LetterList.Any(cells.Contains)).ToList();
-            return Task.FromResult(words);
+            return Task.FromResult<IEnumerable<CrossWordList>>(crossWord?.WordList?.Where(w => w.LetterList.Any(cells.Contains)).ToList());
         }
 
         // Keeps the letters, the counts and the time in the SQLite cache.
