@@ -405,8 +405,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == colLetters.Last().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else if (rowLetters.Count() > 0)
@@ -414,8 +414,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == rowLetters.First().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                     }
@@ -426,8 +426,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == rowLetters.Last().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else if (colLetters.Count() > 0)
@@ -435,8 +435,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == colLetters.First().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else
@@ -459,8 +459,8 @@ namespace pridelix.ViewModels.Common
 
         private async void EntryList_TextChange(Renderers.CrosswordEntry entry, string newValue)
         {
-            _currentRow = Convert.ToInt32(entry.Row);
-            _currentColumn = Convert.ToInt32(entry.Column);
+            _currentRow = entry.Row;
+            _currentColumn = entry.Column;
 
             var crossedWord = from cells in _wordList
                               where cells.Word.Equals(entry.WordNumberAssociated, StringComparison.OrdinalIgnoreCase) &&
@@ -969,13 +969,13 @@ namespace pridelix.ViewModels.Common
                                     {
                                         if (_wordOrientation == WordOrientation.Vertical)
                                         {
-                                            _currentRow = Convert.ToInt32(newWord.Word.Row + wordPosition);
-                                            _currentColumn = Convert.ToInt32(newWord.Word.Column);
+                                            _currentRow = newWord.Word.Row + wordPosition;
+                                            _currentColumn = newWord.Word.Column;
                                         }
                                         else
                                         {
-                                            _currentRow = Convert.ToInt32(newWord.Word.Row);
-                                            _currentColumn = Convert.ToInt32(newWord.Word.Column + wordPosition);
+                                            _currentRow = newWord.Word.Row;
+                                            _currentColumn = newWord.Word.Column + wordPosition;
                                         }
 
                                         _editingWord = number;
@@ -2108,7 +2108,7 @@ namespace pridelix.ViewModels.Common
 
                     if (_hints is not null)
                     {
-                        _hints.Apply(item => item.Status = wordList.First(x => Convert.ToInt32(x.WordPosition) == Convert.ToInt32(item.Number)).Status);
+                        _hints.Apply(item => item.Status = wordList.First(x => x.WordPosition == item.Number).Status);
                         _crossCacheModel.Hints = _hints;
                     }
 
@@ -2214,8 +2214,8 @@ namespace pridelix.ViewModels.Common
             {
                 if (_currentColumn == 0 && _currentRow == 0 && !string.IsNullOrEmpty(PreviousField.Word.VerticalWordNumber) && int.TryParse(PreviousField.Word.VerticalWordNumber, out int _))
                 {
-                    _currentColumn = Convert.ToInt32(PreviousField.Word.Column) + 1;
-                    _currentRow = Convert.ToInt32(PreviousField.Word.Row);
+                    _currentColumn = PreviousField.Word.Column + 1;
+                    _currentRow = PreviousField.Word.Row;
 
                     var nextField = _crosswordGrid.FirstOrDefault(x => x.Word.Column == _currentColumn && x.Word.Row == _currentRow);
                     if (nextField is not null)
