@@ -68,11 +68,11 @@ namespace pridelix.iOS.Renderers
         private void TextField_OnDeleteBackward(object sender, CrosswordEventArgs e)
         {
             (Element as CrosswordEntry)?.OnBackspace(e);
-            var view = ((sender as CrosswordTextField).Superview as UIView).Superview;
+            var view = (sender as CrosswordTextField).Superview.Superview;
 
             if (view != null)
             {
-                var parent = (view as UIView).Superview;
+                var parent = view.Superview;
                 if (parent != null)
                 {
                     if (parent is UIStackView)
@@ -83,7 +83,7 @@ namespace pridelix.iOS.Renderers
 
                         if (Array.IndexOf(stackViews.ArrangedSubviews, view) > 0)
                         {
-                            var previousView = parent.Subviews[indexOfField - 1] as UIView;
+                            var previousView = parent.Subviews[indexOfField - 1];
                             var viewSubs = previousView.Subviews[0];
                             Element.RaiseChldElementEvent(viewSubs, previousView);
                         }
@@ -99,11 +99,11 @@ namespace pridelix.iOS.Renderers
 
         private void TextField_EditingDidBegin(object sender, EventArgs e)
         {
-            var view =((sender as CrosswordTextField).Superview as UIView).Superview;
+            var view =(sender as CrosswordTextField).Superview.Superview;
 
             if (view  != null)
             {
-                var parent = (view as UIView).Superview;
+                var parent = view.Superview;
                 if (parent != null)
                 {
                     if (parent is UIStackView)
@@ -114,7 +114,7 @@ namespace pridelix.iOS.Renderers
 
                         if (stackViews.ArrangedSubviews.Length > indexOfField + 1)
                         {
-                            var textView = parent.Subviews[indexOfField + 1] as UIView;
+                            var textView = parent.Subviews[indexOfField + 1];
                             var viewSubs = textView.Subviews[0];
                             Element.RaiseChldElementEvent(viewSubs, textView);
                         }
@@ -125,11 +125,11 @@ namespace pridelix.iOS.Renderers
         
         private async void TextField_EditingEnd(object sender, EventArgs e)
         {      
-            var view = ((sender as CrosswordTextField).Superview as UIView).Superview;
+            var view = (sender as CrosswordTextField).Superview.Superview;
 
             if (view != null)
             {
-                var parent = (view as UIView).Superview;
+                var parent = view.Superview;
                 if (parent != null)
                 {
                     if (parent is UIStackView)
@@ -140,7 +140,7 @@ namespace pridelix.iOS.Renderers
 
                         if (stackViews.ArrangedSubviews.Length > indexOfField + 1)
                         {
-                            var nextView = parent.Subviews[indexOfField + 1] as UIView;
+                            var nextView = parent.Subviews[indexOfField + 1];
                             var viewSubs = nextView.Subviews[0];
                             await Task.Delay(10);
                             Element.RaiseChldElementEvent(viewSubs, nextView);
