@@ -24,8 +24,6 @@ namespace pridelix.iOS.Renderers
         {
             base.OnElementChanged(e);
 
-            var element = e.NewElement as CrosswordEntry;
-
 
             if (Control != null)
             {
