@@ -489,7 +489,6 @@ namespace pridelix.ViewModels.Common
             if (twentyFivePercentOfCrossword > 0)
             {
                 var checkChanges = newValue is not null && newValue.Length == 1;
-                var numberOfCorrectWords = _numberOfCorrectWordsToSaveInCache;
                 if (_lettersToSaveInCache is not null)
                 {
                     var itemToDelete = _lettersToSaveInCache.FirstOrDefault(x => x.Row == _currentRow && x.Column == _currentColumn);
