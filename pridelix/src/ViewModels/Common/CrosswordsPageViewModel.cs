@@ -1266,7 +1266,7 @@ namespace pridelix.ViewModels.Common
                                 lettersAreRight = lettersToMach.Count() == cellsOfLine.Count(x => x.Word.HasWord);
                             }
 
-                            frame.BackgroundColor = lettersAreRight ? Color.FromHex("#e1f7e7") : Color.White;
+                            frame.BackgroundColor = lettersAreRight ? SolvedWordColor : Color.White;
                         }
                     }
                     else
@@ -1991,7 +1991,7 @@ namespace pridelix.ViewModels.Common
 
         private async Task HideSettingsDialogCommandExecute()
         {
-            if (CrosswordTime != new TimeSpan(0, 0, 0, 0, 0))
+            if (CrosswordTime != TimeSpan.Zero)
             {
                 StarTimer();
             }
