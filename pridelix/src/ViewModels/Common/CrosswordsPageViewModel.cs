@@ -1484,21 +1484,21 @@ namespace pridelix.ViewModels.Common
                         {
                             if (orientations.Count() < 2)
                             {
-                                var operation = orientations.First().OrderByDescending(x => x.WordPosition).FirstOrDefault();
-                                if (operation is not null && operation.WordPosition == operation.WordLength - 1)
+                                var lastLetter = orientations.First().OrderByDescending(x => x.WordPosition).FirstOrDefault();
+                                if (lastLetter is not null && lastLetter.WordPosition == lastLetter.WordLength - 1)
                                 {
-                                    if (operation.Orientation == WordOrientation.Horizontal)
+                                    if (lastLetter.Orientation == WordOrientation.Horizontal)
                                     {
                                         editingOrientation = WordOrientation.Vertical;
                                     }
-                                    else if (operation.Orientation == WordOrientation.Vertical)
+                                    else if (lastLetter.Orientation == WordOrientation.Vertical)
                                     {
                                         editingOrientation = WordOrientation.Horizontal;
                                     }
                                 }
-                                else if (operation is not null)
+                                else if (lastLetter is not null)
                                 {
-                                    editingOrientation = operation.Orientation;
+                                    editingOrientation = lastLetter.Orientation;
                                 }
                             }
                         }
