@@ -19,8 +19,8 @@ namespace pridelix.Services.Clients
 
         public CrosswordsClient()
         {
-            var DALDEFENGraphQLHttpHandler = new DALDEFENGraphQLHttpHandler();
-            _crosswordsApi = RestService.For<ICrosswordsApi>(new HttpClient(DALDEFENGraphQLHttpHandler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
+            var handler = new DALDEFENGraphQLHttpHandler();
+            _crosswordsApi = RestService.For<ICrosswordsApi>(new HttpClient(handler) { BaseAddress = new Uri(ConfigurationSettings.ApiBaseUrl) }, new RefitSettings(new SystemTextJsonContentSerializer()));
         }
 
         public Task<CrosswordDto> GetCrosswordsAsync(string date, CancellationToken token = default) => _crosswordsApi.GetCurrentCrosswordAsync(date);
