@@ -215,7 +215,7 @@ namespace pridelix.ViewModels.Common
         {
             if (!_entries.TryGetValue(cell, out var list))
                 return;
-            var was = _syncingEntries;
+            var wasSyncing = _syncingEntries;
             _syncingEntries = true;
             try
             {
@@ -224,13 +224,13 @@ namespace pridelix.ViewModels.Common
             }
             finally
             {
-                _syncingEntries = was;
+                _syncingEntries = wasSyncing;
             }
         }
 
         private void FocusEntry(CrosswordFieldModel field)
         {
-            var was = _syncingEntries;
+            var wasSyncing = _syncingEntries;
             _syncingEntries = true;
             try
             {
@@ -239,7 +239,7 @@ namespace pridelix.ViewModels.Common
             }
             finally
             {
-                _syncingEntries = was;
+                _syncingEntries = wasSyncing;
             }
         }
 
@@ -442,7 +442,7 @@ namespace pridelix.ViewModels.Common
 
         #endregion
 
-        #region Helpers the engine calls
+        #region Helpers
 
         private void SetBackgroundcColor(CrosswordFieldModel field, CrosswordFieldModel fieldModel, string letterAddedByUser, bool isWordSelected = false)
         {
@@ -491,8 +491,7 @@ namespace pridelix.ViewModels.Common
         private Task<IEnumerable<CrossWordList>> BuildCrosswordWordList(CrosswordModel crossWord, IEnumerable<CrosswordFieldModel> fields)
         {
             var cells = fields?.Select(f => f.Word).ToList() ?? new List<CrosswordItemsModel>();
-            IEnumerable<CrossWordList> words = crossWord?.WordList?.Where(w => w.LetterList.Any(cells.Contains)).ToList();
-            return Task.FromResult(words);
+            return Task.FromResult<IEnumerable<CrossWordList>>(crossWord?.WordList?.Where(w => w.LetterList.Any(cells.Contains)).ToList());
         }
 
         // Keeps the letters, the counts and the time in the SQLite cache.

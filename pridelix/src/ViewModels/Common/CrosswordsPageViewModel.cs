@@ -405,8 +405,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == colLetters.Last().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else if (rowLetters.Count() > 0)
@@ -414,8 +414,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == rowLetters.First().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                     }
@@ -426,8 +426,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == rowLetters.Last().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else if (colLetters.Count() > 0)
@@ -435,8 +435,8 @@ namespace pridelix.ViewModels.Common
                             var getlastRow = _crosswordGrid.LastOrDefault(y => y.Word.Row == colLetters.First().Key && y.Word.WordNumberAssociated == entry.WordNumberAssociated && y.Word.Orientation == entry.Orientation);
                             if (getlastRow is not null)
                             {
-                                _currentRow = Convert.ToInt32(getlastRow.Word.Row);
-                                _currentColumn = Convert.ToInt32(getlastRow.Word.Column);
+                                _currentRow = getlastRow.Word.Row;
+                                _currentColumn = getlastRow.Word.Column;
                             }
                         }
                         else
@@ -459,8 +459,8 @@ namespace pridelix.ViewModels.Common
 
         private async void EntryList_TextChange(Renderers.CrosswordEntry entry, string newValue)
         {
-            _currentRow = Convert.ToInt32(entry.Row);
-            _currentColumn = Convert.ToInt32(entry.Column);
+            _currentRow = entry.Row;
+            _currentColumn = entry.Column;
 
             var crossedWord = from cells in _wordList
                               where cells.Word.Equals(entry.WordNumberAssociated, StringComparison.OrdinalIgnoreCase) &&
@@ -489,7 +489,6 @@ namespace pridelix.ViewModels.Common
             if (twentyFivePercentOfCrossword > 0)
             {
                 var checkChanges = newValue is not null && newValue.Length == 1;
-                var numberOfCorrectWords = _numberOfCorrectWordsToSaveInCache;
                 if (_lettersToSaveInCache is not null)
                 {
                     var itemToDelete = _lettersToSaveInCache.FirstOrDefault(x => x.Row == _currentRow && x.Column == _currentColumn);
@@ -769,10 +768,10 @@ namespace pridelix.ViewModels.Common
                                 if (wordLettersOrdered.Last().Orientation == WordOrientation.Horizontal && wordLettersOrdered.Last().WordPosition + 1 == isLastLetterOfWordFromCache)
                                 {
                                     isLastLetterOfWord = true;
-                                    var nextVerticalOperation = _crosswordGrid.Where(x => x.Word.Column == _currentColumn && x.Word.Type == Common.Enums.FieldFontAttributeType.VerticalWord);
-                                    if (nextVerticalOperation.Any())
+                                    var nextVerticalFields = _crosswordGrid.Where(x => x.Word.Column == _currentColumn && x.Word.Type == Common.Enums.FieldFontAttributeType.VerticalWord);
+                                    if (nextVerticalFields.Any())
                                     {
-                                        var nextVerticalWordNumber = nextVerticalOperation.FirstOrDefault(x => int.TryParse(x.Word.VerticalWordNumber, out _) && int.Parse(x.Word.VerticalWordNumber) < _editingWord);
+                                        var nextVerticalWordNumber = nextVerticalFields.FirstOrDefault(x => int.TryParse(x.Word.VerticalWordNumber, out _) && int.Parse(x.Word.VerticalWordNumber) < _editingWord);
 
                                         if (nextVerticalWordNumber is not null)
                                         {
@@ -827,17 +826,17 @@ namespace pridelix.ViewModels.Common
                                     isLastLetterOfWordFromCacheOfSecondaryWord = secondaryWordLetters.Last().WordLength;
                                     var wordLettersOrderedOfSeconadaryWord = secondaryWordLetters.OrderBy(x => x.WordNumberAssociated);
                                     var secondaryWordLetter = secondaryWordLetters.Last();
-                                    var getSecondaryWord = _crosswordGrid.Any(x => x.Word.Column == secondaryWordLetter.Column &&
+                                    var hasSecondaryWord = _crosswordGrid.Any(x => x.Word.Column == secondaryWordLetter.Column &&
                                                         x.Word.Row == secondaryWordLetter.Row &&
                                                         x.Word.HasWord &&
                                                         x.Word.WordNumberAssociated != secondaryWordLetter.WordNumberAssociated &&
                                                         x.Word.Orientation != secondaryWordLetter.Orientation);
                                    
-                                    int number2 = 0;
+                                    int secondaryWordNumber = 0;
                                     if (!string.IsNullOrEmpty(secondaryWordLetter.WordNumberAssociated))
-                                        number2 = Convert.ToInt32(secondaryWordLetter.WordNumberAssociated);
+                                        secondaryWordNumber = Convert.ToInt32(secondaryWordLetter.WordNumberAssociated);
 
-                                    if (number2 != 0 && getSecondaryWord && wordLettersOrderedOfSeconadaryWord.Last().WordPosition + 1 == isLastLetterOfWordFromCacheOfSecondaryWord)
+                                    if (secondaryWordNumber != 0 && hasSecondaryWord && wordLettersOrderedOfSeconadaryWord.Last().WordPosition + 1 == isLastLetterOfWordFromCacheOfSecondaryWord)
                                     {
                                     }
                                     else
@@ -969,13 +968,13 @@ namespace pridelix.ViewModels.Common
                                     {
                                         if (_wordOrientation == WordOrientation.Vertical)
                                         {
-                                            _currentRow = Convert.ToInt32(newWord.Word.Row + wordPosition);
-                                            _currentColumn = Convert.ToInt32(newWord.Word.Column);
+                                            _currentRow = newWord.Word.Row + wordPosition;
+                                            _currentColumn = newWord.Word.Column;
                                         }
                                         else
                                         {
-                                            _currentRow = Convert.ToInt32(newWord.Word.Row);
-                                            _currentColumn = Convert.ToInt32(newWord.Word.Column + wordPosition);
+                                            _currentRow = newWord.Word.Row;
+                                            _currentColumn = newWord.Word.Column + wordPosition;
                                         }
 
                                         _editingWord = number;
@@ -1238,36 +1237,36 @@ namespace pridelix.ViewModels.Common
                         var currentLetters = letters.FirstOrDefault(x => x.Any(x => x.Row == currentRow && x.Column == currentColumn || x.Column == currentColumn));
 
                         var currentLetter = from row in letters
-                                            from row1 in row
-                                            where (row1.Column == currentColumn && row1.Row == currentRow) ||
-                                            row1.Letter.Equals(frame.GetLetterNormalized(), StringComparison.OrdinalIgnoreCase)
-                                            select row1;
+                                            from letterItem in row
+                                            where (letterItem.Column == currentColumn && letterItem.Row == currentRow) ||
+                                            letterItem.Letter.Equals(frame.GetLetterNormalized(), StringComparison.OrdinalIgnoreCase)
+                                            select letterItem;
 
                         if (AutoCheckWord && currentLetters is not null && currentLetter.Any())
                         {
-                            var lettere = _wordOrientation == WordOrientation.Vertical ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
+                            var lettersInLine = _wordOrientation == WordOrientation.Vertical ? currentLetter.Where(x => x.Column == currentColumn).Distinct().OrderBy(x => x.Column) :
                                                                                             currentLetter.Where(x => x.Row == currentRow).Distinct().OrderBy(x => x.Row);
 
-                            var cl = from cel in _crosswordGrid
-                                     from lee in lettere.Distinct().OrderBy(x => x.WordNumberAssociated)
-                                     where ((cel.Word.Row == lee.Row && cel.Word.Column == lee.Column && lee.Orientation == WordOrientation.Horizontal) ||
-                                     (cel.Word.Row == lee.Row && cel.Word.Column == lee.Column && lee.Orientation == WordOrientation.Vertical)) &&
-                                     cel.Word.Type == Common.Enums.FieldFontAttributeType.Letter
-                                     select cel;
+                            var cellsOfLine = from gridCell in _crosswordGrid
+                                     from lineLetter in lettersInLine.Distinct().OrderBy(x => x.WordNumberAssociated)
+                                     where ((gridCell.Word.Row == lineLetter.Row && gridCell.Word.Column == lineLetter.Column && lineLetter.Orientation == WordOrientation.Horizontal) ||
+                                     (gridCell.Word.Row == lineLetter.Row && gridCell.Word.Column == lineLetter.Column && lineLetter.Orientation == WordOrientation.Vertical)) &&
+                                     gridCell.Word.Type == Common.Enums.FieldFontAttributeType.Letter
+                                     select gridCell;
 
-                            var lettersToMach = cl.Where(x => x.Word.Text.GetFirstLetterWhenIsNotNullOrEmpty().Equals(x.Word.Letter.GetFirstLetterWhenIsNotNullOrEmpty(), StringComparison.OrdinalIgnoreCase));
+                            var lettersToMach = cellsOfLine.Where(x => x.Word.Text.GetFirstLetterWhenIsNotNullOrEmpty().Equals(x.Word.Letter.GetFirstLetterWhenIsNotNullOrEmpty(), StringComparison.OrdinalIgnoreCase));
 
                             bool lettersAreRight;
                             if (_wordList.First(x => (x.HorizontalWordNumber.Equals(fieldModel.Word.HorizontalWordNumber) || x.VerticalWordNumber.Equals(fieldModel.Word.VerticalWordNumber)) && x.Orientation == fieldModel.Word.Orientation).Equals(fieldModel.Word.Word))
                             {
-                                lettersAreRight = lettersToMach.Count() == cl.Count();
+                                lettersAreRight = lettersToMach.Count() == cellsOfLine.Count();
                             }
                             else
                             {
-                                lettersAreRight = lettersToMach.Count() == cl.Count(x => x.Word.HasWord);
+                                lettersAreRight = lettersToMach.Count() == cellsOfLine.Count(x => x.Word.HasWord);
                             }
 
-                            frame.BackgroundColor = lettersAreRight ? Color.FromHex("#e1f7e7") : Color.White;
+                            frame.BackgroundColor = lettersAreRight ? SolvedWordColor : Color.White;
                         }
                     }
                     else
@@ -1485,21 +1484,21 @@ namespace pridelix.ViewModels.Common
                         {
                             if (orientations.Count() < 2)
                             {
-                                var operation = orientations.First().OrderByDescending(x => x.WordPosition).FirstOrDefault();
-                                if (operation is not null && operation.WordPosition == operation.WordLength - 1)
+                                var lastLetter = orientations.First().OrderByDescending(x => x.WordPosition).FirstOrDefault();
+                                if (lastLetter is not null && lastLetter.WordPosition == lastLetter.WordLength - 1)
                                 {
-                                    if (operation.Orientation == WordOrientation.Horizontal)
+                                    if (lastLetter.Orientation == WordOrientation.Horizontal)
                                     {
                                         editingOrientation = WordOrientation.Vertical;
                                     }
-                                    else if (operation.Orientation == WordOrientation.Vertical)
+                                    else if (lastLetter.Orientation == WordOrientation.Vertical)
                                     {
                                         editingOrientation = WordOrientation.Horizontal;
                                     }
                                 }
-                                else if (operation is not null)
+                                else if (lastLetter is not null)
                                 {
-                                    editingOrientation = operation.Orientation;
+                                    editingOrientation = lastLetter.Orientation;
                                 }
                             }
                         }
@@ -1943,9 +1942,9 @@ namespace pridelix.ViewModels.Common
 
         private async void NavigateToTopic()
         {
-            var sampleCrosswordStatus = await _crosswordsService.GetIndexStatus(_crossWord.Index);
+            var crosswordStatus = await _crosswordsService.GetIndexStatus(_crossWord.Index);
 
-            if (sampleCrosswordStatus == CrosswordStatus.Solved)
+            if (crosswordStatus == CrosswordStatus.Solved)
                 await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
             else
                 await NavigationService.GoBackAsync(new NavigationParameters { { CrosswordsLandingPageViewModel.RefreshPageParam, true } });
@@ -1992,7 +1991,7 @@ namespace pridelix.ViewModels.Common
 
         private async Task HideSettingsDialogCommandExecute()
         {
-            if (CrosswordTime != new TimeSpan(0, 0, 0, 0, 0))
+            if (CrosswordTime != TimeSpan.Zero)
             {
                 StarTimer();
             }
@@ -2050,10 +2049,10 @@ namespace pridelix.ViewModels.Common
                 {
                     await Logger.LogErrorAsync(hintOperation.Message);
                     //validate in local
-                    var localhotOperation = await _crosswordsService.GetCrosswordToValidate(_crossWord, wordList, crosswordGrid, true);
-                    if (!localhotOperation.IsSuccessful)
+                    var localOperation = await _crosswordsService.GetCrosswordToValidate(_crossWord, wordList, crosswordGrid, true);
+                    if (!localOperation.IsSuccessful)
                     {
-                        await Logger.LogErrorAsync(localhotOperation.Message);
+                        await Logger.LogErrorAsync(localOperation.Message);
                         ShowCompleteDialog = true;
                         _crossCacheModel.IsValidated = true;
                         await _databaseService.SaveItemAsync(_crossCacheModel);
@@ -2108,7 +2107,7 @@ namespace pridelix.ViewModels.Common
 
                     if (_hints is not null)
                     {
-                        _hints.Apply(item => item.Status = wordList.First(x => Convert.ToInt32(x.WordPosition) == Convert.ToInt32(item.Number)).Status);
+                        _hints.Apply(item => item.Status = wordList.First(x => x.WordPosition == item.Number).Status);
                         _crossCacheModel.Hints = _hints;
                     }
 
@@ -2214,8 +2213,8 @@ namespace pridelix.ViewModels.Common
             {
                 if (_currentColumn == 0 && _currentRow == 0 && !string.IsNullOrEmpty(PreviousField.Word.VerticalWordNumber) && int.TryParse(PreviousField.Word.VerticalWordNumber, out int _))
                 {
-                    _currentColumn = Convert.ToInt32(PreviousField.Word.Column) + 1;
-                    _currentRow = Convert.ToInt32(PreviousField.Word.Row);
+                    _currentColumn = PreviousField.Word.Column + 1;
+                    _currentRow = PreviousField.Word.Row;
 
                     var nextField = _crosswordGrid.FirstOrDefault(x => x.Word.Column == _currentColumn && x.Word.Row == _currentRow);
                     if (nextField is not null)
